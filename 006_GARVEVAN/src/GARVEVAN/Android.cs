@@ -1,0 +1,312 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Data;
+using System.Net;
+using System.Net.Sockets;
+
+namespace GARVEVAN
+{
+    public class Android
+    {
+        #region 变量申明
+        public Socket socket;//主要是这玩意儿 全局网络连接
+        public Socket[] newsocket;
+        private int NumSocket;
+        private byte[] bytes;
+        private UnicodeEncoding byteU;
+        private EndPoint remoteEndPoint;
+        public string ServerIp;
+        public bool LinkAndroid;
+        public bool start;
+        private IPAddress serverAddress;
+        private PriviRa game;
+        #endregion
+
+        #region 构造函数
+        public Android(PriviRa game)
+        {
+            newsocket = new Socket[5];
+            byteU = new UnicodeEncoding();
+            LinkAndroid = false;
+
+            serverAddress = GetServerIP();
+            ServerIp = serverAddress.ToString();
+            start = true;
+            this.game = game;
+        }
+        #endregion
+
+        #region 获取IP地址
+        public IPAddress GetServerIP()
+        {
+            try
+            {
+                return Dns.GetHostByName(Dns.GetHostName()).AddressList[0];
+            }
+            catch
+            {
+                return IPAddress.Parse("127.0.0.1");
+            }
+        }
+        #endregion
+
+        #region 读取数据
+        private string RecvMsg(byte[] bytes)  //接收文件服务器发过来的数据
+        {
+            string resault;
+            //服务器每次向客户端发送一次数据，关闭一次连接，所以每次连接都直接剔除后面缓冲字节
+            try
+            {
+                resault = System.Text.Encoding.UTF8.GetString(bytes);//接受数据
+                resault = resault.TrimEnd(new char[] { '\0' });
+                resault = resault.Replace("即新子自动上传", "").Trim();
+            }
+            catch
+            {
+                resault = "";
+            }
+            return resault;
+        }
+        #endregion
+
+        #region 接受数据
+        public void Accepinformation(string str)
+        {
+            if (str == "") return;
+
+            try
+            {
+                if (str == "展开")
+                {
+                    if (PriviRa.ISFullScreen)
+                    {
+                        PriviRa.SongDate.RunCutSong();
+                    }
+                    else
+                    {
+                        PriviRa.ShowNextImg = true;
+                    }
+                }
+                else if (str == "上一首")
+                {
+                    game.ControlVedio(4);//闭合
+                }
+                else if (str == "下一首")
+                {
+                    game.ControlVedio(2);//闭合
+                }
+                else if (str == "重唱")
+                {
+                    game.ControlVedio(3);//闭合
+                }
+                else if (str == "关机")
+                {
+                    Win32.DoExitWin(1);
+                }
+                else if (str.Substring(0, 1) == "V") //当前音量操作声明
+                {
+                    try
+                    {
+                        int i = int.Parse(str.Substring(1, str.Length - 1));
+                        PriviRa.SongState.ShowVOL = i;
+                        PriviRa.Play.playvol(i);
+                    }
+                    catch { }
+                }
+                else if (str.Substring(0, 1) == "R")  //置顶声明
+                {
+                    try
+                    {
+                        PriviRa.IsupdateSongList = false;
+                        int i = int.Parse(str.Substring(1, str.Length - 1));
+                        PriviRa.SongDate.ChooseEdit(i, 1, 0);
+                    }
+                    catch { }
+                }
+                else if (str.Substring(0, 1) == "D")
+                {
+                    try
+                    {
+                        PriviRa.IsupdateSongList = false;
+                        int i = int.Parse(str.Substring(1, str.Length - 1));
+                        PriviRa.SongDate.ChooseEdit(i, i - 1, 0);
+                    }
+                    catch { }
+                }
+                else if (str.Substring(0, 1) == "C")
+                {
+                    try
+                    {
+                        PriviRa.IsupdateSongList = false;
+                        int i = int.Parse(str.Substring(1, str.Length - 1));
+                        PriviRa.SongDate.ChooseEdit(i, i - 1, 0);
+                    }
+                    catch { }
+                }
+                else if (str.Substring(0, 1) == "B")
+                {
+                    try
+                    {
+                        PriviRa.IsupdateSongList = false;
+                        int i = int.Parse(str.Substring(1, str.Length - 1));
+                        PriviRa.SongDate.ChooseEdit(-1, i, 1);
+                    }
+                    catch { }
+                }
+                else if (str.Substring(0, 1) == "A")//点歌声明
+                {
+                    try
+                    {
+                        PriviRa.IsupdateSongList = false;
+                        str = str.Remove(0, 1);
+                        DataRow Dr = PriviRa.SongDate.ChooseSongTable.NewRow();
+                        for (int i = 0; i < 10; i++)
+                        {
+                            str = str.Remove(0, 2);
+                            int j = str.IndexOf(",");
+                            if (j != -1)
+                            {
+                                Dr[i] = str.Substring(0, j);
+                            }
+                            else
+                            {
+                                Dr[i] = str;
+                                j = 0;
+                            }
+                            str = str.Remove(0, j);
+                        }
+                        PriviRa.SongDate.ChooseSongTable.Rows.Add(Dr);
+                    }
+                    catch { }
+                }
+                else if (str == "插入")     //插人到下一首首播
+                {
+                    PriviRa.Play.KS(1);
+                }
+                else if (str == "追加")     //追加到歌曲列表的最下边
+                {
+                    PriviRa.Play.KS(2);
+                }
+            }
+            catch { }
+            game.ControlTxt = "";
+        }
+        #endregion
+
+        #region 发送已点歌曲列表
+        public void sendChooseSongInformation()
+        {
+            try
+            {
+                string str;
+                string sPlay = "Stop";
+                
+                if (PriviRa.SongState.Play == true)
+                {
+                    sPlay = "Play";
+                }
+                else
+                {
+                    sPlay = "Stop";
+                }
+                str = "IDSend" + PriviRa.SongState.ShowaTack.ToString() + sPlay + PriviRa.SongState.ShowVOL.ToString().PadLeft(2, '0');
+                foreach (DataRow Dr in PriviRa.SongDate.ChooseSongTable.Rows)
+                {
+                    for (int i = 0; i < 10; i++)
+                    {
+                        str += ",";
+                        str += Dr[i].ToString();
+                    }
+                }
+                Senddata(str);
+            }
+            catch { }
+        }
+        #endregion
+
+        #region 发送数据
+        public void Senddata(string str)
+        {
+            try
+            {
+               if (newsocket[0] != null)
+               {
+                    str += ";;;";
+                    byte[] bytestr = Encoding.UTF8.GetBytes(str);
+                    newsocket[0].Send(bytestr);
+                }
+            }
+            catch { }
+        }
+        #endregion
+
+        #region 网络接收函数
+        public void ReceiveMsg()
+        {
+            while (true)
+            {
+                if (newsocket[NumSocket] == null) break;
+                try
+                {
+                    bytes = new byte[1024];
+                    newsocket[NumSocket].Receive(bytes);
+                    game.ControlTxt = RecvMsg(bytes);
+                }
+                catch
+                {
+                    newsocket[NumSocket].Close();
+                    newsocket[NumSocket] = null;
+                    LinkAndroid = false;
+                    break;
+                }
+  
+            }
+        }
+
+        public void ReceiveMessages1()
+        {
+            while (true)
+            {
+
+            }
+
+        }
+
+        public void ReceiveMessages()
+        {
+           
+            IPEndPoint localip = new IPEndPoint(serverAddress, 8800);
+            socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp); //配置套点字信息2
+            byte[] buffer = new byte[8192];
+            socket.Bind(localip); //邦定
+            while (start)
+            {
+                try
+                {
+                    socket.Listen(5);
+                    newsocket[NumSocket] = socket.Accept();
+                    string recvStr = System.Text.Encoding.UTF8.GetString(buffer);//接受数据
+                    newsocket[NumSocket].SendFile("ID.ID");
+                    newsocket[NumSocket].Send(System.Text.Encoding.UTF8.GetBytes("ReSend"));
+                    newsocket[NumSocket].Receive(buffer);
+                    newsocket[NumSocket].SendFile("ID2.ID2");
+                    newsocket[NumSocket].Send(System.Text.Encoding.UTF8.GetBytes("ReSend"));
+                    newsocket[NumSocket].Receive(buffer);
+                    newsocket[NumSocket].SendFile("ID3.ID3");
+                    newsocket[NumSocket].Send(System.Text.Encoding.UTF8.GetBytes("ReSend"));
+                    newsocket[NumSocket].Receive(buffer);
+                    System.Threading.Thread TH = new System.Threading.Thread(ReceiveMsg);
+                    TH.Start();
+                    LinkAndroid = true;
+                    sendChooseSongInformation();
+                }
+                catch 
+                {
+                    LinkAndroid = false;
+                }
+            }
+        }
+        #endregion
+    }
+}

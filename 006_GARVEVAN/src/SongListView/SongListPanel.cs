@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Regsn;
+using Localization;
+using GARVEVAN;
+
+namespace SongListView
+{
+    /// <summary>
+    /// Draws one page of songs and singers plus the slide-in button bar. The colour arrays are
+    /// indexed by row on the current page.
+    /// </summary>
+    class SongListPanel
+    {
+        private Rectangle[] barRects;
+
+        public int SlideOffset;
+
+        private Point songNamePos;
+
+        private Point songPinyinPos;
+
+        private Point singerNamePos;
+
+        public Color[] SongNameColors;
+
+        public Color[] SongPinyinColors;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DrawText()
+        {
+            if (PriviRa.SongDate.SingerPinyin == "") return;
+            PriviRa.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Texture, SaveStateMode.None);
+            int i = 0;
+            while (i < PriviRa.SongDate.SongNowShowNum)
+            {
+                // Rows are 50 design units apart before ScreenSize scales them. Row 2 starts at
+                // 283 + 100 = 383, and its pinyin line sits 4 lower, at 387.
+                songNamePos.Y = PriviRa.ScreenSize((283 + 50 * i), false);
+                songPinyinPos.Y = PriviRa.ScreenSize((287 + 50 * i), false);
+                // SongNameColors and SongPinyinColors need at least SongNowShowNum entries.
+                // UpdateSongColors fills them for the same rows.
+                PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.SongNameNow[i, 0].ToCharArray(), new Vector2((float)songNamePos.X, (float)songNamePos.Y), new Vector2(200f, 50f), new Vector2(1.0f, 1.0f), SongNameColors[i]);
+                PriviRa.SmallFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.SongNameNow[i, 1].ToCharArray(), new Vector2((float)songPinyinPos.X, (float)songPinyinPos.Y), new Vector2(100f, 50f), new Vector2(1.0f, 1.0f), SongPinyinColors[i]);
+                i++;
+            }
+            int j = 0;
+            while (j < PriviRa.SongDate.SingerNowShowNum)
+            {
+                singerNamePos.Y = PriviRa.ScreenSize((283 + 50 * j), false);
+                PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.SingerNameNow[j].ToCharArray(), new Vector2((float)singerNamePos.X, (float)singerNamePos.Y), new Vector2(200f, 50f), new Vector2(1.0f, 1.0f), Color.BlanchedAlmond);
+                j++;
+            }
+
+            int tmpA = PriviRa.SongDate.Page.NowPage;
+            // Joins the current page number and the page total of Page with a StringTable
+            // separator. SPage is joined the same way on the next lines.
+            string NowPg = tmpA + StringTable.GetText(0) + PriviRa.SongDate.Page.Page;
+            int tmpB = PriviRa.SongDate.SPage.NowPage;
+            string AllPg = tmpB + StringTable.GetText(6) + PriviRa.SongDate.SPage.Page;
+            PriviRa.MainFont.Draw(PriviRa.spriteBatch, NowPg.ToCharArray(), new Vector2((float)PriviRa.ScreenSize(203, true), (float)PriviRa.ScreenSize(684, false)), new Vector2(0f, 0f), new Vector2(1f, 1f), Color.BlanchedAlmond);
+            PriviRa.MainFont.Draw(PriviRa.spriteBatch, AllPg.ToCharArray(), new Vector2((float)PriviRa.ScreenSize(538, true), (float)PriviRa.ScreenSize(684, false)), new Vector2(0f, 0f), new Vector2(1f, 1f), Color.BlanchedAlmond);
+            PriviRa.spriteBatch.End();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void UpdateSongColors()
+        {
+            int i = 0;
+            while (i < PriviRa.SongDate.SongNowShowNum)
+            {
+                // Title and pinyin each go through a StringTable replacement before being spliced
+                // into the ChooseSongTable filter text.
+                string str = PriviRa.SongDate.SongNameNow[i, 0].Replace(StringTable.GetText(12), StringTable.GetText(18));
+                string str2 = PriviRa.SongDate.SongNameNow[i, 1].Replace(StringTable.GetText(26), StringTable.GetText(32));
+                // Any matching chosen-song row turns both lines red. With no match, the title is
+                // white and the pinyin silver.
+                if (PriviRa.SongDate.ChooseSongTable.Select(StringTable.GetText(40) + str + StringTable.GetText(64) + str2 + StringTable.GetText(96)).Length > 0)
+                {
+                    this.SongNameColors[i] = Color.Red;
+                    this.SongPinyinColors[i] = Color.Red;
+                }
+                else
+                {
+                    this.SongNameColors[i] = Color.White;
+                    this.SongPinyinColors[i] = Color.Silver;
+                }
+                i++;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DrawButtons()
+        {
+            PriviRa.spriteBatch.Begin();
+            // The top bar moves with SlideOffset. At offset 100 its Y is 0, and at offset 0 it
+            // rests at 100.
+            this.barRects[0].Y = PriviRa.ScreenSize((100 - this.SlideOffset), false);
+            PriviRa.spriteBatch.Draw(PriviRa.MainImg[30], this.barRects[0], Color.White);
+            int i = 0;
+            while (i < 6)
+            {
+                // Buttons are 170 apart from X 92, so the last one is at 92 + 850 = 942. Button i
+                // answers to mouse index 150 + i and alternates images 31 and 32.
+                this.barRects[1].X = PriviRa.ScreenSize((92 + 170 * i), true);
+                if (this.SlideOffset != 0)
+                {
+                    this.barRects[1].Y = PriviRa.ScreenSize((688 - this.SlideOffset), false);
+                    // Each of the six buttons takes 10 off SlideOffset, so one call lowers it by
+                    // up to 60. It is clamped so it never goes below 0.
+                    this.SlideOffset = this.SlideOffset - 10;
+                    if (this.SlideOffset <= 0)
+                    {
+                        this.SlideOffset = 0;
+                    }
+                }
+                if (PriviRa.MouseIndex == 150 + i)
+                {
+                    PriviRa.spriteBatch.Draw(PriviRa.MainImg[(31 + i % 2)], PriviRa.GetRectangle(this.barRects[1]), Color.White);
+                }
+                else
+                {
+                    PriviRa.spriteBatch.Draw(PriviRa.MainImg[(31 + i % 2)], this.barRects[1], Color.White);
+                }
+                i++;
+            }
+            PriviRa.spriteBatch.End();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Draw()
+        {
+            // Buttons are drawn first so the text batch lands on top of them.
+            DrawButtons();
+            DrawText();
+        }
+    }
+}
