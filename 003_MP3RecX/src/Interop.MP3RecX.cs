@@ -77,6 +77,27 @@ namespace MP3RecX
         bool UseRightToLeftScrollBar();
         [DispId(0x1d)]
         void SetSubComponent([In] bool IsSubComponent);
+        string RegSn { set; }
+        TxChannelMode Channels { set; }
+        TxOutputFmt OutFormat { set; }
+        int CardID { set; }
+        int SampleRate { set; }
+        string FileName { set; }
+    }
+
+    [ComImport, Guid("073ACF95-3849-4F7F-A3CE-DA8DD023E6D0"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    public interface IMP3RecorderXEvents
+    {
+    }
+
+    [ComVisible(false)]
+    public interface IMP3RecorderXEvents_Event
+    {
+    }
+
+    [ComImport, Guid("939BCAA2-3F5F-4E4E-9CA6-F8F50BB220AD"), CoClass(typeof(MP3RecorderXClass))]
+    public interface MP3RecorderX : IMP3RecorderX, IMP3RecorderXEvents_Event
+    {
     }
 
     /// <summary>
@@ -102,6 +123,12 @@ namespace MP3RecX
         public virtual extern bool UseRightToLeftScrollBar();
         [DispId(0x1d)]
         public virtual extern void SetSubComponent([In] bool IsSubComponent);
+        public virtual extern string RegSn { set; }
+        public virtual extern TxChannelMode Channels { set; }
+        public virtual extern TxOutputFmt OutFormat { set; }
+        public virtual extern int CardID { set; }
+        public virtual extern int SampleRate { set; }
+        public virtual extern string FileName { set; }
     }
 
     [Guid("6D0491A1-A6F4-40B6-A5D0-069C60ABCBA6")]
@@ -111,7 +138,9 @@ namespace MP3RecX
         /// Values map directly to the control's channel mode, so their numbers must not change.
         /// </summary>
         MODE_MONO = 0,
-        MODE_STEREO = 1
+        MODE_STEREO = 1,
+        MCM_LEFT = 2,
+        MCM_RIGHT = 3
     }
 
     [Guid("81B049A0-1127-4D12-8836-4D633A6E9F7B")]

@@ -1,6 +1,8 @@
 using System;
-using Encryption;
+using Des;
 
+namespace Regsn
+{
 public class SerialNumber
 {
 	DesLock DL;
@@ -72,4 +74,5 @@ public class SerialNumber
 			return false;
 		}
 	}
+}
 }

@@ -10,10 +10,13 @@ namespace GARVEVAN
 {
     public class PanelControl
     {
-        Rectangle pre_num_rec = new Rectangle();
-        Rectangle tack_rec = new Rectangle();
-        Rectangle switch_rec = new Rectangle();
-        Rectangle progress_rec = new Rectangle(); //进度条控制
+        // The bottom bar, one button of each five-button group (X is set per button; the
+        // buttons are tapped at 62 + 118 × i and 956 + 118 × i by 770..880) and the seek bar at
+        // 684..921 by 880..890, whose width follows Progress.
+        Rectangle pre_num_rec = PriviRa.GetChangeRec(0, 756, 1600, 144);
+        Rectangle tack_rec = PriviRa.GetChangeRec(62, 770, 110, 110);
+        Rectangle switch_rec = PriviRa.GetChangeRec(956, 770, 110, 110);
+        Rectangle progress_rec = PriviRa.GetChangeRec(684, 880, 0, 10); //进度条控制
         int num_x; 
         int other_num_x;
         public int mouseindex = 0;

@@ -57,7 +57,7 @@ namespace GARVEVAN
         public static int FrmShowIndex, MouseIndex,
                        ChooseNum, ShowChooseSong, Progress, ShowSkinInex;
         public static SongRead SongDate;
-        public static Sn LoadSN;
+        public static SerialNumber LoadSN;
         public SingerFrm Singershow;
         SelectionMenu selectionMenu;
         public static Microsoft.Xna.Framework.SpriteFontX MainFont, Smallsfx, SecondaryFont, SmallFont, TooSmallFont;
@@ -681,7 +681,7 @@ namespace GARVEVAN
                             if (SongDate.FoodDXDtable.Rows.Count > 0)
                             {
                                 mainPanel.Mode = 2;
-                                mainPanel.SlideOffset = mainPanel.SlideSpeed; mainPanel.TopText = ""; mainPanel.BottomText = ""; FrmShowIndex = -3;
+                                mainPanel.SlideOffset = mainPanel.SlideSpeed; mainPanel.Note = ""; mainPanel.BottomText = ""; FrmShowIndex = -3;
                             }
                         }
                         else if (button == 4)
@@ -728,7 +728,7 @@ namespace GARVEVAN
                         else
                         {
                             mainPanel.Mode = 0;
-                            mainPanel.SlideOffset = mainPanel.SlideSpeed; mainPanel.TopText = ""; mainPanel.BottomText = ""; FrmShowIndex = -3;
+                            mainPanel.SlideOffset = mainPanel.SlideSpeed; mainPanel.Note = ""; mainPanel.BottomText = ""; FrmShowIndex = -3;
                         }
                         break;
                     case 2:
@@ -755,7 +755,7 @@ namespace GARVEVAN
                         FrmShowIndex = -10;
                         break;
                     case 7:
-                        mainPanel.TopText = "";
+                        mainPanel.Note = "";
                         mainPanel.BottomText = "";
                         mainPanel.Mode = 1;
                         mainPanel.SlideOffset = mainPanel.SlideSpeed; FrmShowIndex = -3;
@@ -777,12 +777,12 @@ namespace GARVEVAN
                 // Confirm acts on the press point. Modes 0 and 2 need a non-empty top field.
                 if (InRect(mouseDownX, mouseDownY, 510, 872, 478, 538))
                 {
-                    if (mainPanel.Mode == 0 && mainPanel.TopText != "")
+                    if (mainPanel.Mode == 0 && mainPanel.Note != "")
                     {
-                        if (SongDate.UpdatePrivate(mainPanel.TopText, mainPanel.BottomText))
+                        if (SongDate.UpdatePrivate(mainPanel.Note, mainPanel.BottomText))
                         {
                             FrmShowIndex = 9;
-                            PrivateName = mainPanel.TopText;
+                            PrivateName = mainPanel.Note;
                             PrivatePass = mainPanel.BottomText;
                             ShowPage(9, true);
                             LoginPrivate = true;
@@ -792,16 +792,16 @@ namespace GARVEVAN
                             screenRenderer.DiskFrame = 1;
                         }
                     }
-                    else if (mainPanel.Mode == 2 && mainPanel.TopText != "")
+                    else if (mainPanel.Mode == 2 && mainPanel.Note != "")
                     {
                         // An empty member code means the login failed.
-                        memberCode = SongDate.JSLogin(mainPanel.TopText, mainPanel.BottomText);
+                        memberCode = SongDate.JSLogin(mainPanel.Note, mainPanel.BottomText);
                         if (memberCode != "")
                         {
                             screenRenderer.DiskFrame = 3;
                             SongDate.QRFood(memberCode);
                             mainPanel.BottomText = "";
-                            mainPanel.TopText = "";
+                            mainPanel.Note = "";
                             FrmShowIndex = -6;
                         }
                         else
@@ -1417,9 +1417,9 @@ namespace GARVEVAN
                                 {
                                     // Backspace edits the field chosen by mainPanel.Row in modes 0
                                     // and 2; in mode 1 it always edits the bottom field.
-                                    if (mainPanel.Row == 0 && mainPanel.TopText.Length > 0)
+                                    if (mainPanel.Row == 0 && mainPanel.Note.Length > 0)
                                     {
-                                        mainPanel.TopText = mainPanel.TopText.Substring(0, mainPanel.TopText.Length - 1);
+                                        mainPanel.Note = mainPanel.Note.Substring(0, mainPanel.Note.Length - 1);
                                     }
                                     else if (mainPanel.Row == 1 && mainPanel.BottomText.Length > 0)
                                     {
@@ -1434,7 +1434,7 @@ namespace GARVEVAN
                             }
                             else if (mainPanel.HighlightIndex == 11)
                             {
-                                mainPanel.BottomText = ""; mainPanel.TopText = "";
+                                mainPanel.BottomText = ""; mainPanel.Note = "";
                                 return;
                             }
                             else if (mainPanel.Mode == 0 || mainPanel.Mode == 2)
@@ -1443,7 +1443,7 @@ namespace GARVEVAN
                                 {
                                     // In modes 0 and 2 the top field takes at most 11 digits and
                                     // the bottom field at most 10.
-                                    if (mainPanel.TopText.Length < 11)
+                                    if (mainPanel.Note.Length < 11)
                                     {
                                         // Example: index 9 gives 10, which wraps to digit 0.
                                         int digit = mainPanel.HighlightIndex + 1;
@@ -1452,7 +1452,7 @@ namespace GARVEVAN
                                             digit = 0;
                                         }
 
-                                        mainPanel.TopText += digit.ToString();
+                                        mainPanel.Note += digit.ToString();
                                     }
                                 }
                                 else if (mainPanel.BottomText.Length < 10)
@@ -1769,7 +1769,7 @@ namespace GARVEVAN
             {
                 recorder.Channels = TxChannelMode.MCM_RIGHT;
             }
-            recorder.OutFormat = TxOutputFmt.OG_WAV;
+            recorder.OutFormat = TxOutputFmt.OutWAVEfmt;
             recorder.CardID = set.SkipSetting;
             recorder.SampleRate = set.SampleRate;
         }
@@ -2232,11 +2232,11 @@ namespace GARVEVAN
                     return;
                 }
 
-                LoadSN = new Sn(StringTable.Get(4354), StringTable.Get(4374), RunPath);
+                LoadSN = new SerialNumber(StringTable.Get(4354), StringTable.Get(4374), RunPath);
                 string serial = Dongle.GetSN();
                 // On a serial mismatch this shows the registration dialog built from the dongle
                 // serial and returns; Exit is not called here.
-                if (LoadSN.RetSN() != serial)
+                if (LoadSN.ReadSerialNumber() != serial)
                 {
                     ProduceID produce = new ProduceID(LoadSN.IDStr(serial)); produce.ShowDialog();
 
@@ -3801,6 +3801,33 @@ namespace GARVEVAN
                 }
             }
             return -1;
+        }
+        /// <summary>
+        /// Loads the settings, sizes the window from them and joins the panels and mouse handlers
+        /// to the game window. Layout is designed for 1600 by 900 and scaled by ScreenWidthBL and
+        /// ScreenHeightBL.
+        /// </summary>
+        public PriviRa()
+        {
+            graphics = new GraphicsDeviceManager(this);
+            set = new Xmlset(); set.LoadXml();
+            graphics.PreferredBackBufferWidth = set.ScreenWidth; graphics.PreferredBackBufferHeight = set.ScreenHight;
+            ScreenWidthBL = 1600.0 / set.ScreenWidth; ScreenHeightBL = 900.0 / set.ScreenHight;
+            LanPic = set.SysLanguage == 0 ? "cn\\" : "en\\";
+            System.Windows.Forms.Control window = System.Windows.Forms.Control.FromHandle(Window.Handle);
+            Vedio = new Panel { Visible = false, BackColor = System.Drawing.Color.Black };
+            Vedio.Size = new System.Drawing.Size(ScreenSize(233, true), ScreenSize(115, false));
+            Vedio.Location = new System.Drawing.Point(ScreenSize(683, true), ScreenSize(756, false));
+            HandWrite = new Panel { Visible = false, BackColor = System.Drawing.Color.White, Bounds = GetDrawingRec(GetChangeRec(1141, 280, 420, 300)) };
+            YlVedio = new Panel { Visible = false, BackColor = System.Drawing.Color.Black, Bounds = GetDrawingRec(GetChangeRec(917, 377, 626, 360)) };
+            window.Controls.Add(Vedio); window.Controls.Add(HandWrite); window.Controls.Add(YlVedio);
+            window.MouseDown += OnMouseDown; window.MouseUp += OnMouseUp;
+            HandWrite.MouseDown += HandWrite_MouseDown; HandWrite.MouseUp += HandWrite_MouseUp;
+            holdTimer = new System.Windows.Forms.Timer { Interval = 100 }; holdTimer.Tick += HoldTimer_Tick;
+        }
+        private static System.Drawing.Rectangle GetDrawingRec(Rectangle re)
+        {
+            return new System.Drawing.Rectangle(re.X, re.Y, re.Width, re.Height);
         }
         /// <summary>
         /// The console starts on the home page (-1).

@@ -96,6 +96,51 @@ namespace GARVEVAN
         public DataRow RoomRow;
         public bool NextLoad;
 
+        /// <summary>
+        /// connection goes to SongBase.Data; sqlType goes with every query (1 SqlClient, else OLE DB)
+        /// and picks Read()'s query. showCount has nowhere to go: page sizes are fixed. PriviRa.Play
+        /// must exist (PlayMod is its mode).
+        /// </summary>
+        public SongRead(string connection, int sqlType, int showCount)
+        {
+            sqlread = new Data(connection);
+            type = sqlType;
+            PlayMod = PriviRa.Play.PlayMod;
+            Page = new PageDownUp();
+            Page1 = new PageDownUp();
+            ChoosePage = new PageDownUp();
+            SongFind = new SF();
+            SPage = new SingerPage();
+            FPage = new FoodPage.Page();
+            FTPage = new FoodTypePage.Page();
+            // Queued and played songs: AddSong copies columns 0-9 by position and a restored queue is
+            // imported by name, so these are the names of Read()'s song table.
+            ChooseSongTable = NewTable("path,pinyin,singer,filmtype,songtype,musicname,language,IsActive,count,Id,PinYin1,SetList,Setlist1,LAnguageID,LanguageID1,lrc,volume,stroke,stroke1,SongTypePinYin,Filmtypepinyin,showname,tone,MusicA,MusicT");
+            EndSongTable = ChooseSongTable.Clone();
+            // Disk and recording rows as LoadMp3/LoadLYMP3 fill them: 1 file name, 5 full path.
+            DiskTab = NewTable("songno,musicname,songtype,singer,language,path,lrc,volume,source,memo");
+            LyTable = DiskTab.Clone();
+            // The food order: AddFood imports menu rows (ckseradd) by name; readers index 0-3.
+            FoodDXDtable = NewTable("foodid,count,fprice,total,ftypeid,foodname");
+            songDirs = (string[])PriviRa.set.PathGroup.ToArray(typeof(string));
+            extfiles = new ArrayList(new string[] { ".mp3" });
+            DiskFi = new DiskFind();
+            Roomstr = new string[] { "", "", "" };
+            ChooseSongTable.RowChanged += ChooseSongTable_RowChanged;
+            ChooseSongTable.RowDeleted += ChooseSongTable_RowDeleted;
+            EndSongTable.RowChanged += EndSongTable_RowChanged;
+        }
+
+        private static DataTable NewTable(string columns)
+        {
+            DataTable tab = new DataTable();
+            foreach (string name in columns.Split(','))
+            {
+                tab.Columns.Add(name);
+            }
+            return tab;
+        }
+
         private static string SqlText(string value)
         {
             return value == null ? null : value.Replace("'", "''");
@@ -258,7 +303,7 @@ namespace GARVEVAN
                 if (PriviRa.set.isgg != "2")
                 {
                     string sn = PriviRa.Dongle.GetSN();
-                    if (PriviRa.LoadSN.RetSN() != sn)
+                    if (PriviRa.LoadSN.ReadSerialNumber() != sn)
                     {
                         PriviRa.Play.ExitPlay();
                         return;
@@ -727,7 +772,7 @@ namespace GARVEVAN
         {
             try
             {
-                sqlread.Selectsql = "delete from kgprivatesong where songid='" + SqlText(this.Page.SongTab.Rows[dex][0].ToString()) + "' and username='" + SqlText(PriviRa.PrivateName) + "' and pass='" + SqlText(PriviRa.PrivatePass) + "'";
+                sqlread.Selectsql = "delete from kgprivatesong where songid='" + SqlText(this.Page.SongTab.Rows[dex]["Id"].ToString()) + "' and username='" + SqlText(PriviRa.PrivateName) + "' and pass='" + SqlText(PriviRa.PrivatePass) + "'";
                 sqlread.sqladd(type);
                 UpdatePrivate(PriviRa.PrivateName, PriviRa.PrivatePass);
                 int pgecount = this.Page.NowPage;
@@ -785,7 +830,7 @@ namespace GARVEVAN
                 }
                 else if (PlayMod == 1)
                 {
-                    if (PriviRa.set.OSD == "1")
+                    if (PriviRa.set.OsdSetting == "1")
                     {
                         PriviRa.ShowNextName = str;
                     }
@@ -1255,7 +1300,7 @@ namespace GARVEVAN
                     sqlread.Selectsql = "select * from Filmtype";
                     movie = sqlread.sqlsatrt("d", type);
                 }
-                if (PriviRa.set.ISjs == "false" && PriviRa.set.isgg == "1")
+                if (PriviRa.set.JsEnabled == "false" && PriviRa.set.isgg == "1")
                 {
                     sqlread.Selectsql = "select * from ckseradd";
                     FoodTab = sqlread.sqlsatrt("b", type);

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Runtime.CompilerServices;
 using System.IO;
 using System.Windows.Forms;
@@ -67,12 +68,12 @@ namespace GARVEVAN
 					return result;
 				}
 				result = true;
-				SoftDecoderApi.SetSoundCardID(PriviRa.set.SK);
+				SoftDecoderApi.SetSoundCardID(PriviRa.set.SkipSetting);
 				SoftDecoderApi.SetVideoHandle(hand, hand1);
-				SoftDecoderApi.SetRenderMode(PriviRa.set.XR);
+				SoftDecoderApi.SetRenderMode(PriviRa.set.XrLevel);
 				return result;
 			}
-			else if (PriviRa.set.OSD == "关闭")
+			else if (PriviRa.set.OsdSetting == "关闭")
 			{
 				OsdInterop.OsdNative.SetRegSnOSD("OSD-SN-PLACEHOLDER");
 				// If OSD initialization fails, MoviePlayer is never initialized and Load returns
@@ -122,7 +123,7 @@ namespace GARVEVAN
 				SoftDecoderApi.FreeDriver();
 			}
 			// The third driver is freed only under the same setting that causes it to be loaded.
-			if (PriviRa.set.ISyl == "1")
+			if (PriviRa.set.ShowLyrics == "1")
 			{
 				VodInterop.VodNative.FreeDriverSoft();
 			}
@@ -309,6 +310,21 @@ namespace GARVEVAN
 				return false;
 			}
 			return true;
+		}
+		/// <summary>
+		/// For the song the phone just queued, the last row: 1 (insert) moves it to play next,
+		/// behind the playing row 0; 2 (append) leaves it at the end where it was added.
+		/// </summary>
+		public void KS(int mode)
+		{
+			DataTable table = PriviRa.SongDate.ChooseSongTable;
+			if (mode == 1 && table.Rows.Count > 2)
+			{
+				DataRow row = table.NewRow();
+				row.ItemArray = table.Rows[table.Rows.Count - 1].ItemArray;
+				table.Rows.RemoveAt(table.Rows.Count - 1);
+				table.Rows.InsertAt(row, 1);
+			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void PlayPaue()

@@ -476,7 +476,15 @@ namespace GARVEVAN
         /// One rectangle per main menu button. The index matches both the texture index in
         /// PriviRa.MainImg and the value compared against mouseindex.
         /// </summary>
-        Microsoft.Xna.Framework.Rectangle[] buttonRects = new Microsoft.Xna.Framework.Rectangle[8];
+        Microsoft.Xna.Framework.Rectangle[] buttonRects =
+        {
+            // The home tiles OnMouseDown tests, in design units: two wide tiles (0 and 7) and six
+            // square ones, 236 high on the rows 183 and 431.
+            PriviRa.GetChangeRec(206, 183, 482, 236), PriviRa.GetChangeRec(698, 183, 236, 236),
+            PriviRa.GetChangeRec(945, 183, 236, 236), PriviRa.GetChangeRec(1191, 183, 236, 236),
+            PriviRa.GetChangeRec(206, 431, 236, 236), PriviRa.GetChangeRec(452, 431, 236, 236),
+            PriviRa.GetChangeRec(698, 431, 236, 236), PriviRa.GetChangeRec(945, 431, 482, 236)
+        };
         /// <summary>
         /// Index of the hovered button. A value outside 0 to 7 highlights none.
         /// </summary>

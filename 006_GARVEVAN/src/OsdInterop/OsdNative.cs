@@ -36,6 +36,9 @@ namespace OsdInterop
         [DllImport("osd2010.dll", EntryPoint = "UpdateBufferRmOSD")]
         public static extern int UpdateBufferRmOSD();
 
+        [DllImport("osd2010.dll", EntryPoint = "RefreshRmOSD")]
+        public static extern int RefreshRmOSD();
+
         [DllImport("osd2010.dll", EntryPoint = "AddOsdRectItemsRmOSD")]
         public static extern int AddOsdRectItemsRmOSD(int x, int y, int m_ID, int m_Opt1, int p);
 

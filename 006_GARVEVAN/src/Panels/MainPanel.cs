@@ -28,6 +28,19 @@ namespace Panels
         private Point NoteP1;
         private Point NoteP2;
         private Point Notep;
+        public MainPanel()
+        {
+            // The panel behind the fields and keys, the confirm button OnMouseUp tests at 510..872
+            // by 478..538, and the mark on the chosen field row (322..382 or 401..461).
+            VODMEMO = new Rectangle[] { PriviRa.GetChangeRec(303, 272, 994, 296), PriviRa.GetChangeRec(510, 478, 362, 60), PriviRa.GetChangeRec(512, 322, 360, 60) };
+            // The slide takes 15 frames: DrawLine steps by SlideSpeed / 15.
+            SlideSpeed = 600;
+            HighlightIndex = -1;
+            Note = ""; BottomText = "";
+            NoteP1 = new Point(PriviRa.ScreenSize(527, true), PriviRa.ScreenSize(337, false));
+            NoteP2 = new Point(PriviRa.ScreenSize(527, true), PriviRa.ScreenSize(416, false));
+            Notep = new Point(PriviRa.ScreenSize(527, true), PriviRa.ScreenSize(376, false));
+        }
         private void DrawLine()
         {
             PriviRa.spriteBatch.Begin();

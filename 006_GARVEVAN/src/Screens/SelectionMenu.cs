@@ -61,7 +61,7 @@ namespace Screens
             }
             else
             {
-                if (PriviRa.set.UseAndroid == 1)
+                if (PriviRa.set.UseAndroid == "true")
                 {
                     ShowIP();
                 }
@@ -73,11 +73,11 @@ namespace Screens
             // The address is drawn red while the phone is linked and white otherwise.
             if (PriviRa.android.LinkAndroid)
             {
-                TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, "ip : " + PriviRa.android.ip, new Vector2(BaseX, BaseY), Color.Red);
+                TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, "ip : " + PriviRa.android.ServerIp, new Vector2(BaseX, BaseY), Color.Red);
             }
             else
             {
-                TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, "ip : " + PriviRa.android.ip, new Vector2(BaseX, BaseY), Color.White);
+                TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, "ip : " + PriviRa.android.ServerIp, new Vector2(BaseX, BaseY), Color.White);
             }
             PriviRa.spriteBatch.End();
         }

@@ -75,6 +75,12 @@ namespace SoftDecoder
 		[DllImport("TwoVodEx.dll", EntryPoint = "GetAudioTrackSoft")]
 		public static extern int GetAudioTrack();
 
+		[DllImport("TwoVodEx.dll", EntryPoint = "SetAudioTrackSoft")]
+		public static extern int SetAudioTrack(int track);
+
+		[DllImport("TwoVodEx.dll", EntryPoint = "SetMuteSoft")]
+		public static extern int SetMute(int mute);
+
 		[DllImport("TwoVodEx.dll", EntryPoint = "SetRenderModeSoft")]
 		public static extern byte SetRenderMode(int mode);
 

@@ -30,6 +30,24 @@ namespace SongListView
 
         public Color[] SongPinyinColors;
 
+        public SongListPanel()
+        {
+            // The panel that slides down from the top to rest at 100, and one paging button, moved
+            // across per button, over the 97..180 by 682..710 boxes OnMouseUp tests.
+            barRects = new Rectangle[] { PriviRa.GetChangeRec(55, 100, 1075, 640), PriviRa.GetChangeRec(92, 682, 93, 28) };
+            // Songs are tapped at 82..420 (title, then pinyin) and singers at 435..695.
+            songNamePos = new Point(PriviRa.ScreenSize(92, true), 0);
+            songPinyinPos = new Point(PriviRa.ScreenSize(300, true), 0);
+            singerNamePos = new Point(PriviRa.ScreenSize(445, true), 0);
+            SongNameColors = new Color[7];
+            SongPinyinColors = new Color[7];
+            for (int i = 0; i < 7; i++)
+            {
+                SongNameColors[i] = Color.White;
+                SongPinyinColors[i] = Color.Silver;
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawText()
         {

@@ -648,5 +648,62 @@ namespace SongScreenUi
 		public int FlyY;
 
 		public bool ShowRoom;
+
+		/// <summary>
+		/// Lays out the areas in design units as x, y, width, height, over the boxes PriviRa's hit
+		/// tests use (noted per row), and starts with no highlight, tab or status frame.
+		/// </summary>
+		public ScreenRenderer()
+		{
+			int[,] layout =
+			{
+				{ 1128, 109, 460, 650 },  // 0 panel right of the list (search keys, page 9/11 buttons)
+				{ 55, 690, 1070, 45 },    // 1 page bar
+				{ 753, 699, 108, 27 },    // 2 page up, 753..861 by 699..726
+				{ 866, 699, 152, 27 },    // 3 page down, 866..1018
+				{ 60, 692, 180, 40 },     // 4 page title
+				{ 122, 107, 110, 40 },    // 5 tab mark, tabs at 100..210 or 122..222 by 107..147
+				{ 1372, 176, 100, 60 },   // 6 clear, 1372..1472 by 176..236
+				{ 1459, 176, 100, 60 },   // 7 backspace, 1459..1559
+				{ 138, 109, 80, 37 },     // 8 tab mark of page 4, 138..218 by 109..146
+				{ 1128, 109, 460, 650 },  // 9 queued list, 1128..1588 by 109..759
+				{ 1130, 359, 47, 121 },   // 10 its close, 1130..1177 by 359..480
+				{ 1213, 687, 108, 66 },   // 11 its page up, 1213..1321 by 687..753
+				{ 1411, 687, 108, 66 },   // 12 its page down, 1411..1519
+				{ 1457, 192, 45, 45 },    // 13 row button, 1457..1502 by 192 + 61 × row
+				{ 1508, 192, 45, 45 },    // 14 row button, 1508..1553
+				{ 550, 325, 500, 250 },   // 15 next song and status frames, mid screen
+				{ 877, 503, 680, 240 },   // 16 sound mode popup, 877..1557 by 503..743
+				{ 915, 561, 125, 125 },   // 17 sound mode, 915 + 156 × mode by 561..686
+				{ 1415, 503, 128, 38 },   // 18 its close, 1415..1543 by 503..541
+				{ 917, 377, 626, 360 },   // 19 tuning popup, 917..1543 by 377..737
+				{ 1218, 428, 142, 142 },  // 20 popup code 20, 1218..1360 by 428..570
+				{ 1380, 428, 142, 142 },  // 21 code 21
+				{ 1218, 556, 142, 142 },  // 22 code 22, by 556..698
+				{ 1380, 556, 142, 142 },  // 23 code 23
+				{ 991, 620, 60, 52 },     // 24 code 16, 991..1051 by 620..672
+				{ 1038, 650, 60, 52 },    // 25 code 17, 1038..1098 by 650..702
+				{ 1086, 620, 60, 52 },    // 26 code 18
+				{ 1133, 650, 52, 52 },    // 27 code 19, 1133..1185
+				{ 1003, 460, 77, 39 },    // 28 tuning button, 1003..1080 by 460..499
+				{ 1400, 377, 128, 38 },   // 29 its close, 1400..1528 by 377..415
+				{ 1180, 290, 361, 103 },  // 30 page 9 clear, 1180..1541 by 290..393
+				{ 1180, 501, 361, 69 },   // 31 page 9 log out, by 501..570
+				{ 450, 160, 1130, 600 },  // 32 room information and preview background
+				{ 746, 179, 95, 43 },     // 33 preview button mark, 746..841 by 179..222
+				{ 1180, 350, 361, 103 }   // 34 page 11 record, 1180..1541 by 350..453
+			};
+			this.areas = new Rectangle[35];
+			for (int i = 0; i < 35; i++)
+			{
+				this.areas[i] = PriviRa.GetChangeRec(layout[i, 0], layout[i, 1], layout[i, 2], layout[i, 3]);
+			}
+			this.pageTextPos = new Point(PriviRa.ScreenSize(300, true), PriviRa.ScreenSize(700, false));
+			this.pinyinPos = new Point(PriviRa.ScreenSize(1160, true), PriviRa.ScreenSize(190, false));
+			this.choosePagePos = new Point(PriviRa.ScreenSize(1335, true), PriviRa.ScreenSize(705, false));
+			this.HighlightIndex = -1;
+			this.SelectedTab = -1;
+			this.DiskFrame = -1;
+		}
 	}
 }

@@ -30,6 +30,18 @@ namespace App.SongSelect
         /// These are indexed by row and need at least SongNowShowNum entries.
         /// </summary>
         public Color[] TitleColors, ArtistColors;
+        public SongListView2()
+        {
+            // Sizes of the row background (the row is tapped at 168..228), the type icon and one
+            // row button (tapped at 831..921 by 180..216, 90 apart).
+            DrawRectAngle = new Rectangle[] { PriviRa.GetChangeRec(55, 168, 1070, 60), PriviRa.GetChangeRec(65, 165, 80, 64), PriviRa.GetChangeRec(831, 180, 90, 36) };
+            TitleColors = new Color[7]; ArtistColors = new Color[7];
+            for (int i = 0; i < 7; i++)
+            {
+                TitleColors[i] = Color.BlanchedAlmond;
+                ArtistColors[i] = Color.Silver;
+            }
+        }
         private void DrawMouseMove()
         {
             if (!Localization.StringTable.IsValid(276)) return;
