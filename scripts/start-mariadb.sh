@@ -17,4 +17,4 @@ if ! mariadb-admin --socket="$dir/sock" ping >/dev/null 2>&1; then
   done
 fi
 mariadb --socket="$dir/sock" -u root < "$here/006_GARVEVAN/schema.sql"
-mariadb --socket="$dir/sock" -u root -e "CREATE USER IF NOT EXISTS 'ktv'@'127.0.0.1' IDENTIFIED BY 'ktv'; GRANT ALL ON garvevan.* TO 'ktv'@'127.0.0.1';"
+mariadb --socket="$dir/sock" -u root -e "CREATE USER IF NOT EXISTS 'ktv'@'127.0.0.1' IDENTIFIED BY 'ktv'; GRANT ALL ON \`garvevan%\`.* TO 'ktv'@'127.0.0.1';"
