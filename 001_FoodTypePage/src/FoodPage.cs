@@ -5,7 +5,8 @@ namespace FoodPage
 {
     /// <summary>
     /// Pages food rows exactly as FoodTypePage.Page does, but each page row holds the first four
-    /// columns of its table row (food: id, count, price, total); missing columns read as "".
+    /// columns of its table row (food: id, count, price, total), the id shown as the foodname
+    /// column where the table has one; missing columns read as "".
     /// </summary>
     public class Page : FoodTypePage.Page
     {
@@ -28,11 +29,12 @@ namespace FoodPage
             }
             string[,] FoodTxt = new string[ShowCount, 4];
             int start = (Index - 1) / ShowCount * ShowCount;
+            int name = SongTab.Columns.Contains("foodname") ? SongTab.Columns["foodname"].Ordinal : 0;
             for (int i = 0; i < ShowCount; i++)
             {
                 for (int j = 0; j < 4; j++)
                 {
-                    FoodTxt[i, j] = start + i < Index && j < SongTab.Columns.Count ? SongTab.Rows[start + i][j].ToString() : "";
+                    FoodTxt[i, j] = start + i < Index && j < SongTab.Columns.Count ? SongTab.Rows[start + i][j == 0 ? name : j].ToString() : "";
                 }
             }
             return FoodTxt;
