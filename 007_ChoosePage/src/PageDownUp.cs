@@ -20,11 +20,11 @@ namespace ChoosePage
             }
             set
             {
-                // Assigning a table resets the position and the current page, but not Page, which
-                // is only recomputed when paging.
+                // Assigning a table resets the position to row 1 and the current page, but not Page,
+                // which is only recomputed when paging.
                 SongTable = value;
                 count = SongTable.Rows.Count;
-                SongIndex = 0;
+                SongIndex = 1;
                 _NowPage =0;
             }
         }
@@ -81,7 +81,7 @@ namespace ChoosePage
         {
 
             // 判斷該頁是否為空
-            if (SongTable.Rows.Count == 0)
+            if (SongTable.Rows.Count <= 1)
                 return null;
             //取得total page; page <- count => Songs array boundary additon
             _Page = PageCounts(count, ShowCount);
@@ -125,6 +125,12 @@ namespace ChoosePage
                 // reach the start of the previous page.
                 SongIndex = SongIndex - ShowCount - i;
                 _NowPage--;
+                // All rows fit on one page: show it again.
+                if (SongIndex < 1)
+                {
+                    SongIndex = 1;
+                    _NowPage = _Page;
+                }
             }
 
             //顯示該頁歌曲

@@ -763,7 +763,8 @@ namespace GARVEVAN
             {
                 string path = LyTable.Rows[rowindex][1].ToString();
                 MessageBox.Show(path);
-                File.Delete(PriviRa.RunPath + @"\" + path);
+                // The full path LoadLYMP3 listed: the recordings folder, not RunPath itself.
+                File.Delete(LyTable.Rows[rowindex][5].ToString());
             }
             catch { }
         }
