@@ -1,7 +1,8 @@
 /* Stand-in for TwoVodEx.dll: the soft decoder ("...Soft" names, SoftDecoderApi) and the movie-player engine
    (plain names, PlayerEngine.MoviePlayer), two independent players. It decodes, shows and sounds nothing:
    it keeps each player's state (open file, play/pause/stop, a position that follows the clock, volume, channel,
-   pitch, audio track, mute). A media lasts one millisecond per byte of its file. */
+   pitch, audio track, mute). A media lasts one millisecond per byte of its file. A player plays only between
+   InitDriver and FreeDriver. */
 #include <string.h>
 #include <sys/stat.h>
 #include <time.h>
@@ -12,7 +13,7 @@ enum { PLAYING = 1, PAUSED = 2, FINISHED = 3, STOPPED = 4, NOMEDIA = 5 };
 typedef struct {
     char file[4096], sound[4096];
     long long length, pos, since;   /* ms; pos was reached at clock time since */
-    int state, volume, channel, pitch, track, mute;
+    int state, volume, channel, pitch, track, mute, ready;
 } Player;
 
 static Player soft = { .state = NOMEDIA }, movie = { .state = NOMEDIA };
@@ -63,11 +64,13 @@ static long long file_size(const char *name, char *found, size_t cap)
     return st.st_size;
 }
 
-/* 0 on success; -1 for a missing file, which also closes what was open. An opened file waits, paused at 0. */
+/* 0 on success; -1 for a missing file, which also closes what was open. An opened file waits, paused at 0, on its
+   first audio track. */
 static int open_file(Player *p, const char *name)
 {
     long long size = file_size(name, p->file, sizeof p->file);
     p->pos = 0;
+    p->track = 0;
     if (size < 0) {
         p->file[0] = 0;
         p->length = 0;
@@ -79,11 +82,11 @@ static int open_file(Player *p, const char *name)
     return 0;
 }
 
-/* Starts or resumes; a stopped or finished media starts again from 0. */
+/* Starts or resumes; a stopped or finished media starts again from 0. A freed driver plays nothing. */
 static int play(Player *p)
 {
     update(p);
-    if (p->state == NOMEDIA)
+    if (p->state == NOMEDIA || !p->ready)
         return 0;
     if (p->state == FINISHED)
         p->pos = 0;
@@ -130,7 +133,7 @@ static int position(Player *p) { update(p); return (int)p->pos; }
 static int state(Player *p) { update(p); return p->state; }
 
 /* The soft decoder. */
-int InitDriverSoft(int key) { return reset(&soft); }
+int InitDriverSoft(int key) { reset(&soft); soft.ready = 1; return 0; }
 int FreeDriverSoft(void) { return reset(&soft); }
 int OpenFileSoft(const char *name) { return open_file(&soft, name); }
 int PlayFileSoft(int key) { return play(&soft); }
@@ -145,6 +148,9 @@ int SelectAudioChannelSoft(int channel) { soft.channel = channel; return 1; }
 int SetPitchScaleSoft(int pitch) { soft.pitch = pitch; return 1; }
 int SetAudioTrackSoft(int track) { soft.track = track; return 1; }
 int GetAudioTrackSoft(void) { return soft.track; }
+int GetVolumeSoft(void) { return soft.volume; }
+int GetAudioChannelSoft(void) { return soft.channel; }
+int GetPitchScaleSoft(void) { return soft.pitch; }
 int SetMuteSoft(int mute) { soft.mute = mute; return 1; }
 int SetSnSoft(const char *sn) { return 1; }
 int SetSoundCardIDSoft(int card) { return 1; }
@@ -153,7 +159,7 @@ int SetVideoHandleSoft(int handle, int handle2) { return 1; }
 int SetVideoWatchSoft(int handle, int watch) { return 1; }
 
 /* The movie player. */
-int InitDriver(int key) { return reset(&movie); }
+int InitDriver(int key) { reset(&movie); movie.ready = 1; return 0; }
 int FreeDriver(void) { return reset(&movie); }
 int OpenFile(const char *name) { return open_file(&movie, name); }
 int PlayFile(int key) { return play(&movie); }
@@ -168,6 +174,9 @@ int SelectAudioChannel(int channel) { movie.channel = channel; return 1; }
 int SetPitchScale(int pitch) { movie.pitch = pitch; return 1; }
 int SetAudioTrack(int track) { movie.track = track; return 1; }
 int GetAudioTrack(void) { return movie.track; }
+int GetVolume(void) { return movie.volume; }
+int GetAudioChannel(void) { return movie.channel; }
+int GetPitchScale(void) { return movie.pitch; }
 int SetMute(int mute) { movie.mute = mute; return 1; }
 int SetSn(const char *sn) { return 1; }
 int SetVideoHandle(int handle) { return 1; }

@@ -1056,6 +1056,7 @@ namespace GARVEVAN
                             PriviRa.ShowNextImg = false;
                             return;
                         }
+                        NextLoad = false;
                         NextSong();
                         return;
                     }

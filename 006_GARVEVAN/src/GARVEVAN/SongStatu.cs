@@ -10,7 +10,6 @@ namespace GARVEVAN
         private int yVol;
         private int bVol;
         private int fdVol;
-        private int track;
         private int showVol;
 
         public int VolSpan;
@@ -165,7 +164,7 @@ namespace GARVEVAN
                 // The span is measured against the first volume of the track in use. For example,
                 // firstBVol 40 with a value of 55 gives VolSpan 15.
                 showVol = value;
-                if (track == YC)
+                if (ShowaTack == 0)
                 {
                     VolSpan = showVol - firstYVol;
                 }
