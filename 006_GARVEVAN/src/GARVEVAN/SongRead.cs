@@ -1057,6 +1057,7 @@ namespace GARVEVAN
                             PriviRa.ShowNextImg = false;
                             return;
                         }
+                        NextLoad = false;
                         NextSong();
                         return;
                     }
