@@ -45,10 +45,10 @@ public class SerialNumber
 	public bool ISHF()
 	{
 		System.IO.FileInfo fi=new System.IO.FileInfo(RunPath+"\\Lock.dll");
-		if(fi.Length==55264)
+		if(fi.Exists && fi.Length==55264)
 		{
 			fi=new System.IO.FileInfo(RunPath+"\\ReadLock.dll");
-			if(fi.Length==8704)
+			if(fi.Exists && fi.Length==8704)
 			{
 				return true;
 			}
@@ -65,7 +65,7 @@ public class SerialNumber
 	public bool ISNET()
 	{
 		System.IO.FileInfo fi=new System.IO.FileInfo(RunPath+"\\Net.dll");
-		if(fi.Length==7168)
+		if(fi.Exists && fi.Length==7168)
 		{
 			return true;
 		}

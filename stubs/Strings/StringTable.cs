@@ -19,9 +19,13 @@ namespace Localization
             return Get(id);
         }
 
+        /// <summary>
+        /// True, except for the two ids whose guarded code runs when the flag is clear
+        /// (ScreenRenderer's overlays and list panel).
+        /// </summary>
         public static bool IsFlagSet(int id)
         {
-            return true;
+            return id != 300 && id != 308;
         }
 
         public static bool IsValid(int id)

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.InteropServices;
 using GARVEVAN;
 using MySqlConnector;
 
@@ -16,26 +15,6 @@ namespace GARVEVAN.Tests
         /// <summary>The test database: garvevan, or GARVEVAN_TEST_DB where several runs share one server.</summary>
         public static readonly string Database = Environment.GetEnvironmentVariable("GARVEVAN_TEST_DB") ?? "garvevan";
         public static readonly string Connection = "Provider=MSDASQL;Server=127.0.0.1;Database=" + Database + ";User ID=ktv;Password=ktv";
-
-        [DllImport("libc")]
-        private static extern int symlink(string target, string link);
-
-        /// <summary>
-        /// The runner loads shadow copies of the assemblies, where Mono finds no native stand-in
-        /// (lib*.so) beside them: links the built ones there, so the program and the tests share
-        /// one loaded copy (one player state).
-        /// </summary>
-        static Terminal()
-        {
-            string bin = Path.GetDirectoryName(new Uri(typeof(Terminal).Assembly.CodeBase).LocalPath);
-            foreach (string dir in new[] { Path.GetDirectoryName(typeof(VodPlay).Assembly.Location), Path.GetDirectoryName(typeof(Terminal).Assembly.Location) })
-            {
-                foreach (string so in dir == bin ? new string[0] : Directory.GetFiles(bin, "lib*.so"))
-                {
-                    symlink(so, Path.Combine(dir, Path.GetFileName(so)));
-                }
-            }
-        }
 
         /// <summary>Runs SQL straight on the test database, to lay rows of a test's own.</summary>
         public static void Sql(params string[] statements)
