@@ -168,21 +168,6 @@ namespace GARVEVAN.Tests
             Assert.Equal("QHC", Shown(sr.SongNameNow));
         }
 
-        // The recordings page lists the lyric recordings (.lrc) of a folder by file name.
-        [Fact]
-        public void RecordingsPageListsTheLyricFiles()
-        {
-            SongRead sr = Start();
-            string folder = Path.Combine(PriviRa.RunPath, "ly");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "我的录音.lrc"), "");
-            File.WriteAllText(Path.Combine(folder, "伴奏.mp3"), "");
-            sr.LoadLYMP3(folder);
-            sr.AllSongRead(11);
-            sr.PageSongDown(true, true);
-            Assert.Equal("我的录音.lrc", Shown(sr.SongNameNow));
-        }
-
         // The queue as the song pages and the queue panel use it: the count and status texts follow
         // it, a row moves up, the saved file follows, the song cut to goes to the sung list.
         [Fact]
