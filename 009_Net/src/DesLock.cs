@@ -6,7 +6,8 @@ namespace Des
 {
     /// <summary>
     /// DES (CBC) over text with an 8-character key and IV. EncryptDES gives Base64 text; DecryptDES
-    /// takes it back and answers "" when the text does not decrypt.
+    /// takes it back and answers "" when the text does not decrypt. A key or IV shorter than 8
+    /// characters (the string store's placeholders) is padded with spaces.
     /// </summary>
     public class DesLock
     {
@@ -15,8 +16,8 @@ namespace Des
         private static Random rand = new Random();
         public DesLock(string key, string iv)
         {
-            Key = Encoding.UTF8.GetBytes(key.Substring(0, 8));
-            IV = Encoding.UTF8.GetBytes(iv.Substring(0, 8));
+            Key = Encoding.UTF8.GetBytes(key.PadRight(8).Substring(0, 8));
+            IV = Encoding.UTF8.GetBytes(iv.PadRight(8).Substring(0, 8));
         }
         public string EncryptDES(string text)
         {

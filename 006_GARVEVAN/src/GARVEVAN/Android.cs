@@ -150,7 +150,7 @@ namespace GARVEVAN
                     {
                         PriviRa.IsupdateSongList = false;
                         int i = int.Parse(str.Substring(1, str.Length - 1));
-                        PriviRa.SongDate.ChooseEdit(-1, i, 1);
+                        PriviRa.SongDate.ChooseEdit(i, -1, 1);
                     }
                     catch { }
                 }
@@ -250,7 +250,8 @@ namespace GARVEVAN
                 try
                 {
                     bytes = new byte[1024];
-                    newsocket[NumSocket].Receive(bytes);
+                    // 0 bytes: the phone hung up.
+                    if (newsocket[NumSocket].Receive(bytes) == 0) throw new SocketException();
                     game.ControlTxt = RecvMsg(bytes);
                 }
                 catch
