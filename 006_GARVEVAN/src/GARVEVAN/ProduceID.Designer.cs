@@ -40,7 +40,6 @@ namespace GARVEVAN
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ProduceID));
             this.CodeTxt = new System.Windows.Forms.TextBox();
             this.Title = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
@@ -192,7 +191,7 @@ namespace GARVEVAN
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.Title);
-            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            // The icon resource (ProduceID.resx) is not shipped: the form keeps the default icon.
             this.MaximizeBox = false;
             this.Name = "ProduceID";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
