@@ -15,36 +15,8 @@ using Xunit;
 using ButtonState = Microsoft.Xna.Framework.Input.ButtonState;
 using Keys = System.Windows.Forms.Keys;
 
-namespace System.Runtime.CompilerServices
-{
-    internal sealed class ModuleInitializerAttribute : Attribute
-    {
-    }
-}
-
 namespace GARVEVAN.Tests
 {
-    internal static class Natives
-    {
-        /// <summary>
-        /// xunit runs a shadow copy of GARVEVAN.exe, and Mono looks for the native stand-ins
-        /// beside it, once per import (a miss stays cached): they are copied there before any
-        /// test runs. Not needed once the test project turns shadow copying off.
-        /// </summary>
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void CopyBesideTheShadowCopy()
-        {
-            string shadow = Path.GetDirectoryName(typeof(PriviRa).Assembly.Location);
-            foreach (string lib in Directory.GetFiles(Path.GetDirectoryName(new Uri(typeof(Natives).Assembly.CodeBase).LocalPath), "lib*.so"))
-            {
-                if (!File.Exists(Path.Combine(shadow, Path.GetFileName(lib))))
-                {
-                    File.Copy(lib, Path.Combine(shadow, Path.GetFileName(lib)));
-                }
-            }
-        }
-    }
-
     /// <summary>
     /// The touch screens driven through the handlers the start joined to the game window, with
     /// PriviRa's state set up behind the licence: each test opens the window with the shipped
@@ -154,18 +126,6 @@ namespace GARVEVAN.Tests
             }
         }
 
-        /// <summary>
-        /// Plays the queued song as the next-song prompt does: ScreenRenderer.DrawOverlays runs
-        /// RunCutSong while ShowNextImg is up, but the string stand-in's IsFlagSet(300) skips it.
-        /// </summary>
-        static void PlayNext()
-        {
-            if (PriviRa.ShowNextImg)
-            {
-                PriviRa.SongDate.RunCutSong();
-            }
-        }
-
         static string Songs()
         {
             SongRead d = PriviRa.SongDate;
@@ -225,7 +185,7 @@ namespace GARVEVAN.Tests
             Tap(300, 198);
             Assert.Equal("GH", PriviRa.SongDate.ChooseSongTable.Rows[0]["pinyin"]);
             Assert.Equal(Color.Red, ((Color[])Get(Get(game, "songList"), "TitleColors"))[0]);
-            Frame(); PlayNext();
+            Frame();
             Assert.Equal(Path.Combine(run, "GH"), PriviRa.SongDate.PlayFileName);
             Assert.True(PriviRa.Play.ISFull());
         }
@@ -435,7 +395,7 @@ namespace GARVEVAN.Tests
             {
                 Tap(1100, 500);
                 Tap(300, 198);
-                Frame(); PlayNext();
+                Frame();
             }
             PriviRa.set.HYTime = 1;
             for (int i = 0; i < 60; i++)
@@ -518,7 +478,7 @@ namespace GARVEVAN.Tests
             Assert.False(PriviRa.TVPannel.panel2.Visible);
             Tap(1100, 500);
             Tap(300, 198);
-            Frame(); PlayNext();
+            Frame();
             Assert.Contains("GH", osd.label2.Text);
             Tap(300, 820);
             Assert.False(PriviRa.SongState.Play);
