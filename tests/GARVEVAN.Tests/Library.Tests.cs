@@ -130,21 +130,7 @@ namespace GARVEVAN.Tests
             string[] listed = Enumerable.Range(0, songs.SongNowShowNum).Select(i => songs.SongNameNow[i, 0]).ToArray();
             Assert.Equal(new[] { "a.lrc", "b.lrc" }, listed.OrderBy(n => n).ToArray());
 
-            Timer closer = new Timer { Interval = 100 };
-            closer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.Modal)
-                    {
-                        form.Close();
-                        return;
-                    }
-                }
-            };
-            closer.Start();
-            songs.DeleteLy((songs.Page.NowPage - 1) * 7 + Array.IndexOf(listed, "b.lrc"));
-            closer.Stop();
+            Terminal.ClosingModals(() => songs.DeleteLy((songs.Page.NowPage - 1) * 7 + Array.IndexOf(listed, "b.lrc")));
             Assert.False(File.Exists(Path.Combine(folder, "b.lrc")));
             Assert.True(File.Exists(Path.Combine(folder, "a.lrc")));
         }

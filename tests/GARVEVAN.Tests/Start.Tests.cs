@@ -1,5 +1,4 @@
 using System.Threading;
-using System.Windows.Forms;
 using GARVEVAN;
 using Xunit;
 
@@ -20,22 +19,7 @@ namespace GARVEVAN.Tests
             Thread thread = new Thread(() =>
             {
                 PriviRa game = new PriviRa();
-                System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
-                closer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms)
-                    {
-                        if (form.Modal)
-                        {
-                            caption = form.Text;
-                            form.Close();
-                            return;
-                        }
-                    }
-                };
-                closer.Start();
-                game.Run();
-                closer.Stop();
+                caption = Terminal.ClosingModals(game.Run);
             });
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();

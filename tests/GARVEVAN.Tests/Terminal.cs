@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using GARVEVAN;
 using MySqlConnector;
 
@@ -30,6 +31,38 @@ namespace GARVEVAN.Tests
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Runs act while a WinForms timer on this thread closes each modal form (a MessageBox)
+        /// it opens; returns the caption of the last one closed.
+        /// </summary>
+        public static string ClosingModals(Action act)
+        {
+            string caption = null;
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal)
+                    {
+                        caption = form.Text;
+                        form.Close();
+                        return;
+                    }
+                }
+            };
+            closer.Start();
+            try
+            {
+                act();
+            }
+            finally
+            {
+                closer.Stop();
+            }
+            return caption;
         }
 
         /// <summary>The shipped settings' values, set as LoadXml sets them.</summary>

@@ -528,22 +528,8 @@ namespace GARVEVAN.Tests
             Assert.False(File.Exists(ini));
             Assert.True(dialog.Visible);
             Find(dialog, "RegisterTxt").Text = "REG-42";
-            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 200 };
-            closer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.Modal)
-                    {
-                        form.Close();
-                        return;
-                    }
-                }
-            };
-            closer.Start();
             PriviRa.dongleVerified = true;
-            ((Button)Find(dialog, "Finsh")).PerformClick();
-            closer.Stop();
+            Terminal.ClosingModals(() => ((Button)Find(dialog, "Finsh")).PerformClick());
             Assert.Equal("REG-42", File.ReadAllText(ini).Trim());
             Assert.False(dialog.Visible);
             Assert.False(PriviRa.dongleVerified);
