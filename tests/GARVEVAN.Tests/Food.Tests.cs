@@ -10,7 +10,7 @@ namespace GARVEVAN.Tests
     /// <summary>Food ordering, the private song list and the room, through SongRead and FoodFrm as PriviRa calls them.</summary>
     public class FoodTests
     {
-        private static string[] Rows(string sql)
+        internal static string[] Rows(string sql)
         {
             DataTable tab = new DataTable();
             using (MySqlConnection connection = new MySqlConnection("Server=127.0.0.1;Database=" + Terminal.Database + ";User ID=ktv;Password=ktv"))
@@ -125,7 +125,8 @@ namespace GARVEVAN.Tests
         }
 
         // Ten drinks: pages of eight, down past the last page wraps to the first, up from the first
-        // goes to the last; ordered rows are red on the page they are on.
+        // goes to the last; ordered rows are red on the page they are on, and show their count and
+        // total again when paged back to after an add, a reduce or a delete.
         [Fact]
         public void FoodPagesHoldEightRows()
         {
@@ -134,15 +135,21 @@ namespace GARVEVAN.Tests
             Assert.Equal("饮料8", data.FoodTxt[7, 0]);
             data.FoodPageDownORUp(true);
             Assert.Equal(new[] { "饮料9", "饮料10", "" }, new[] { data.FoodTxt[0, 0], data.FoodTxt[1, 0], data.FoodTxt[2, 0] });
-            Tap(data, 1, 0);
+            Tap(data, 1, 0); Tap(data, 1, 0);
             data.FoodPageDownORUp(true);
             Assert.Equal(1, data.FPage.NowPage);
             Assert.Equal("饮料1", data.FoodTxt[0, 0]);
             Assert.DoesNotContain(Color.Red, PriviRa.food.FontColor);
             data.FoodPageDownORUp(false);
             Assert.Equal(2, data.FPage.NowPage);
-            Assert.Equal(new[] { "饮料10", "1", "10.00", "10.00" }, Line(data, 1));
+            Assert.Equal(new[] { "饮料10", "2", "10.00", "20" }, Line(data, 1));
             Assert.Equal(new[] { Color.White, Color.Red, Color.White }, PriviRa.food.FontColor.Take(3));
+            Tap(data, 1, 1);
+            data.FoodPageDownORUp(true); data.FoodPageDownORUp(false);
+            Assert.Equal(new[] { "饮料10", "1", "10.00", "10" }, Line(data, 1));
+            Tap(data, 1, 2);
+            data.FoodPageDownORUp(true); data.FoodPageDownORUp(false);
+            Assert.Equal(new[] { "饮料10", "", "10.00", "" }, Line(data, 1));
         }
 
         // Keypad mode 0 logs in (a new name takes any password), ShowPage(9) lists, the song lists save.
@@ -179,6 +186,9 @@ namespace GARVEVAN.Tests
             Assert.False(data.PDRoomUserd());
             data.RoomInformation();
             Assert.Equal(new[] { "点歌用户名:u1  点歌密码:p1", "砍歌用户名:dorrovo  砍歌密码:通用", "使用额度:15   剩余额度:100" }, data.Roomstr);
+            Terminal.Sql("update roominfo set name2='k101', pass2='5566'");
+            data.RoomInformation();
+            Assert.Equal(new[] { "点歌用户名:u1  点歌密码:p1", "砍歌用户名:k101  砍歌密码:5566", "使用额度:10   剩余额度:100" }, data.Roomstr);
             Terminal.Sql("update roominfo set state='大额度过期'");
             Assert.True(data.RoomState());
             Assert.True(data.PDRoomUserd());

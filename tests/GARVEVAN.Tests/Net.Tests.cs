@@ -60,14 +60,6 @@ namespace GARVEVAN.Tests
             Assert.True(done(), what);
         }
 
-        // The guest opens the queue page: the phone's row numbers count from its first page.
-        private static void ShowQueuePage()
-        {
-            PriviRa.SongDate.ChooseRead();
-            PriviRa.SongDate.PageChooseSongDown();
-            PriviRa.ShowChooseSong = 0;
-        }
-
         // A phone: reads the terminal's UTF-8 stream up to a marker, sends commands that Update
         // then hands to Accepinformation.
         private class Phone
@@ -155,7 +147,6 @@ namespace GARVEVAN.Tests
             Queue("012");
             PriviRa.SongDate.PlayFileName = Path.Combine(PriviRa.RunPath, "song.mpg");
             File.WriteAllBytes(PriviRa.SongDate.PlayFileName, new byte[600000]);
-            ShowQueuePage();
             Thread listener = new Thread(android.ReceiveMessages) { IsBackground = true };
             listener.Start();
             try
@@ -198,21 +189,23 @@ namespace GARVEVAN.Tests
             }
         }
 
-        // Phone command edges: D moves a song up one; moves of the playing or the next song, rows
-        // past the end, a song of fewer than ten fields and a volume without a number change nothing.
+        // Phone commands on a queue of twelve, the queue panel never opened: R, D and B act on the
+        // queue row named, D moving it up one; moves of the playing or the next song, rows past the
+        // end, a song of fewer than ten fields and a volume without a number change nothing.
         [Theory]
-        [InlineData("D3", "0132")]
-        [InlineData("B0", "0123")]
-        [InlineData("R1", "0123")]
-        [InlineData("R9", "0123")]
-        [InlineData("A, 4, song4", "0123")]
-        [InlineData("V", "0123")]
+        [InlineData("R10", "0a123456789b")]
+        [InlineData("D3", "0132456789ab")]
+        [InlineData("B11", "0123456789a")]
+        [InlineData("B0", "0123456789ab")]
+        [InlineData("R1", "0123456789ab")]
+        [InlineData("R19", "0123456789ab")]
+        [InlineData("A, 4, song4", "0123456789ab")]
+        [InlineData("V", "0123456789ab")]
         public void PhoneCommandEdges(string command, string queue)
         {
             PriviRa game = Game(Terminal.Settings());
             Android android = new Android(game);
-            Queue("0123");
-            ShowQueuePage();
+            Queue("0123456789ab");
             int volume = PriviRa.SongState.ShowVOL;
             game.ControlTxt = command;
             android.Accepinformation(game.ControlTxt);

@@ -199,7 +199,7 @@ namespace GARVEVAN.Tests
             sr.ChooseEdit(1, -1, 1);
             Assert.Equal("3首", PriviRa.ChooseSongCount);
             Assert.Equal("正在唱：  TMM     下一首：  QT", PriviRa.showtext);
-            Assert.Equal("y/甜蜜蜜.mp3;y/晴天.mp3;y/稻香.mp3;", File.ReadAllText(PriviRa.RunPath + "songid.txt"));
+            Assert.Equal("y/甜蜜蜜.mp3;y/晴天.mp3;y/稻香.mp3;", File.ReadAllText(Path.Combine(PriviRa.RunPath, "songid.txt")));
             sr.RunCutSong();
             sr.EndSongRead();
             sr.PageEndSongDown();
@@ -275,7 +275,7 @@ namespace GARVEVAN.Tests
             Assert.Equal(0, sr.SongNowShowNum);
         }
 
-        private static int Run(string file, string arguments)
+        internal static int Run(string file, string arguments)
         {
             using (Process p = Process.Start(new ProcessStartInfo(file, arguments) { UseShellExecute = false }))
             {

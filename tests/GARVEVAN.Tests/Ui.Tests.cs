@@ -32,11 +32,12 @@ namespace GARVEVAN.Tests
         public UiTests()
         {
             // Type 's5986', singer type 's6030' and sex 's6036' are the pages' default filters,
-            // which come from the hidden string store. Pages: 1 all, 3 language 0, 4 type s5986,
-            // 5 language 0 by plays, 10 new-song list 1; private list of 123/45: song 3.
+            // and 's310' the search page's singer type, which come from the hidden string store.
+            // Pages: 1 all, 3 language 0, 4 type s5986, 5 language 0 by plays, 10 new-song list 1;
+            // private list of 123/45: song 3.
             Terminal.Sql("delete from musicinfo", "delete from singer", "delete from songtype", "delete from kguser",
                 "insert into songtype values ('T', 'T'), ('s5986', 'X')",
-                "insert into singer (Name, PinYin, SingerType, Sex, Setlist) values ('SA', 'SA', 's6030', 's6036', '0')",
+                "insert into singer (Name, PinYin, SingerType, Sex, Setlist) values ('SA', 'SA', 's6030', 's6036', '0'), ('CS', 'CS', 's310', 'F', '1')",
                 "insert into musicinfo (Id, pinyin, musicname, singer, songtype, language, LAnguageID, count, SetList) values " +
                 "(1, 'AB', 'AB', 'SA', 'T', '1', 1, 0, '0'), (2, 'CD', 'CD', 'SA', 'T', '0', 0, 1, '1'), (3, 'EF', 'EF', 'SA', 's5986', '0', 0, 9, '0'), (4, 'GH', 'GH', 'SA', 's5986', '0', 0, 20, '0')",
                 "insert into kguser values ('123', '45', null, null), ('123', '45', null, '3')");
@@ -48,9 +49,11 @@ namespace GARVEVAN.Tests
                 new SpriteFontX("DejaVu Sans", 16, (GraphicsDeviceManager)Get(game, "graphics"), System.Drawing.Text.TextRenderingHint.AntiAliasGridFit);
             PriviRa.TVPannel = null; PriviRa.OSD = null; PriviRa.FrmShowIndex = -1;
             run = Terminal.Load(PriviRa.set);
+            // The song files, in the song folder that the shipped settings name.
+            Directory.CreateDirectory("songs");
             foreach (string name in new[] { "AB", "CD", "EF", "GH" })
             {
-                File.WriteAllBytes(Path.Combine(run, name), new byte[20000]);
+                File.WriteAllBytes(Path.Combine("songs", name), new byte[20000]);
             }
             for (int i = 0; i < 5; i++)
             {
@@ -76,7 +79,6 @@ namespace GARVEVAN.Tests
         {
             game.FirstLoadData();
             ((Thread)Get(game, "recognizeThread")).IsBackground = true;
-            PriviRa.set.PathGroup.Add(run + "/");
             PriviRa.SongDate = new SongRead(Terminal.Connection, 0, 7);
             Assert.True(PriviRa.SongDate.Read());
             // The pages mark queued songs through hidden DataTable filters on the queue; each
@@ -186,21 +188,27 @@ namespace GARVEVAN.Tests
             Assert.Equal("GH", PriviRa.SongDate.ChooseSongTable.Rows[0]["pinyin"]);
             Assert.Equal(Color.Red, ((Color[])Get(Get(game, "songList"), "TitleColors"))[0]);
             Frame();
-            Assert.Equal(Path.Combine(run, "GH"), PriviRa.SongDate.PlayFileName);
+            Assert.Equal("songs/GH", PriviRa.SongDate.PlayFileName);
             Assert.True(PriviRa.Play.ISFull());
         }
 
+        // A list row's first button queues the song to play next, the queued list never opened.
         // Bottom-right 3 opens the queued list. On a row's first button a long press moves the
-        // song to play next, a short press moves it up one; the second button deletes it.
+        // song to play next, a short press moves it up one; the second button deletes it. On the
+        // list's second page a delete takes the row shown there, and play next still follows the
+        // playing song.
         [Fact]
         public void QueuedListPanelEditsTheQueue()
         {
             Start();
+            PriviRa.set.ISRepeat = 0;
             Tap(300, 500);
-            for (int row = 0; row < 4; row++)
+            for (int row = 0; row < 3; row++)
             {
                 Tap(300, 198 + 74 * row);
             }
+            Tap(870, 420);
+            Assert.Equal("AB GH CD EF", Queue());
             Tap(1365, 820);
             Assert.Equal(0, PriviRa.ShowChooseSong);
             Assert.Equal(4, PriviRa.SongDate.ChooseNum);
@@ -212,11 +220,20 @@ namespace GARVEVAN.Tests
                 Application.DoEvents();
             }
             Call(window, "OnMouseUp", hold);
-            Assert.Equal("AB GH CD EF", Queue());
+            Assert.Equal("AB EF GH CD", Queue());
             Tap(1480, 398);
-            Assert.Equal("AB GH EF CD", Queue());
+            Assert.Equal("AB EF CD GH", Queue());
             Tap(1530, 273);
-            Assert.Equal("AB EF CD", Queue());
+            Assert.Equal("AB CD GH", Queue());
+            for (int i = 0; i < 7; i++)
+            {
+                Tap(300, 198 + 74 * (i % 4));
+            }
+            Tap(1450, 720);
+            Tap(1530, 212);
+            Assert.Equal("AB CD GH AB CD EF GH AB EF", Queue());
+            Tap(870, 420);
+            Assert.Equal("AB GH CD GH AB CD EF GH AB EF", Queue());
             Tap(1150, 420);
             Assert.Equal(-1, PriviRa.ShowChooseSong);
         }
@@ -231,7 +248,8 @@ namespace GARVEVAN.Tests
             return list;
         }
 
-        // Page 12 loads nothing until pinyin is typed; a row tap queues and marks the song.
+        // Page 12 loads nothing until pinyin is typed, then its songs and singers (no sex chosen);
+        // a row tap queues and marks the song.
         [Fact]
         public void SearchPageTypesPinyinAndQueues()
         {
@@ -241,6 +259,7 @@ namespace GARVEVAN.Tests
             Tap(1265, 315);
             Assert.Equal("C", PriviRa.SongDate.SingerPinyin);
             Assert.Equal("CD", Songs());
+            Assert.Equal("CS", string.Join(" ", PriviRa.SongDate.SingerNameNow, 0, PriviRa.SongDate.SingerNowShowNum));
             Frame();
             Tap(200, 298);
             Assert.Equal("CD", PriviRa.SongDate.ChooseSongTable.Rows[0]["pinyin"]);
@@ -330,8 +349,8 @@ namespace GARVEVAN.Tests
             Assert.Equal(bottom, Get(keypad, "BottomText"));
         }
 
-        // Menu, private list, name and password, confirm: page 9 with the saved songs, or the
-        // failure frame on the keypad.
+        // Menu, private list, name and password, confirm: page 9 with the saved songs, which stay
+        // after a word-count key, or the failure frame on the keypad.
         [Theory]
         [InlineData("45", 9, -1, "EF")]
         [InlineData("46", -3, 1, "")]
@@ -346,6 +365,79 @@ namespace GARVEVAN.Tests
             Assert.Equal(frame, Get(Get(game, "screenRenderer"), "DiskFrame"));
             Assert.Equal(page == 9, PriviRa.LoginPrivate);
             Assert.Equal(list, page == 9 ? Songs() : "");
+            if (page == 9)
+            {
+                Tap(1184, 630);
+                Assert.Equal("EF", Songs());
+            }
+        }
+
+        // Pages 8 (a USB disk's songs, a tmpfs under /media: root, as CI has) and 11 (recordings,
+        // under a hidden setting) draw their rows, and a title tap queues the row's file. The
+        // hidden disk type of Update's read is given as "2" (removable).
+        [Fact]
+        public void DiskAndRecordingPagesDrawTheirRows()
+        {
+            Start();
+            PriviRa.set.isly = "s334";
+            Directory.CreateDirectory(run + "s5992");
+            File.WriteAllText(run + "s5992/r1.lrc", "");
+            Tap(1300, 300);
+            Tap(800, 450);
+            Frame();
+            Assert.Equal("r1.lrc", Songs());
+            Tap(300, 198);
+            Assert.Equal("r1.lrc", PriviRa.SongDate.ChooseSongTable.Rows[0][1]);
+
+            string disk = "/media/garvevan-" + Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(disk);
+            try
+            {
+                Assert.True(SongsTests.Run("mount", "-t tmpfs -o size=1m garvevan-usb " + disk) == 0, "mounting a tmpfs under /media needs root");
+                File.WriteAllText(disk + "/u1.mp3", "x");
+                PriviRa.SongDate.ReadDisk("2");
+                PriviRa.FrmShowIndex = 8;
+                Call(game, "ShowPage", 8, true);
+                Frame();
+                Assert.Equal("u1.mp3", Songs());
+                Tap(300, 198);
+                Assert.Equal("u1.mp3", PriviRa.SongDate.ChooseSongTable.Rows[1][1]);
+            }
+            finally
+            {
+                SongsTests.Run("umount", disk);
+                Directory.Delete(disk);
+            }
+        }
+
+        // The food page, which the service menu opens under hidden settings: the shipped settings
+        // load the menu; an item added and checked out on the keypad (mode 2) with a member's name
+        // and password is sent, and the page shows the emptied order with no row chosen.
+        [Fact]
+        public void FoodCheckoutShowsTheEmptiedOrder()
+        {
+            Terminal.Sql("delete from ckseradd", "delete from ckserft", "delete from ckseraprec", "delete from roominfo", "delete from musicsingerinfo",
+                "insert into ckserft values ('T')", "insert into ckseradd(foodid,fprice,ftypeid,foodname) values ('D1',5,'T','F1')",
+                "insert into roominfo(roomid,roomip) values ('101','127.0.0.1')", "insert into musicsingerinfo(Name,type,bak1) values ('dorrovo','D',0)",
+                "insert into kguser(Name,pass,account) values ('77','88','M1')");
+            Start();
+            PriviRa.LOCALIP = "127.0.0.1";
+            PriviRa.RoomName = "101";
+            PriviRa.FrmShowIndex = -5;
+            Tap(800, 200);
+            Tap(1200, 270);
+            Tap(500, 310);
+            Tap(200, 650);
+            Assert.Equal("1", PriviRa.SongDate.FoodTxt[0, 1]);
+            Tap(620, 650);
+            Type("t77b88");
+            Tap(600, 510);
+            Assert.Equal(-6, PriviRa.FrmShowIndex);
+            Assert.Equal(new[] { "F1|M1" }, FoodTests.Rows("select fook,username from ckseraprec"));
+            Assert.Equal(new[] { 1, -1, 0 }, new[] { PriviRa.food.FoodShowIndex, PriviRa.food.ChooseIndex, PriviRa.SongDate.FPage.SongTab.Rows.Count });
+            Assert.Null(PriviRa.SongDate.FoodTxt);
+            Tap(200, 650);
+            Assert.Equal(0, PriviRa.SongDate.FoodDXDtable.Rows.Count);
         }
 
         // The system code keypad: RetSys stops the player and asks the stand-in to restart the

@@ -114,7 +114,7 @@ namespace GARVEVAN
             // The hold lasts six times holdTimer's Interval.
             if (TimeCount == 6)
             {
-                SongDate.ChooseEdit(MouseChoose, 1, 0);
+                SongDate.ChooseEdit(MouseChoose + (SongDate.ChoosePage.NowPage - 1) * 8, 1, 0);
                 holdTimer.Stop();
                 TimeCount = 0;
                 holdingChoose = false;
@@ -366,9 +366,9 @@ namespace GARVEVAN
                             {
                                 holdTimer.Stop();
                                 TimeCount = 0;
-                                // The target is row - 1 plus a page base of eight rows per page.
-                                // Example: page 2, row 3 gives 3 - 1 + 8 = 10.
-                                SongDate.ChooseEdit(row, row - 1 + (SongDate.ChoosePage.NowPage - 1) * 8, 0);
+                                // The row and its target, row - 1, take a page base of eight rows
+                                // per page. Example: page 2, row 3 moves queue row 11 to 10.
+                                SongDate.ChooseEdit(row + (SongDate.ChoosePage.NowPage - 1) * 8, row - 1 + (SongDate.ChoosePage.NowPage - 1) * 8, 0);
                             }
                             return;
                         }
@@ -377,7 +377,7 @@ namespace GARVEVAN
                     {
                         if (InRect(x, y, 1508, 1553, 192 + row * 61, 237 + row * 61))
                         {
-                            SongDate.ChooseEdit(row, -1, 1);
+                            SongDate.ChooseEdit(row + (SongDate.ChoosePage.NowPage - 1) * 8, -1, 1);
                             return;
                         }
                     }
@@ -800,6 +800,9 @@ namespace GARVEVAN
                         {
                             screenRenderer.DiskFrame = 3;
                             SongDate.QRFood(memberCode);
+                            food.FoodShowIndex = 1;
+                            food.ChooseIndex = -1;
+                            SongDate.AllSongRead(17); SongDate.FoodPageDownORUp(true);
                             mainPanel.BottomText = "";
                             mainPanel.Note = "";
                             FrmShowIndex = -6;
@@ -3417,7 +3420,7 @@ namespace GARVEVAN
                 }
                 else if (FrmShowIndex == 9)
                 {
-                    SongDate.AllSongRead(10); SongDate.PageSongDown(true, true);
+                    SongDate.AllSongRead(12); SongDate.PageSongDown(true, true);
                 }
                 else
                 {

@@ -195,6 +195,8 @@ namespace GARVEVAN
             count = count - 1;
             drs[0][1] = count.ToString();
             drs[0][3] = Convert.ToString(count * Convert.ToDouble(drs[0][2]));
+            ft[1] = count.ToString();
+            ft[3] = drs[0][3];
             FoodTxt[PriviRa.food.ChooseIndex, 1] = count.ToString();
             FoodTxt[PriviRa.food.ChooseIndex, 3] = drs[0][3].ToString();
         }
@@ -228,6 +230,8 @@ namespace GARVEVAN
             {
                 FoodTxt[PriviRa.food.ChooseIndex, 1] = "";
                 FoodTxt[PriviRa.food.ChooseIndex, 3] = "";
+                ft[1] = DBNull.Value;
+                ft[3] = DBNull.Value;
             }
 
 
@@ -273,6 +277,8 @@ namespace GARVEVAN
                 drs[0][1] = count.ToString();
                 drs[0][3]=Convert.ToString(count * Convert.ToDouble(drs[0][2]));
                 pric = drs[0][3].ToString();
+                ft[1] = count.ToString();
+                ft[3] = pric;
 
             }
             int index=PriviRa.food.ChooseIndex;
@@ -396,7 +402,7 @@ namespace GARVEVAN
                 }
                 else
                 {
-                    name = row["name2"].ToString();
+                    name = row["pass2"].ToString();
                     cou1 = Convert.ToDouble(row["rest1"]);
                 }
                 Roomstr[1] = "砍歌用户名:"+row["name2"].ToString() + "  砍歌密码:" + name;
@@ -527,7 +533,7 @@ namespace GARVEVAN
                             ad[3] = "暂无";
                             ad[4] = "暂无";
                             ad[5] = fi[j].DirectoryName + "\\" + myname;
-                            ad[6] = "x";
+                            ad[6] = "0";
                             ad[7] = "x";
                             ad[8] = "芒果盒子";
                             ad[9] = "";
@@ -579,7 +585,7 @@ namespace GARVEVAN
                         ad[3] = "暂无";
                         ad[4] = "暂无";
                         ad[5] = fi[j].DirectoryName + @"\" + myname;
-                        ad[6] = "x";
+                        ad[6] = "0";
                         ad[7] = "x";
                         ad[8] = "芒果盒子";
                         ad[9] = "";
@@ -654,7 +660,7 @@ namespace GARVEVAN
                 {
                     if (ChooseSongTable.Rows.Count > 1)
                     {
-                        StreamWriter sw = new StreamWriter(PriviRa.RunPath + "songid.txt");
+                        StreamWriter sw = new StreamWriter(PriviRa.RunPath + "\\songid.txt");
                         foreach (DataRow dr in ChooseSongTable.Rows)
                         {
                             sw.Write(dr[0].ToString() + ";");
@@ -679,7 +685,6 @@ namespace GARVEVAN
                 {
                     if (ChooseSongTable.Rows.Count > 2)
                     {
-                        Fromindex = Fromindex + (ChoosePage.NowPage-1) * 8;
                         if (Fromindex > 1)
                         {
                             DataRow nextdr = ChooseSongTable.NewRow();
@@ -702,7 +707,6 @@ namespace GARVEVAN
                 }
                 else if (columnindex == 1)
                 {
-                    Fromindex = Fromindex + (ChoosePage.NowPage - 1) * 8;
                     if (Fromindex > 0)
                     {
                         ChooseSongTable.Rows.RemoveAt(Fromindex);
@@ -881,7 +885,7 @@ namespace GARVEVAN
                 {
                     if (ChooseSongTable.Rows.Count > 1)
                     {
-                        StreamWriter sw = new StreamWriter(PriviRa.RunPath + "songid.txt");
+                        StreamWriter sw = new StreamWriter(PriviRa.RunPath + "\\songid.txt");
                         foreach (DataRow dr in ChooseSongTable.Rows)
                         {
                             sw.Write(dr[0].ToString() + ";");
@@ -1318,9 +1322,9 @@ namespace GARVEVAN
                 {
                     PubTab = SongTab;
                 }
-                if (PriviRa.set.savechoosesong == "true" && File.Exists(PriviRa.RunPath + "songid.txt"))
+                if (PriviRa.set.savechoosesong == "true" && File.Exists(PriviRa.RunPath + "\\songid.txt"))
                 {
-                    StreamReader sr = new StreamReader(PriviRa.RunPath + "songid.txt");
+                    StreamReader sr = new StreamReader(PriviRa.RunPath + "\\songid.txt");
                     ArrayList AL = new ArrayList();
                     string line = sr.ReadLine();
                     while (line != null)

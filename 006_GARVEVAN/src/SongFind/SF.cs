@@ -9,7 +9,8 @@ namespace SongFind
     /// given (SongRead.Read's song, singer, film and food tables). Typed pinyin matches the start of
     /// the pinyin initials (pinyin / PinYin), typed characters (Hand*) match anywhere in the title
     /// (musicname) or singer Name. A word count of 0 takes any; otherwise it must equal the number
-    /// of pinyin initials, one per word. Other filters compare the column's text exactly.
+    /// of pinyin initials, one per word. Other filters compare the column's text exactly, and a
+    /// null filter takes any.
     /// </summary>
     public class SF
     {
@@ -28,7 +29,7 @@ namespace SongFind
 
         private static bool Is(DataRow dr, string column, string value)
         {
-            return dr[column].ToString() == value;
+            return value == null || dr[column].ToString() == value;
         }
 
         //pinyinColumn: initials; typed: pinyin letters, or with textColumn set, characters in that column.
