@@ -73,7 +73,6 @@ CREATE TABLE IF NOT EXISTS Filmtype (
 -- Food menu. The first four columns are what the food pages show and AddFood fills in memory
 -- (id, shown as foodname, count, price, total); the order list copies foodid..foodname by name.
 -- Fookid, ftype and fook are the names other statements use for the same id, type and name.
--- QRFood writes fooktime (not the count ordered) as the count of an order row.
 CREATE TABLE IF NOT EXISTS ckseradd (
   foodid VARCHAR(20) PRIMARY KEY,
   count INT,

@@ -83,9 +83,9 @@ namespace FoodTypePage
 
 
             // SongIndex always points just past the last row shown, so on the first page it equals
-            // ShowCount and Up wraps to the start of the last page. With 25 rows and ShowCount 10,
-            // remainder is 5 and the start is 20.
-            if (SongIndex == ShowCount)
+            // ShowCount and Up wraps to the start of the last page, as it does from before the first
+            // page (0, a new table). With 25 rows and ShowCount 10, remainder is 5 and the start is 20.
+            if (SongIndex == ShowCount || SongIndex == 0)
             {
                 // 從第一頁再次按上一頁後從最後一頁起始
                 SongIndex = count - remainder;
@@ -104,6 +104,12 @@ namespace FoodTypePage
                 //最後一頁按上一頁
                 SongIndex = SongIndex - ShowCount - remainder;
                 _NowPage--;
+                // A negative start means all the rows fit on one page, so that page is shown again.
+                if (SongIndex < 0)
+                {
+                    SongIndex = 0;
+                    _NowPage = _Page;
+                }
             }
             // Stopping at count leaves the unused slots as the blanks filled above, and leaves
             // SongIndex equal to count.

@@ -66,8 +66,8 @@ namespace SingerP
       }
 
       // SongIndex always points just past the page on screen, so this means the first page is
-      // showing, and page-up wraps to the start of the last page (23 - 3 = 20).
-      if (SongIndex == ShowCount)
+      // showing (or none yet, 0), and page-up wraps to the start of the last page (23 - 3 = 20).
+      if (SongIndex == ShowCount || SongIndex == 0)
       {
        SongIndex = count - tempindex ;
        _NowPage = _Page; 
@@ -84,6 +84,12 @@ namespace SingerP
         // 10.
         SongIndex = SongIndex - ShowCount - tempindex;
         _NowPage--;
+        // A negative start means all the songs fit on one page, which is shown again.
+        if (SongIndex < 0)
+        {
+          SongIndex = 0;
+          _NowPage = _Page;
+        }
       }
 
       for (int i = 0; i < ShowCount; i++)

@@ -108,9 +108,9 @@ namespace Page
                 RetTab[i, 2] = "";
                 RetTab[i, 3] = "";
             }
-            // SongIndex equal to ShowCount means the first page is showing, so going back wraps to
-            // the last page, which starts at count - remainCount.
-            if (SongIndex == ShowCount)//SongIndex为当前页面之后第一首歌曲的索引；
+            // SongIndex equal to ShowCount means the first page is showing, and 0 that none is yet,
+            // so going back wraps to the last page, which starts at count - remainCount.
+            if (SongIndex == ShowCount || SongIndex == 0)//SongIndex为当前页面之后第一首歌曲的索引；
             {
                 SongIndex = (count) - remainCount;
                 _NowPage = _Page;

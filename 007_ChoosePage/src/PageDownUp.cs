@@ -105,10 +105,10 @@ namespace ChoosePage
                 SongTxt[j, 3] = "";
             }
             //畫面第一筆歌曲================================================
-            if (SongIndex - 1 == ShowCount)
+            if (SongIndex - 1 == ShowCount || SongIndex == 1)
             {
-                // The first page has just been shown, so paging up wraps to the start of the last
-                // page, which holds i songs.
+                // The first page has just been shown, or none yet (a new table), so paging up wraps
+                // to the start of the last page, which holds i songs.
                 SongIndex = count - i;
                 _NowPage = _Page;
             }

@@ -185,6 +185,9 @@ namespace ToolEdit
          data = xmlDoc.CreateElement("p2");
          data.InnerText = p2;
          eleNode.AppendChild(data);
+         data = xmlDoc.CreateElement("PassWord");
+         data.InnerText = PassWord;
+         eleNode.AppendChild(data);
          data = xmlDoc.CreateElement("volue");
          // Integer fields are stored as plain decimal text because LoadXml reads them back with
          // Convert.ToInt32 or int.Parse. Any other text there makes the load stop at that element.
@@ -365,7 +368,7 @@ namespace ToolEdit
              reader.XmlResolver = null;
              // The first element whose text fails to convert, or any malformed XML, jumps to the
              // empty catch. Fields read before that point keep their new values, the rest keep
-             // their earlier ones, and Close is skipped on that path.
+             // their earlier ones; the file is closed either way.
              try
              {
                  while (reader.Read())
@@ -397,7 +400,6 @@ namespace ToolEdit
                          }
                          else if (reader.Name == "PassWord")
                          {
-                             // PassWord is read here, but WriteXML does not write it back.
                              PassWord = reader.ReadElementString().Trim();
                          }
                          else if (reader.Name == "volue")
@@ -510,7 +512,7 @@ namespace ToolEdit
                          }
                          else if (reader.Name == "SK")
                          {
-                             SK = int.Parse(reader.ReadElementString()) + 1;
+                             SK = int.Parse(reader.ReadElementString());
                          }
                          else if (reader.Name == "SongShowCount")
                          {
@@ -570,12 +572,12 @@ namespace ToolEdit
                          }
                      }
                  }
-                 reader.Close();
              }
              catch
              {
 
              }
+             reader.Close();
          }
      }
      [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

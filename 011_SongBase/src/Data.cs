@@ -54,9 +54,8 @@ namespace SongBase
 				SqlDataAdapter  SqlDA_cust=new SqlDataAdapter();
 				SqlDA_cust.SelectCommand=ssqlCommand; 
 				DataSet ssqlDS_cust=new DataSet();
-				// Errors here propagate, and the connection is then left open.
-				SqlDA_cust.Fill(ssqlDS_cust,tablename); 
-				ssqlConnection.Close();
+				// Errors here propagate, and the connection is closed all the same.
+				try{SqlDA_cust.Fill(ssqlDS_cust,tablename);}finally{ssqlConnection.Close();}
 				return ssqlDS_cust;
 			}
 			else
@@ -68,8 +67,7 @@ namespace SongBase
 				OleDbDataAdapter  SqlDA_cust=new OleDbDataAdapter();
 				SqlDA_cust.SelectCommand=ssqlCommand; 
 				DataSet ssqlDS_cust=new DataSet();
-				SqlDA_cust.Fill(ssqlDS_cust,tablename); 
-				ssqlConnection.Close();
+				try{SqlDA_cust.Fill(ssqlDS_cust,tablename);}finally{ssqlConnection.Close();}
 				return ssqlDS_cust;
 			}
 		}
@@ -87,8 +85,7 @@ namespace SongBase
 					SqlDataAdapter  SqlDA_cust=new SqlDataAdapter();
 					SqlDA_cust.SelectCommand=ssqlCommand; 
 					DataSet ssqlDS_cust=new DataSet();
-					SqlDA_cust.Fill(ssqlDS_cust,tablename); 
-					ssqlConnection.Close();
+					try{SqlDA_cust.Fill(ssqlDS_cust,tablename);}finally{ssqlConnection.Close();}
 					// Fill stored the rows under tablename, so this lookup finds the table that
 					// was just filled.
 					return ssqlDS_cust.Tables[tablename];
@@ -102,8 +99,7 @@ namespace SongBase
 					OleDbDataAdapter  SqlDA_cust=new OleDbDataAdapter();
 					SqlDA_cust.SelectCommand=ssqlCommand; 
 					DataSet ssqlDS_cust=new DataSet();
-					SqlDA_cust.Fill(ssqlDS_cust,tablename); 
-					ssqlConnection.Close();
+					try{SqlDA_cust.Fill(ssqlDS_cust,tablename);}finally{ssqlConnection.Close();}
 					return ssqlDS_cust.Tables[tablename];
 				}
 			}
@@ -134,10 +130,9 @@ namespace SongBase
 				ssqlConnection.Open();
 				SqlCommand    ssqlCommand=ssqlConnection.CreateCommand(); 
 				ssqlCommand.CommandText=_selectsql;
-				// Only errors from running the command are swallowed, so a failed update goes
-				// unreported. A failure in Open above still throws.
-				try{ssqlCommand.ExecuteNonQuery();}catch{}
-				ssqlConnection.Close();		
+				// A failed statement throws to the caller, as a failure in Open above does; the
+				// connection is closed either way.
+				try{ssqlCommand.ExecuteNonQuery();}finally{ssqlConnection.Close();}
 			}
 			else
 			{
@@ -145,8 +140,7 @@ namespace SongBase
 				ssqlConnection.Open();
 				OleDbCommand    ssqlCommand=ssqlConnection.CreateCommand(); 
 				ssqlCommand.CommandText=_selectsql;
-				try{ssqlCommand.ExecuteNonQuery();}catch{}
-				ssqlConnection.Close();		
+				try{ssqlCommand.ExecuteNonQuery();}finally{ssqlConnection.Close();}
 			}
 		}
 	

@@ -36,7 +36,7 @@ namespace CameraLib
             get { return mUp; }
         }
 
-        private Matrix view;
+        private Matrix view = Matrix.Identity;
         private Matrix projection;
 
         public Matrix View
@@ -44,8 +44,8 @@ namespace CameraLib
             get
             {
                 // mTarget is stored as a direction relative to the position, not a world point, so
-                // the look-at point is the position plus that direction.
-                return Matrix.CreateLookAt(mPosi, mTarget + mPosi, mUp);
+                // the look-at point is the position plus that direction; view holds the zoom on top.
+                return Matrix.CreateLookAt(mPosi, mTarget + mPosi, mUp) * view;
             }
         }
         public Matrix Projection
@@ -87,7 +87,7 @@ namespace CameraLib
             if (kb.IsKeyDown(Keys.Right)) turetemp -= time * ANGELSPEED;
 
             // 右向量 = 上向量Up和目标向量叉乘
-            Vector3 targetRight = Vector3.Cross(Vector3.Up, mTarget);
+            Vector3 targetRight = Vector3.Normalize(Vector3.Cross(Vector3.Up, mTarget));
 
             // 调整后的上向量 = 右向量和上向量Up的叉乘
             Vector3 adjusted_up = Vector3.Cross(targetRight, Vector3.Up);

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Linq;
 using GARVEVAN;
@@ -90,8 +91,8 @@ namespace GARVEVAN.Tests
             string member = data.JSLogin("vip", "111");
             Assert.Equal("M001", member);
             data.QRFood(member);
-            Assert.Equal(new[] { "D01|饮料|饮料1|101|M001|D00008", "D02|饮料|饮料2|101|M001|D00008" },
-                Rows("select foodid,foodtypeid,fook,roomid,username,SongID from ckseraprec order by foodid"));
+            Assert.Equal(new[] { "D01|饮料|饮料1|101|M001|D00008|1", "D02|饮料|饮料2|101|M001|D00008|2" },
+                Rows("select foodid,foodtypeid,fook,roomid,username,SongID,count from ckseraprec order by foodid"));
             Assert.Equal(new[] { "8" }, Rows("select bak1 from musicsingerinfo where Name='dorrovo'"));
             Assert.Equal(0, data.FoodDXDtable.Rows.Count);
         }
@@ -124,6 +125,19 @@ namespace GARVEVAN.Tests
             Assert.Equal(1, data.FoodDXDtable.Rows.Count);
         }
 
+        // An order row the database refuses (an order number longer than its column) fails the
+        // checkout, which keeps the order.
+        [Fact]
+        public void CheckoutThatTheDatabaseRefusesKeepsTheOrder()
+        {
+            SongRead data = Open(1);
+            Tap(data, 0, 0);
+            Terminal.Sql("update musicsingerinfo set type='ROOM101-ORDER-PREFIX' where Name='dorrovo'");
+            Assert.ThrowsAny<Exception>(() => data.QRFood(data.JSLogin("vip", "111")));
+            Assert.Empty(Rows("select * from ckseraprec"));
+            Assert.Equal(1, data.FoodDXDtable.Rows.Count);
+        }
+
         // Ten drinks: pages of eight, down past the last page wraps to the first, up from the first
         // goes to the last; ordered rows are red on the page they are on, and show their count and
         // total again when paged back to after an add, a reduce or a delete.
@@ -131,6 +145,10 @@ namespace GARVEVAN.Tests
         public void FoodPagesHoldEightRows()
         {
             SongRead data = Open(10);
+            // The two food types fit on one page, which up shows again.
+            string types = data.FoodTypeTxt[0, 0] + data.FoodTypeTxt[1, 0];
+            data.FoodTypePageDownORUp(false);
+            Assert.Equal(new object[] { 1, types }, new object[] { data.FTPage.NowPage, data.FoodTypeTxt[0, 0] + data.FoodTypeTxt[1, 0] });
             Assert.Equal(new[] { 1, 2 }, new[] { data.FPage.NowPage, data.FPage.SPage });
             Assert.Equal("饮料8", data.FoodTxt[7, 0]);
             data.FoodPageDownORUp(true);

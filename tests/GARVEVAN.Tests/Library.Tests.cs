@@ -15,8 +15,9 @@ namespace GARVEVAN.Tests
     /// <summary>The three library parts (settings editor, camera, chooser pager) and the recordings list.</summary>
     public class LibraryTests
     {
-        // The editor writes back only its own elements: what it read and does not write (PassWord, an
-        // unknown element) is gone, the serial is always 123456, and what it writes reads back.
+        // The editor writes back only its own elements: what it does not write (an unknown element)
+        // is gone, the serial is always 123456, and what it writes, the password and the sound card
+        // among them, reads back unchanged.
         [Fact]
         public void XmlsetWriteXmlKeepsOnlyWhatItWrites()
         {
@@ -24,7 +25,7 @@ namespace GARVEVAN.Tests
             {
                 File.WriteAllLines("config.xml", new[] { "<config>", "<path>D:\\songs\\</path>", "<set>", "<TT>Room 8</TT>",
                     "<volue>50</volue>", "<PassWord>1234</PassWord>", "<SampleRate>22050</SampleRate>", "<RegSn>987</RegSn>",
-                    "<logo>true</logo>", "</set>", "</config>" });
+                    "<SK>2</SK>", "<logo>true</logo>", "</set>", "</config>" });
                 ToolEdit.Xmlset set = new ToolEdit.Xmlset();
                 set.LoadXml();
                 Assert.Equal("1234", set.PassWord);
@@ -37,7 +38,8 @@ namespace GARVEVAN.Tests
                 Assert.Equal("Room 8", again.TT);
                 Assert.Equal(60, again.volue);
                 Assert.Equal(22050, again.SampleRate);
-                Assert.Null(again.PassWord);
+                Assert.Equal("1234", again.PassWord);
+                Assert.Equal(2, again.SK);
                 Assert.Equal("123456", again.RegSn);
                 Assert.DoesNotContain("logo", File.ReadAllText("config.xml"));
             });
@@ -61,9 +63,9 @@ namespace GARVEVAN.Tests
         }
 
         // With Up held on the game window, UpdateMatrix(t) pitches t * 0.005 radians: 2 radians would
-        // pass vertical and are refused, 1 radian is taken.
+        // pass vertical and are refused, 1 radian is taken. Home held scales the view by 10.
         [Fact]
-        public void CameraRefusesToPitchPastVertical()
+        public void CameraRefusesToPitchPastVerticalAndZooms()
         {
             Game game = new Game();
             Form window = (Form)Control.FromHandle(game.Window.Handle);
@@ -76,10 +78,16 @@ namespace GARVEVAN.Tests
                 camera.UpdateMatrix(200);
                 Assert.Equal(-Math.Sin(1), camera.mtarget.Y, 3);
                 Assert.Equal(-Math.Cos(1), camera.mtarget.Z, 3);
+                RaiseKey(window, "OnKeyUp", Keys.Up);
+                Matrix view = camera.View;
+                RaiseKey(window, "OnKeyDown", Keys.Home);
+                camera.UpdateMatrix(16);
+                Assert.Equal(new[] { 10 * view.M22, 10 * view.M43 }, new[] { camera.View.M22, camera.View.M43 });
             }
             finally
             {
                 RaiseKey(window, "OnKeyUp", Keys.Up);
+                RaiseKey(window, "OnKeyUp", Keys.Home);
                 window.Dispose();
             }
         }

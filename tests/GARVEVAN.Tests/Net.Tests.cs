@@ -79,6 +79,33 @@ namespace GARVEVAN.Tests
                 stream.ReadTimeout = 5000;
             }
 
+            // The link exchange: each data file the terminal sends, followed by ReSend, is answered.
+            public void Link()
+            {
+                foreach (string file in new[] { "ID.ID", "ID2.ID2", "ID3.ID3" })
+                {
+                    Assert.Equal(File.ReadAllText(file), ReadUntil("ReSend"));
+                    Send("OK");
+                }
+            }
+
+            // True once the terminal has hung up: the stream ends (what it sent before is passed over).
+            public bool HungUpOn()
+            {
+                byte[] bytes = new byte[4096];
+                try
+                {
+                    while (stream.Read(bytes, 0, bytes.Length) > 0)
+                    {
+                    }
+                    return true;
+                }
+                catch (IOException)
+                {
+                    return false;
+                }
+            }
+
             public string ReadUntil(string end)
             {
                 byte[] bytes = new byte[4096];
@@ -135,7 +162,7 @@ namespace GARVEVAN.Tests
 
         // The job: a phone links, gets the data files and the queue, then queues, inserts,
         // reorders and deletes songs, sets the volume and pauses, and sees the queue and the
-        // player change; hanging up unlinks it.
+        // player change; a second phone replaces it, and hanging up unlinks.
         [Fact]
         public void PhoneControlsTheQueueAndThePlayer()
         {
@@ -152,11 +179,7 @@ namespace GARVEVAN.Tests
             try
             {
                 Phone phone = new Phone();
-                foreach (string file in new[] { "ID.ID", "ID2.ID2", "ID3.ID3" })
-                {
-                    Assert.Equal(File.ReadAllText(file), phone.ReadUntil("ReSend"));
-                    phone.Send("OK");
-                }
+                phone.Link();
                 string volume = PriviRa.SongState.ShowVOL.ToString().PadLeft(2, '0');
                 Assert.EndsWith(volume, phone.QueueShows("012"));
                 Until(() => android.LinkAndroid, "the phone is not linked");
@@ -178,7 +201,15 @@ namespace GARVEVAN.Tests
                 phone.Command(android, "R2");
                 Assert.EndsWith("Stop30", phone.QueueShows("012"));
 
-                phone.HangUp();
+                // A second phone takes the link over: the first is hung up and the second controls.
+                Phone second = new Phone();
+                second.Link();
+                second.QueueShows("012");
+                Assert.True(phone.HungUpOn(), "the first phone is still connected");
+                second.Command(android, "R2");
+                second.QueueShows("021");
+                Assert.True(android.LinkAndroid);
+                second.HangUp();
                 Until(() => !android.LinkAndroid, "the terminal still shows the phone linked");
             }
             finally

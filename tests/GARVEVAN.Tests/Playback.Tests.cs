@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -214,6 +215,24 @@ namespace GARVEVAN.Tests
             PriviRa.Play.PLAYEnd();
             Assert.Equal("p", Playing());
             Assert.False(PriviRa.SongDate.NextLoad);
+        }
+
+        // A public song that is there but does not open (a pipe, not a media file) is tried once:
+        // then nothing plays, and a queued song still does.
+        [Fact]
+        public void PublicSongThatDoesNotOpenStops()
+        {
+            Start("0", ("p", 0, true), ("a", 60000, false));
+            using (Process mkfifo = Process.Start(new ProcessStartInfo("mkfifo", PriviRa.set.PathGroup[0] + "p.mpg") { UseShellExecute = false }))
+            {
+                mkfifo.WaitForExit();
+            }
+            PriviRa.SongDate.NextSong();
+            Assert.Equal("state 5", Playing());
+            Assert.False(PriviRa.SongDate.NextLoad);
+            Queue("a");
+            Frame();
+            Assert.Equal("a", Playing());
         }
 
         // The phone's "insert" moves the song it just queued to play next; "append" leaves it last.

@@ -118,7 +118,7 @@ namespace GARVEVAN.Tests
         }
 
         // Ten songs at seven a page and twelve singers at ten: down shows the short last page, down
-        // again wraps to page 1, up from page 1 wraps to the last page.
+        // again wraps to page 1, up from page 1 wraps to the last page; a single page shows again.
         [Fact]
         public void PagesWrapAtTheLastPage()
         {
@@ -145,6 +145,13 @@ namespace GARVEVAN.Tests
             sr.PageSingerDown(false, true);
             sr.PageSingerDown(false, false);
             Assert.Equal("邓丽君,那英", Shown(sr.SingerNameNow));
+
+            sr.SingerSex = "男";
+            sr.AllSingerRead(0);
+            sr.PageSingerDown(true, true);
+            sr.PageSingerDown(false, false);
+            Assert.Equal("周杰伦", Shown(sr.SingerNameNow));
+            Assert.Equal(1, sr.SPage.NowPage);
         }
 
         // The private list: a wrong password is refused, the member saves two songs (one twice) from

@@ -78,7 +78,8 @@ namespace GARVEVAN.Tests
         void Start()
         {
             game.FirstLoadData();
-            ((Thread)Get(game, "recognizeThread")).IsBackground = true;
+            // The handwriting recognizer ends with the program.
+            Assert.True(((Thread)Get(game, "recognizeThread")).IsBackground);
             PriviRa.SongDate = new SongRead(Terminal.Connection, 0, 7);
             Assert.True(PriviRa.SongDate.Read());
             // The pages mark queued songs through hidden DataTable filters on the queue; each
@@ -589,6 +590,13 @@ namespace GARVEVAN.Tests
             }
             Assert.Equal(PriviRa.showtext, PriviRa.TVPannel.label1.Text);
             Assert.Equal(-5, PriviRa.TVPannel.label1.Left);
+            // In the mode that draws on the video, its overlay is rebuilt every 60th frame.
+            PriviRa.set.mode = "s5558";
+            for (int i = 0; i < 60; i++)
+            {
+                Frame(false);
+            }
+            Assert.Equal(60, Get(game, "osdTicks"));
         }
     }
 

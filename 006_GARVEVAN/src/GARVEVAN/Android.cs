@@ -244,21 +244,27 @@ namespace GARVEVAN
         #region 网络接收函数
         public void ReceiveMsg()
         {
+            // The phone this thread was started for; a phone linked later has a thread of its own.
+            Socket client = newsocket[NumSocket];
             while (true)
             {
-                if (newsocket[NumSocket] == null) break;
+                if (client == null) break;
                 try
                 {
                     bytes = new byte[1024];
                     // 0 bytes: the phone hung up.
-                    if (newsocket[NumSocket].Receive(bytes) == 0) throw new SocketException();
+                    if (client.Receive(bytes) == 0) throw new SocketException();
                     game.ControlTxt = RecvMsg(bytes);
                 }
                 catch
                 {
-                    newsocket[NumSocket].Close();
-                    newsocket[NumSocket] = null;
-                    LinkAndroid = false;
+                    client.Close();
+                    // Only the linked phone's end unlinks; one that was replaced leaves the link.
+                    if (newsocket[NumSocket] == client)
+                    {
+                        newsocket[NumSocket] = null;
+                        LinkAndroid = false;
+                    }
                     break;
                 }
   
@@ -283,10 +289,15 @@ namespace GARVEVAN
             socket.Bind(localip); //邦定
             while (start)
             {
+                Socket client = null;
                 try
                 {
                     socket.Listen(5);
-                    newsocket[NumSocket] = socket.Accept();
+                    client = socket.Accept();
+                    // A new phone takes the link over: the one before is hung up, which ends its
+                    // receive thread.
+                    if (newsocket[NumSocket] != null) newsocket[NumSocket].Close();
+                    newsocket[NumSocket] = client;
                     string recvStr = System.Text.Encoding.UTF8.GetString(buffer);//接受数据
                     newsocket[NumSocket].SendFile("ID.ID");
                     newsocket[NumSocket].Send(System.Text.Encoding.UTF8.GetBytes("ReSend"));
@@ -304,6 +315,8 @@ namespace GARVEVAN
                 }
                 catch 
                 {
+                    // A phone that fails the link exchange is hung up.
+                    if (client != null) client.Close();
                     LinkAndroid = false;
                 }
             }

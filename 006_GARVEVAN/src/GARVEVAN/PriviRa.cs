@@ -1676,8 +1676,9 @@ namespace GARVEVAN
             }
             catch
             { }
-            // Started even when the ink setup above threw.
-            recognizeThread = new Thread(RecognizeLoop);
+            // Started even when the ink setup above threw; a background thread, so it ends with the
+            // program whatever way the program exits.
+            recognizeThread = new Thread(RecognizeLoop) { IsBackground = true };
             recognizeThread.Start();
         }
         /// <summary>
@@ -1701,7 +1702,9 @@ namespace GARVEVAN
                         // A fresh context each pass. The strokes come from the collector, so
                         // characters still on the pad are recognized again together with the new
                         // stroke.
-                        ResultString = ""; recognizerContext = new RecognizerContext();
+                        // The result is built aside and published whole, so the candidate boxes never
+                        // read it half built.
+                        string result = ""; recognizerContext = new RecognizerContext();
                         recognizerContext.Strokes = inkCollector.Ink.Strokes;
                         recognitionResult = recognizerContext.Recognize(out recognitionStatus);
                         if (recognitionStatus == RecognitionStatus.NoError)
@@ -1716,17 +1719,18 @@ namespace GARVEVAN
                                 // An empty alternate throws and ends the pass through the catch.
                                 if (!char.IsPunctuation(alternate.ToString()[0]))
                                 {
-                                    ResultString = ResultString + alternate.ToString();
+                                    result = result + alternate.ToString();
                                 }
                             }
                         }
                         // Pads short results to six characters by repeating the first one, so the
                         // five candidate boxes can always index positions 0..4. Example: "AB"
                         // becomes "ABAAAA". Results of six or more characters are left unchanged.
-                        if (ResultString.Length < 6 && ResultString.Length > 0)
+                        if (result.Length < 6 && result.Length > 0)
                         {
-                            ResultString = ResultString.PadRight(6, ResultString[0]);
+                            result = result.PadRight(6, result[0]);
                         }
+                        ResultString = result;
                         // handbool arms the auto-clear: Update counts handwriteClearTicks down
                         // from 200 and wipes the pad at zero. HandWrite_MouseDown clears handbool,
                         // so starting a new stroke cancels a pending wipe.
@@ -2666,6 +2670,7 @@ namespace GARVEVAN
                 }
             }
 
+            osdTicks++; if (osdTicks > 6000) { osdTicks = 0; }
             if (osdTicks % 60 == 0)
             {
                 RefreshOsd();
@@ -2676,8 +2681,6 @@ namespace GARVEVAN
             {
                 return;
             }
-
-            osdTicks++; if (osdTicks > 6000) { osdTicks = 0; }
         }
         /// <summary>
         /// A new press inside the video panel toggles full screen. A new press anywhere else while
@@ -3391,6 +3394,7 @@ namespace GARVEVAN
                         songList.ScrollOffset = 1399;
                         FrmShowIndex = 6;
                         fromSongList = true;
+                        fromSingerSearch = false;
                         SongDate.SingerName = SongDate.Page.SongTab.Rows[(SongDate.Page.NowPage - 1) * 7 + row][2].ToString();
 
                         ShowPage(FrmShowIndex, true);

@@ -458,7 +458,7 @@ namespace GARVEVAN
                 string SongID = CreateOrderNo();
                 foreach (DataRow dr in FoodDXDtable.Rows)
                 {
-                    sqlread.Selectsql = "insert into ckseraprec(foodid,foodtypeid,fook,roomid,datetime,username,SongID,count) values('" + SqlText(dr["foodid"].ToString()) + "','" + SqlText(dr["ftypeid"].ToString()) + "','" + SqlText(dr["foodname"].ToString()) + "','" + SqlText(PriviRa.RoomName) + "','" + DateTime.Now + "','" + SqlText(user) + "','" + SqlText(SongID) + "'," + GetFoodTime(dr["foodid"].ToString()) + ")";
+                    sqlread.Selectsql = "insert into ckseraprec(foodid,foodtypeid,fook,roomid,datetime,username,SongID,count) values('" + SqlText(dr["foodid"].ToString()) + "','" + SqlText(dr["ftypeid"].ToString()) + "','" + SqlText(dr["foodname"].ToString()) + "','" + SqlText(PriviRa.RoomName) + "','" + DateTime.Now + "','" + SqlText(user) + "','" + SqlText(SongID) + "'," + Convert.ToInt16(dr["count"]) + ")";
                     sqlread.sqladd(type);
 
                 }
@@ -658,15 +658,14 @@ namespace GARVEVAN
             {
                 try
                 {
-                    if (ChooseSongTable.Rows.Count > 1)
+                    // Rewritten after every removal, down to one song or none, so a removed song
+                    // does not come back at the next start.
+                    StreamWriter sw = new StreamWriter(PriviRa.RunPath + "\\songid.txt");
+                    foreach (DataRow dr in ChooseSongTable.Rows)
                     {
-                        StreamWriter sw = new StreamWriter(PriviRa.RunPath + "\\songid.txt");
-                        foreach (DataRow dr in ChooseSongTable.Rows)
-                        {
-                            sw.Write(dr[0].ToString() + ";");
-                        }
-                        sw.Close();
+                        sw.Write(dr[0].ToString() + ";");
                     }
+                    sw.Close();
                 }
                 catch { }
             }
@@ -1075,7 +1074,6 @@ namespace GARVEVAN
                         OpenID = SoftDecoderApi.OpenFile(path);
                     }
                     PlayFileName = path;
-                    errcount = 0;
                 }
                 else
                 {
@@ -1110,9 +1108,21 @@ namespace GARVEVAN
                 if (OpenID < 0 || OpenID == 40)
                 {
                     NextLoad = false;
+                    // A public song that does not open counts like a missing one, so a list of
+                    // which none opens stops instead of trying again without end.
+                    if (!isPubSong)
+                    {
+                        errcount++;
+                        if (errcount >= PubTab.Rows.Count)
+                        {
+                            PriviRa.ShowNextImg = false;
+                            return;
+                        }
+                    }
                     NextSong();
                     return;
                 }
+                errcount = 0;
                 if (PlayMod == 1)
                 {
                     MoviePlayer.PlayFile(PriviRa.Play.len);

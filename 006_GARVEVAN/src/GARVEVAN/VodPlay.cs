@@ -146,6 +146,7 @@ namespace GARVEVAN
 		{
 			IntPtr ptr = Marshal.StringToCoTaskMemAnsi(filename);
 			int num = VodInterop.VodNative.OpenFileSoft(ptr);
+			Marshal.FreeCoTaskMem(ptr);
 			// Playback starts only if the file opened with a non-negative result.
 			if (num >= 0)
 			{

@@ -104,7 +104,7 @@ namespace GARVEVAN
                 {
                  // An exception while reading, such as a malformed number or missing element text,
                  // ends the loop in the empty catch below. Fields read before the failure keep
-                 // their values and later ones stay at their defaults.
+                 // their values and later ones stay at their defaults; the file is closed either way.
                  while (reader.Read())
                 {
                     switch (reader.NodeType)
@@ -378,12 +378,12 @@ namespace GARVEVAN
                     }
                    
                 }
-                reader.Close();
                 }
                 catch
                 {
 
                 }
+                reader.Close();
                 // This is outside the try, so a failure loading the hotkey file propagates to the
                 // caller. The settings read above are still assigned.
                 KeyRead();//读取快键。

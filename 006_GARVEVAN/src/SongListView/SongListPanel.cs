@@ -125,9 +125,9 @@ namespace SongListView
                 // Buttons are 170 apart from X 92, so the last one is at 92 + 850 = 942. Button i
                 // answers to mouse index 150 + i and alternates images 31 and 32.
                 this.barRects[1].X = PriviRa.ScreenSize((92 + 170 * i), true);
+                this.barRects[1].Y = PriviRa.ScreenSize((688 - this.SlideOffset), false);
                 if (this.SlideOffset != 0)
                 {
-                    this.barRects[1].Y = PriviRa.ScreenSize((688 - this.SlideOffset), false);
                     // Each of the six buttons takes 10 off SlideOffset, so one call lowers it by
                     // up to 60. It is clamped so it never goes below 0.
                     this.SlideOffset = this.SlideOffset - 10;
