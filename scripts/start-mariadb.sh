@@ -16,5 +16,5 @@ if ! mariadb-admin --socket="$dir/sock" ping >/dev/null 2>&1; then
     sleep 0.2
   done
 fi
-mariadb --socket="$dir/sock" -u root < "$here/006_GARVEVAN/schema.sql"
+mariadb --socket="$dir/sock" -u root < "$here/schema.sql"
 mariadb --socket="$dir/sock" -u root -e "CREATE USER IF NOT EXISTS 'ktv'@'127.0.0.1' IDENTIFIED BY 'ktv'; GRANT ALL ON \`garvevan%\`.* TO 'ktv'@'127.0.0.1';"
