@@ -81,7 +81,7 @@ namespace GARVEVAN
                 {
                     if (PriviRa.ISFullScreen)
                     {
-                        PriviRa.SongDate.RunCutSong();
+                        PriviRa.SongData.RunCutSong();
                     }
                     else
                     {
@@ -120,7 +120,7 @@ namespace GARVEVAN
                     {
                         PriviRa.IsupdateSongList = false;
                         int i = int.Parse(str.Substring(1, str.Length - 1));
-                        PriviRa.SongDate.ChooseEdit(i, 1, 0);
+                        PriviRa.SongData.ChooseEdit(i, 1, 0);
                     }
                     catch { }
                 }
@@ -130,7 +130,7 @@ namespace GARVEVAN
                     {
                         PriviRa.IsupdateSongList = false;
                         int i = int.Parse(str.Substring(1, str.Length - 1));
-                        PriviRa.SongDate.ChooseEdit(i, i - 1, 0);
+                        PriviRa.SongData.ChooseEdit(i, i - 1, 0);
                     }
                     catch { }
                 }
@@ -140,7 +140,7 @@ namespace GARVEVAN
                     {
                         PriviRa.IsupdateSongList = false;
                         int i = int.Parse(str.Substring(1, str.Length - 1));
-                        PriviRa.SongDate.ChooseEdit(i, i - 1, 0);
+                        PriviRa.SongData.ChooseEdit(i, i - 1, 0);
                     }
                     catch { }
                 }
@@ -150,7 +150,7 @@ namespace GARVEVAN
                     {
                         PriviRa.IsupdateSongList = false;
                         int i = int.Parse(str.Substring(1, str.Length - 1));
-                        PriviRa.SongDate.ChooseEdit(i, -1, 1);
+                        PriviRa.SongData.ChooseEdit(i, -1, 1);
                     }
                     catch { }
                 }
@@ -160,7 +160,7 @@ namespace GARVEVAN
                     {
                         PriviRa.IsupdateSongList = false;
                         str = str.Remove(0, 1);
-                        DataRow Dr = PriviRa.SongDate.ChooseSongTable.NewRow();
+                        DataRow Dr = PriviRa.SongData.ChooseSongTable.NewRow();
                         for (int i = 0; i < 10; i++)
                         {
                             str = str.Remove(0, 2);
@@ -176,7 +176,7 @@ namespace GARVEVAN
                             }
                             str = str.Remove(0, j);
                         }
-                        PriviRa.SongDate.ChooseSongTable.Rows.Add(Dr);
+                        PriviRa.SongData.ChooseSongTable.Rows.Add(Dr);
                     }
                     catch { }
                 }
@@ -211,7 +211,7 @@ namespace GARVEVAN
                     sPlay = "Stop";
                 }
                 str = "IDSend" + PriviRa.SongState.ShowaTack.ToString() + sPlay + PriviRa.SongState.ShowVOL.ToString().PadLeft(2, '0');
-                foreach (DataRow Dr in PriviRa.SongDate.ChooseSongTable.Rows)
+                foreach (DataRow Dr in PriviRa.SongData.ChooseSongTable.Rows)
                 {
                     for (int i = 0; i < 10; i++)
                     {

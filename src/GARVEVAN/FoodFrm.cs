@@ -53,7 +53,7 @@ namespace GARVEVAN
         /// </summary>
         public void ChooseFoodColorSet()
         {
-            SongRead data = PriviRa.SongDate;
+            SongRead data = PriviRa.SongData;
             for (int i = 0; i < 8; i++)
             {
                 int row = (data.FPage.NowPage - 1) * 8 + i;
@@ -87,7 +87,7 @@ namespace GARVEVAN
         }
         public void FoodDraw()
         {
-            SongRead data = PriviRa.SongDate;
+            SongRead data = PriviRa.SongData;
             PriviRa.spriteBatch.Begin();
             // One background per view (its tab shown as chosen), then the type list's background.
             PriviRa.spriteBatch.Draw(PriviRa.MainImg[65 + FoodShowIndex], PriviRa.GetChangeRec(120, 180, 860, 500), Color.White);

@@ -56,7 +56,7 @@ namespace GARVEVAN
         public static OpenDog Dongle;
         public static int FrmShowIndex, MouseIndex,
                        ChooseNum, ShowChooseSong, Progress, ShowSkinInex;
-        public static SongRead SongDate;
+        public static SongRead SongData;
         public static SerialNumber LoadSN;
         public SingerFrm Singershow;
         SelectionMenu selectionMenu;
@@ -82,7 +82,7 @@ namespace GARVEVAN
         public static FoodFrm food;
         public static OSDSHOW OSD;
         public static TvVedio TVPannel;
-        public static bool ShowNextImg, ISFullScreen, EnableNextOrder, handbool, ShowTY, ShowXG, ShowDisk, LoginPrivate, ShowYL, ISLOCK, dongleVerified, OpenLY, IsupdateSongList;
+        public static bool ShowNextImg, ISFullScreen, EnableNextOrder, HandResultShown, ShowTY, ShowXG, ShowDisk, LoginPrivate, ShowYL, ISLOCK, dongleVerified, OpenLY, IsupdateSongList;
         public static Panel Vedio, HandWrite, YlVedio;
         public string ControlTxt, LanPic;
         InkCollector inkCollector;
@@ -114,7 +114,7 @@ namespace GARVEVAN
             // The hold lasts six times holdTimer's Interval.
             if (TimeCount == 6)
             {
-                SongDate.ChooseEdit(MouseChoose + (SongDate.ChoosePage.NowPage - 1) * 8, 1, 0);
+                SongData.ChooseEdit(MouseChoose + (SongData.ChoosePage.NowPage - 1) * 8, 1, 0);
                 holdTimer.Stop();
                 TimeCount = 0;
                 holdingChoose = false;
@@ -213,8 +213,8 @@ namespace GARVEVAN
                         {
                             // Preview button 0 differs from button 2 only by the ChooseEdit call
                             // on the newly appended last row.
-                            SongDate.AddSong(SongDate.Page.SongTab.Rows[previewSongIndex]);
-                            SongDate.ChooseEdit(SongDate.ChooseSongTable.Rows.Count - 1, 1, 0);
+                            SongData.AddSong(SongData.Page.SongTab.Rows[previewSongIndex]);
+                            SongData.ChooseEdit(SongData.ChooseSongTable.Rows.Count - 1, 1, 0);
                             // previewSongIndex is absolute; % 7 gives its row on the current page.
                             songList.TitleColors[previewSongIndex % 7] = Color.Red;
                             VodNative.StopFileSoft();
@@ -234,13 +234,13 @@ namespace GARVEVAN
                             }
                             else
                             {
-                                SongDate.InsertPrivateSong(previewSongIndex);
+                                SongData.InsertPrivateSong(previewSongIndex);
                                 return;
                             }
                         }
                         if (button == 2)
                         {
-                            SongDate.AddSong(SongDate.Page.SongTab.Rows[previewSongIndex]);
+                            SongData.AddSong(SongData.Page.SongTab.Rows[previewSongIndex]);
                             songList.TitleColors[previewSongIndex % 7] = Color.Red;
                             VodNative.StopFileSoft();
                             ShowYL = false;
@@ -288,8 +288,8 @@ namespace GARVEVAN
                         }
                         else
                         {
-                            SongDate.ChooseRead();
-                            SongDate.PageChooseSongDown();
+                            SongData.ChooseRead();
+                            SongData.PageChooseSongDown();
                             ShowChooseSong = 0;
                         }
                         return;
@@ -340,7 +340,7 @@ namespace GARVEVAN
                     if (ShowChooseSong != 0)
                     {
                         ShowChooseSong = 0;
-                        SongDate.ChooseRead(); SongDate.PageChooseSongDown();
+                        SongData.ChooseRead(); SongData.PageChooseSongDown();
                     }
                     return;
                 }
@@ -349,14 +349,14 @@ namespace GARVEVAN
                     if (ShowChooseSong != 1)
                     {
                         ShowChooseSong = 1;
-                        SongDate.EndSongRead();
-                        SongDate.PageEndSongDown();
+                        SongData.EndSongRead();
+                        SongData.PageEndSongDown();
                     }
                     return;
                 }
-                if (SongDate.ChooseNum > 0 && ShowChooseSong == 0)
+                if (SongData.ChooseNum > 0 && ShowChooseSong == 0)
                 {
-                    for (row = 0; row < SongDate.ChooseNum; row++)
+                    for (row = 0; row < SongData.ChooseNum; row++)
                     {
                         if (InRect(x, y, 1457, 1502, 192 + row * 61, 237 + row * 61))
                         {
@@ -368,29 +368,29 @@ namespace GARVEVAN
                                 TimeCount = 0;
                                 // The row and its target, row - 1, take a page base of eight rows
                                 // per page. Example: page 2, row 3 moves queue row 11 to 10.
-                                SongDate.ChooseEdit(row + (SongDate.ChoosePage.NowPage - 1) * 8, row - 1 + (SongDate.ChoosePage.NowPage - 1) * 8, 0);
+                                SongData.ChooseEdit(row + (SongData.ChoosePage.NowPage - 1) * 8, row - 1 + (SongData.ChoosePage.NowPage - 1) * 8, 0);
                             }
                             return;
                         }
                     }
-                    for (row = 0; row < SongDate.ChooseNum; row++)
+                    for (row = 0; row < SongData.ChooseNum; row++)
                     {
                         if (InRect(x, y, 1508, 1553, 192 + row * 61, 237 + row * 61))
                         {
-                            SongDate.ChooseEdit(row + (SongDate.ChoosePage.NowPage - 1) * 8, -1, 1);
+                            SongData.ChooseEdit(row + (SongData.ChoosePage.NowPage - 1) * 8, -1, 1);
                             return;
                         }
                     }
                 }
 
-                if (SongDate.ChooseNum > 0 && ShowChooseSong == 1)
+                if (SongData.ChooseNum > 0 && ShowChooseSong == 1)
                 {
-                    for (row = 0; row < SongDate.ChooseNum; row++)
+                    for (row = 0; row < SongData.ChooseNum; row++)
                     {//点播已唱歌曲
                         if (InRect(x, y, 1194, 1571, 189 + row * 61, 245 + row * 61))
                         {
                             // Sung-list pages hold eight rows. Example: page 2, row 5 is row 13.
-                            SongDate.AddSong(SongDate.Page1.SongTab.Rows[(SongDate.Page1.NowPage - 1) * 8 + row]);
+                            SongData.AddSong(SongData.EndSongPage.SongTab.Rows[(SongData.EndSongPage.NowPage - 1) * 8 + row]);
                             screenRenderer.FlyX = x;
                             screenRenderer.FlyY = y;
                             return;
@@ -402,11 +402,11 @@ namespace GARVEVAN
                 {
                     if (ShowChooseSong == 0)
                     {
-                        SongDate.PageChooseSongUp();
+                        SongData.PageChooseSongUp();
                     }
                     else
                     {
-                        SongDate.PageEndSongUp();
+                        SongData.PageEndSongUp();
                     }
                     return;
                 }
@@ -414,11 +414,11 @@ namespace GARVEVAN
                 {
                     if (ShowChooseSong == 0)
                     {
-                        SongDate.PageChooseSongDown();
+                        SongData.PageChooseSongDown();
                     }
                     else
                     {
-                        SongDate.PageEndSongDown();
+                        SongData.PageEndSongDown();
                     }
                     return;
                 }
@@ -471,9 +471,9 @@ namespace GARVEVAN
                 // Page 12 does not go through ShowPage; its filters are set here directly.
                 if (InRect(x, y, 945, 1181, 183, 419))
                 {
-                    SongDate.SinerType = StringTable.Get(310);
-                    SongDate.SingerPinyin = "";
-                    SongDate.SingerFontNum = 0;
+                    SongData.SinerType = StringTable.Get(310);
+                    SongData.SingerPinyin = "";
+                    SongData.SingerFontNum = 0;
                     FrmShowIndex = 12;
                     songListPanel.SlideOffset = 800;
                     return;
@@ -519,8 +519,8 @@ namespace GARVEVAN
                     if (InRect(x, y, 100 + tab * 113, 210 + tab * 113, 107, 144) && songList.ShiftOffset == 0)
                     {
                         ChooseNum = tab + 1;
-                        SongDate.SingerPinyin = ""; SongDate.LanType = tab; SongDate.FontNum = 0;
-                        SongDate.AllSongRead(2); SongDate.PageSongDown(true, true);
+                        SongData.SingerPinyin = ""; SongData.LanType = tab; SongData.FontNum = 0;
+                        SongData.AllSongRead(2); SongData.PageSongDown(true, true);
                         songList.ScrollOffset = 1399;
                         songList.UpdateTitleColors();
                         return;
@@ -545,11 +545,11 @@ namespace GARVEVAN
                         // Tab 8 selects the fixed type string; tabs 1..7 use their number as text.
                         if (ChooseNum == 8)
                         {
-                            SongDate.SongType = StringTable.Get(316);
+                            SongData.SongType = StringTable.Get(316);
                         }
                         else
                         {
-                            SongDate.SongType = ChooseNum.ToString();
+                            SongData.SongType = ChooseNum.ToString();
                         }
                         ShowPage(7, false);
                         songList.ScrollOffset = 1399;
@@ -571,12 +571,12 @@ namespace GARVEVAN
                 {
                     case -1: break;
                     case 0:
-                        screenRenderer.DiskFrame = 2; CKSend(15); SongDate.SetHelp(); break;
+                        screenRenderer.DiskFrame = 2; CKSend(15); SongData.SetHelp(); break;
                     case 1:
                         FrmShowIndex = -6; ShowPage(-6, true); break;
                     case 2:
                         screenRenderer.ShowRoom = true;
-                        SongDate.RoomInformation();
+                        SongData.RoomInformation();
                         break;
                 }
             }
@@ -586,38 +586,38 @@ namespace GARVEVAN
                 {
                     food.FoodShowIndex = 0;
                     food.ChooseIndex = -1;
-                    SongDate.AllSongRead(15); SongDate.FoodPageDownORUp(true);
+                    SongData.AllSongRead(15); SongData.FoodPageDownORUp(true);
                     return;
                 }
                 if (InRect(x, y, 419, 696, 188, 235))
                 {
                     food.FoodShowIndex = 1;
                     food.ChooseIndex = -1;
-                    SongDate.AllSongRead(17); SongDate.FoodPageDownORUp(true);
+                    SongData.AllSongRead(17); SongData.FoodPageDownORUp(true);
                     return;
                 }
                 if (InRect(x, y, 702, 964, 188, 235))
                 {
                     food.FoodShowIndex = 2;
                     food.ChooseIndex = -1;
-                    SongDate.AllSongRead(18); SongDate.FoodPageDownORUp(true);
+                    SongData.AllSongRead(18); SongData.FoodPageDownORUp(true);
                     food.SetColor();
                     return;
                 }
                 // The type list pages only when there are more than eight types.
                 if (InRect(mouseDownX, mouseDownY, 1057, 1137, 628, 668))
                 {
-                    if (SongDate.FTPage.Count > 8)
+                    if (SongData.FTPage.Count > 8)
                     {
-                        SongDate.FoodTypePageDownORUp(false);
+                        SongData.FoodTypePageDownORUp(false);
                     }
                     return;
                 }
                 if (InRect(mouseDownX, mouseDownY, 1255, 1335, 628, 688))
                 {
-                    if (SongDate.FTPage.Count > 8)
+                    if (SongData.FTPage.Count > 8)
                     {
-                        SongDate.FoodTypePageDownORUp(true);
+                        SongData.FoodTypePageDownORUp(true);
                     }
                     return;
                 }
@@ -626,20 +626,20 @@ namespace GARVEVAN
                     if (InRect(x, y, 1024, 1464, 252 + 46 * row, 295 + 46 * row))
                     {
                         // Only types that exist on this page react.
-                        if ((SongDate.FTPage.NowPage - 1) * 8 + row < SongDate.FTPage.Count)
+                        if ((SongData.FTPage.NowPage - 1) * 8 + row < SongData.FTPage.Count)
                         {
-                            SongDate.FoodChooseTypeName = SongDate.FoodTypeTxt[row, 0];
+                            SongData.FoodChooseTypeName = SongData.FoodTypeTxt[row, 0];
                             food.TypeColorSet(row);
-                            SongDate.AllSongRead(15); SongDate.FoodPageDownORUp(true);
+                            SongData.AllSongRead(15); SongData.FoodPageDownORUp(true);
                             return;
                         }
                     }
                     else if (InRect(x, y, 186, 886, 297 + 39 * row, 330 + 39 * row))
                     {
-                        foodIndex = (SongDate.FPage.NowPage - 1) * 8 + row;
+                        foodIndex = (SongData.FPage.NowPage - 1) * 8 + row;
                         // Only items that exist react; ChooseIndex stores the row on the page, not
                         // the absolute index.
-                        if (foodIndex < SongDate.FPage.Count && foodIndex >= 0)
+                        if (foodIndex < SongData.FPage.Count && foodIndex >= 0)
                         {
                             food.ChooseIndex = row;
                         }
@@ -656,21 +656,21 @@ namespace GARVEVAN
                             // chosen.
                             if (food.ChooseIndex != -1)
                             {
-                                SongDate.AddFood(SongDate.FPage.SongTab.Rows[(SongDate.FPage.NowPage - 1) * 8 + food.ChooseIndex]);
+                                SongData.AddFood(SongData.FPage.SongTab.Rows[(SongData.FPage.NowPage - 1) * 8 + food.ChooseIndex]);
                             }
                         }
                         else if (button == 1)
                         {
                             if (food.ChooseIndex != -1)
                             {
-                                SongDate.RedFood(SongDate.FPage.SongTab.Rows[(SongDate.FPage.NowPage - 1) * 8 + food.ChooseIndex]);
+                                SongData.RedFood(SongData.FPage.SongTab.Rows[(SongData.FPage.NowPage - 1) * 8 + food.ChooseIndex]);
                             }
                         }
                         else if (button == 2)
                         {
                             if (food.ChooseIndex != -1)
                             {
-                                SongDate.DelFood(SongDate.FPage.SongTab.Rows[(SongDate.FPage.NowPage - 1) * 8 + food.ChooseIndex]);
+                                SongData.DelFood(SongData.FPage.SongTab.Rows[(SongData.FPage.NowPage - 1) * 8 + food.ChooseIndex]);
                                 food.ChooseIndex = -1;
                             }
                         }
@@ -678,7 +678,7 @@ namespace GARVEVAN
                         {
                             // Checkout opens the keypad in mode 2, and only when the order has
                             // items.
-                            if (SongDate.FoodDXDtable.Rows.Count > 0)
+                            if (SongData.FoodDXDtable.Rows.Count > 0)
                             {
                                 mainPanel.Mode = 2;
                                 mainPanel.SlideOffset = mainPanel.SlideSpeed; mainPanel.Note = ""; mainPanel.BottomText = ""; FrmShowIndex = -3;
@@ -686,14 +686,14 @@ namespace GARVEVAN
                         }
                         else if (button == 4)
                         {
-                            if (SongDate.FPage.Count > 8)
+                            if (SongData.FPage.Count > 8)
                             {
-                                SongDate.FoodPageDownORUp(false);
+                                SongData.FoodPageDownORUp(false);
                             }
                         }
                         else if (button == 5)
                         {
-                            SongDate.FoodPageDownORUp(true);
+                            SongData.FoodPageDownORUp(true);
                         }
                         return;
                     }
@@ -779,7 +779,7 @@ namespace GARVEVAN
                 {
                     if (mainPanel.Mode == 0 && mainPanel.Note != "")
                     {
-                        if (SongDate.UpdatePrivate(mainPanel.Note, mainPanel.BottomText))
+                        if (SongData.UpdatePrivate(mainPanel.Note, mainPanel.BottomText))
                         {
                             FrmShowIndex = 9;
                             PrivateName = mainPanel.Note;
@@ -795,14 +795,14 @@ namespace GARVEVAN
                     else if (mainPanel.Mode == 2 && mainPanel.Note != "")
                     {
                         // An empty member code means the login failed.
-                        memberCode = SongDate.JSLogin(mainPanel.Note, mainPanel.BottomText);
+                        memberCode = SongData.JSLogin(mainPanel.Note, mainPanel.BottomText);
                         if (memberCode != "")
                         {
                             screenRenderer.DiskFrame = 3;
-                            SongDate.QRFood(memberCode);
+                            SongData.QRFood(memberCode);
                             food.FoodShowIndex = 1;
                             food.ChooseIndex = -1;
-                            SongDate.AllSongRead(17); SongDate.FoodPageDownORUp(true);
+                            SongData.AllSongRead(17); SongData.FoodPageDownORUp(true);
                             mainPanel.BottomText = "";
                             mainPanel.Note = "";
                             FrmShowIndex = -6;
@@ -836,8 +836,8 @@ namespace GARVEVAN
                     if (InRect(x, y, 138 + tab * 90, 218 + tab * 90, 109, 146) && songList.ShiftOffset == 0)
                     {
                         ChooseNum = tab + 1;
-                        SongDate.SingerPinyin = ""; SongDate.SongType = tab.ToString(); SongDate.FontNum = 0;
-                        SongDate.AllSongRead(1); SongDate.PageSongDown(true, true);
+                        SongData.SingerPinyin = ""; SongData.SongType = tab.ToString(); SongData.FontNum = 0;
+                        SongData.AllSongRead(1); SongData.PageSongDown(true, true);
                         songList.UpdateTitleColors();
                         songList.ScrollOffset = 1399;
                         return;
@@ -850,7 +850,7 @@ namespace GARVEVAN
                 // home.
                 if (InRect(mouseDownX, mouseDownY, 1180, 1541, 290, 393))
                 {
-                    SongDate.ClearPrivate(); ShowPage(9, true);
+                    SongData.ClearPrivate(); ShowPage(9, true);
                 }
                 else if (InRect(mouseDownX, mouseDownY, 1180, 1541, 501, 570))
                 {
@@ -877,7 +877,7 @@ namespace GARVEVAN
                 {
                     if (InRect(x, y, 122 + tab * 111, 222 + tab * 111, 110, 147) && songList.ShiftOffset == 0)
                     {
-                        SongDate.NewChoose = tab; songList.ScrollOffset = 1399; ShowPage(10, false);
+                        SongData.NewChoose = tab; songList.ScrollOffset = 1399; ShowPage(10, false);
                     }
                 }
             }
@@ -916,15 +916,15 @@ namespace GARVEVAN
                     return;
                 }
                 // Row and paging taps on page 12 respond only after some pinyin has been typed.
-                if (SongDate.SingerPinyin != "")
+                if (SongData.SingerPinyin != "")
                 {
                     for (row = 0; row < 7; row++)
                     {
                         // Only rows below the shown count react, so empty slots on a short last
                         // page are ignored.
-                        if (InRect(x, y, 82, 420, 283 + row * 50, 313 + row * 50) && row < SongDate.SongNowShowNum)
+                        if (InRect(x, y, 82, 420, 283 + row * 50, 313 + row * 50) && row < SongData.SongNowShowNum)
                         {
-                            SongDate.AddSong(SongDate.Page.SongTab.Rows[(SongDate.Page.NowPage - 1) * 7 + row]);
+                            SongData.AddSong(SongData.Page.SongTab.Rows[(SongData.Page.NowPage - 1) * 7 + row]);
                             songListPanel.UpdateSongColors();
                             screenRenderer.FlyX = x;
                             screenRenderer.FlyY = y;
@@ -933,12 +933,12 @@ namespace GARVEVAN
                     }
                     for (row = 0; row < 7; row++)
                     {
-                        if (InRect(x, y, 435, 695, 283 + row * 50, 313 + row * 50) && row < SongDate.SingerNowShowNum)
+                        if (InRect(x, y, 435, 695, 283 + row * 50, 313 + row * 50) && row < SongData.SingerNowShowNum)
                         {
                             fromSingerSearch = true;
                             songList.ScrollOffset = 1399;
                             FrmShowIndex = 6;
-                            SongDate.SingerName = SongDate.SingerNameNow[row];
+                            SongData.SingerName = SongData.SingerNameNow[row];
                             ShowPage(FrmShowIndex, true);
                             return;
                         }
@@ -949,50 +949,50 @@ namespace GARVEVAN
                         {
                             if (button == 0)
                             {
-                                if (SongDate.Page.Count <= 7)
+                                if (SongData.Page.Count <= 7)
                                 {
                                     return;
                                 }
 
-                                SongDate.PageSongDown(false, false);
-                                SongDate.SongNameNow = SongDate.SongNameNext;
-                                SongDate.SongNowShowNum = SongDate.SongNexyShowNum;
+                                SongData.PageSongDown(false, false);
+                                SongData.SongNameNow = SongData.SongNameNext;
+                                SongData.SongNowShowNum = SongData.SongNexyShowNum;
                                 songListPanel.UpdateSongColors();
                                 return;
                             }
                             else if (button == 1)
                             {
-                                if (SongDate.Page.Count <= 7)
+                                if (SongData.Page.Count <= 7)
                                 {
                                     return;
                                 }
 
-                                SongDate.PageSongDown(false, true);
-                                SongDate.SongNameNow = SongDate.SongNameNext;
-                                SongDate.SongNowShowNum = SongDate.SongNexyShowNum;
+                                SongData.PageSongDown(false, true);
+                                SongData.SongNameNow = SongData.SongNameNext;
+                                SongData.SongNowShowNum = SongData.SongNexyShowNum;
                                 songListPanel.UpdateSongColors();
                                 return;
                             }
                             else if (button == 2)
                             {
-                                if (SongDate.SPage.Count <= 7)
+                                if (SongData.SPage.Count <= 7)
                                 {
                                     return;
                                 }
 
-                                SongDate.KgouPageSingerDown(false, false);
-                                SongDate.SingerNowShowNum = SongDate.SingerNexyShowNum;
+                                SongData.KgouPageSingerDown(false, false);
+                                SongData.SingerNowShowNum = SongData.SingerNexyShowNum;
                                 return;
                             }
                             else if (button == 3)
                             {
-                                if (SongDate.SPage.Count <= 7)
+                                if (SongData.SPage.Count <= 7)
                                 {
                                     return;
                                 }
 
-                                SongDate.KgouPageSingerDown(false, true);
-                                SongDate.SingerNowShowNum = SongDate.SingerNexyShowNum;
+                                SongData.KgouPageSingerDown(false, true);
+                                SongData.SingerNowShowNum = SongData.SingerNexyShowNum;
                             }
                             return;
                         }
@@ -1016,9 +1016,9 @@ namespace GARVEVAN
                     if (InRect(x, y, 122 + tab * 111, 222 + tab * 111, 110, 147) && songList.ShiftOffset == 0)
                     {
                         ChooseNum = tab + 1;
-                        SongDate.SingerPinyin = ""; SongDate.LXType = tab; SongDate.FontNum = 0;
-                        SongDate.AllSongRead(3);
-                        SongDate.PageSongDown(true, true);
+                        SongData.SingerPinyin = ""; SongData.LXType = tab; SongData.FontNum = 0;
+                        SongData.AllSongRead(3);
+                        SongData.PageSongDown(true, true);
                         songList.ScrollOffset = 1399;
                         songList.UpdateTitleColors();
                         return;
@@ -1047,12 +1047,12 @@ namespace GARVEVAN
                 // page, so nothing pages with ten or fewer.
                 if (x - mouseDownX < -30)
                 {
-                    if (SongDate.SPage.Count <= 10)
+                    if (SongData.SPage.Count <= 10)
                     {
                         return;
                     }
 
-                    SongDate.PageSingerDown(false, true);
+                    SongData.PageSingerDown(false, true);
                     Singershow.LoadPic(false);
                     Singershow.upOrdown = true;
                     Singershow.ScrollOffset = -50;
@@ -1060,12 +1060,12 @@ namespace GARVEVAN
                 }
                 else if (x - mouseDownX > 30)
                 {
-                    if (SongDate.SPage.Count <= 10)
+                    if (SongData.SPage.Count <= 10)
                     {
                         return;
                     }
 
-                    SongDate.PageSingerDown(false, false);
+                    SongData.PageSingerDown(false, false);
                     Singershow.LoadPic(false);
                     Singershow.upOrdown = false;
                     Singershow.ScrollOffset = 50;
@@ -1073,25 +1073,25 @@ namespace GARVEVAN
                 }
                 if (InRect(mouseDownX, mouseDownY, 753, 861, 699, 726))
                 {
-                    if (SongDate.SPage.Count <= 10)
+                    if (SongData.SPage.Count <= 10)
                     {
                         return;
                     }
 
-                    SongDate.PageSingerDown(false, false);
-                    SongDate.SingerNowShowNum = SongDate.SingerNexyShowNum;
+                    SongData.PageSingerDown(false, false);
+                    SongData.SingerNowShowNum = SongData.SingerNexyShowNum;
                     Singershow.LoadPic(true);
                     return;
                 }
                 if (InRect(mouseDownX, mouseDownY, 866, 1018, 699, 726))
                 {
-                    if (SongDate.SPage.Count <= 10)
+                    if (SongData.SPage.Count <= 10)
                     {
                         return;
                     }
 
-                    SongDate.PageSingerDown(false, true);
-                    SongDate.SingerNowShowNum = SongDate.SingerNexyShowNum;
+                    SongData.PageSingerDown(false, true);
+                    SongData.SingerNowShowNum = SongData.SingerNexyShowNum;
                     Singershow.LoadPic(true);
                     return;
                 }
@@ -1101,9 +1101,9 @@ namespace GARVEVAN
                     if (InRect(x, y, 122 + tab * 111, 222 + tab * 111, 110, 147) && Singershow.ScrollOffset == 0)
                     {
                         ChooseNum = tab + 1;
-                        SongDate.SingerPinyin = "";
+                        SongData.SingerPinyin = "";
                         SetSingerType(tab);
-                        SongDate.AllSingerRead(0); SongDate.PageSingerDown(true, true); Singershow.LoadPic(true);
+                        SongData.AllSingerRead(0); SongData.PageSingerDown(true, true); Singershow.LoadPic(true);
                         Singershow.SlideOffset = Singershow.width;
                         return;
                     }
@@ -1113,12 +1113,12 @@ namespace GARVEVAN
                 // indexes below SingerNowShowNum react.
                 for (index = 0; index < 10; index++)
                 {
-                    if (InRect(x, y, 73 + index % 5 * 216, 233 + index % 5 * 216, 174 + (index + 5) / 10 * 278, 349 + (index + 5) / 10 * 278) && index < SongDate.SingerNowShowNum)
+                    if (InRect(x, y, 73 + index % 5 * 216, 233 + index % 5 * 216, 174 + (index + 5) / 10 * 278, 349 + (index + 5) / 10 * 278) && index < SongData.SingerNowShowNum)
                     {
                         fromSingerSearch = false;
                         songList.ScrollOffset = 1399;
                         FrmShowIndex = 6;
-                        SongDate.SingerName = SongDate.SingerNameNow[index];
+                        SongData.SingerName = SongData.SingerNameNow[index];
 
                         ShowPage(FrmShowIndex, true);
                     }
@@ -1185,7 +1185,7 @@ namespace GARVEVAN
             // column 1 is 207.
             if (FrmShowIndex >= 1 && FrmShowIndex <= 11 && FrmShowIndex != 2)
             {
-                for (int row = 0; row < SongDate.SongNowShowNum; row++)
+                for (int row = 0; row < SongData.SongNowShowNum; row++)
                 {
                     for (int column = 0; column < 3; column++)
                     {
@@ -1214,7 +1214,7 @@ namespace GARVEVAN
                 // Pressing a queued row's button starts the long-press timer (see HoldTimer_Tick).
                 if (ShowChooseSong == 0)
                 {
-                    for (int row = 0; row < SongDate.ChooseNum; row++)
+                    for (int row = 0; row < SongData.ChooseNum; row++)
                     {
                         if (InRect(mouseDownX, mouseDownY, 1457, 1502, 192 + row * 61, 237 + row * 61))
                         {
@@ -1225,7 +1225,7 @@ namespace GARVEVAN
                             return;
                         }
                     }
-                    for (int row = 0; row < SongDate.ChooseNum; row++)
+                    for (int row = 0; row < SongData.ChooseNum; row++)
                     {
                         if (InRect(mouseDownX, mouseDownY, 1508, 1553, 192 + row * 61, 237 + row * 61))
                         {
@@ -1500,7 +1500,7 @@ namespace GARVEVAN
         private void HandWrite_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             HYtime = 0;
-            handbool = false;
+            HandResultShown = false;
         }
 
         /// <summary>
@@ -1731,10 +1731,10 @@ namespace GARVEVAN
                             result = result.PadRight(6, result[0]);
                         }
                         ResultString = result;
-                        // handbool arms the auto-clear: Update counts handwriteClearTicks down
-                        // from 200 and wipes the pad at zero. HandWrite_MouseDown clears handbool,
+                        // HandResultShown arms the auto-clear: Update counts handwriteClearTicks down
+                        // from 200 and wipes the pad at zero. HandWrite_MouseDown clears HandResultShown,
                         // so starting a new stroke cancels a pending wipe.
-                        handbool = true;
+                        HandResultShown = true;
                         handwriteClearTicks = 200;
                     }
                     catch
@@ -1782,7 +1782,7 @@ namespace GARVEVAN
         }
         /// <summary>
         /// Called once from Update after the splash frame. Order matters: textures and header
-        /// layout must exist before the first Draw, SongDate must exist before COMTab is stored on
+        /// layout must exist before the first Draw, SongData must exist before COMTab is stored on
         /// it, and a failed video load exits.
         /// </summary>
         public void FirstLoadData()
@@ -1815,7 +1815,7 @@ namespace GARVEVAN
             Play = new VodPlay();
             SongState = new SongStatu(); SongState.Load();
             // issqlace must be integer text here; anything else throws.
-            SongDate = new SongRead(connection, int.Parse(set.issqlace), set.SongShowCount); SongDate.Read();
+            SongData = new SongRead(connection, int.Parse(set.issqlace), set.SongShowCount); SongData.Read();
             screenRenderer = new ScreenRenderer();
             songList = new SongListView2(); songListPanel = new SongListPanel();
             selectionMenu = new SelectionMenu();  mainPanel = new MainPanel();
@@ -1824,7 +1824,7 @@ namespace GARVEVAN
             if (set.isck == StringTable.Get(3688))
             {
                 // The port settings come from row 0 of the COM table, which CKSend also reads.
-                SongDate.COMTab = set.ComRead(); serialPort = new ClassCK(SongDate.COMTab.Rows[0][StringTable.Get(3694)].ToString(), Convert.ToInt32(SongDate.COMTab.Rows[0][StringTable.Get(3704)]));
+                SongData.COMTab = set.ComRead(); serialPort = new ClassCK(SongData.COMTab.Rows[0][StringTable.Get(3694)].ToString(), Convert.ToInt32(SongData.COMTab.Rows[0][StringTable.Get(3704)]));
             }
 
             if (set.isly == StringTable.Get(3720))
@@ -1868,13 +1868,13 @@ namespace GARVEVAN
                     return;
                 }
 
-                if (!SongDate.RoomState())
+                if (!SongData.RoomState())
                 {
                     System.Windows.Forms.MessageBox.Show(StringTable.Get(3904), StringTable.Get(3924), MessageBoxButtons.OK, MessageBoxIcon.Error); base.Exit();
                     return;
                 }
 
-                RoomName = SongDate.RoomRow[StringTable.Get(3934)].ToString();
+                RoomName = SongData.RoomRow[StringTable.Get(3934)].ToString();
                 // The receive thread is created only when SendKey succeeds.
                 if (scnet.SendKey(0))
                 {
@@ -1920,7 +1920,7 @@ namespace GARVEVAN
                 Play.YLLoad();
             }
 
-            SongDate.NextSong();
+            SongData.NextSong();
             // Set last. Update and Draw treat it as the sign that every object above exists.
             dataLoaded = true;
         }
@@ -1998,7 +1998,7 @@ namespace GARVEVAN
                 // next-song requests within 150 calls are dropped.
                 if (nextSongCooldown <= 0)
                 {
-                    SongDate.NextLoad = false;
+                    SongData.NextLoad = false;
                     nextSongCooldown = 150;
                     ShowNextImg = true;
                     if (!SongState.Play)
@@ -2503,19 +2503,19 @@ namespace GARVEVAN
             string path = RunPath + StringTable.Get(5082);
             if (System.IO.File.Exists(path))
             {
-                System.Data.DataRow row = SongDate.ChooseSongTable.NewRow();
+                System.Data.DataRow row = SongData.ChooseSongTable.NewRow();
                 row[0] = StringTable.Get(5114); row[1] = StringTable.Get(5130); row[2] = StringTable.Get(5138);
                 row[3] = StringTable.Get(5146); row[4] = StringTable.Get(5152); row[5] = path;
                 row[6] = StringTable.Get(5158);
                 row[7] = StringTable.Get(5166);
                 row[8] = StringTable.Get(5174);
                 row[9] = "";
-                SongDate.ChooseSongTable.Rows.Add(row);
+                SongData.ChooseSongTable.Rows.Add(row);
                 // The notice is moved with ChooseEdit only when the queue holds more than two rows
                 // after adding it.
-                if (SongDate.ChooseSongTable.Rows.Count > 2)
+                if (SongData.ChooseSongTable.Rows.Count > 2)
                 {
-                    SongDate.ChooseEdit(SongDate.ChooseSongTable.Rows.Count - 1, 1, 0);
+                    SongData.ChooseEdit(SongData.ChooseSongTable.Rows.Count - 1, 1, 0);
                 }
 
                 ShowNextImg = true;
@@ -2526,7 +2526,7 @@ namespace GARVEVAN
         /// </summary>
         private void AddRoomSong()
         {
-            string songId = SongDate.RoomRow[StringTable.Get(5182)].ToString();
+            string songId = SongData.RoomRow[StringTable.Get(5182)].ToString();
             if (songId != "")
             {
                 // Single quotes in the id are doubled, as DataTable.Select filter strings require,
@@ -2534,7 +2534,7 @@ namespace GARVEVAN
                 System.Data.DataRow[] found = SongRead.SongTab.Select(StringTable.Get(5198) + songId.Replace("'", "''") + StringTable.Get(5218));
                 if (found.Length > 0)
                 {
-                    System.Data.DataRow source = found[0]; System.Data.DataRow row = SongDate.ChooseSongTable.NewRow();
+                    System.Data.DataRow source = found[0]; System.Data.DataRow row = SongData.ChooseSongTable.NewRow();
                     row[0] = source[StringTable.Get(5224)]; row[1] = source[StringTable.Get(5240)]; row[2] = source[StringTable.Get(5260)];
                     row[3] = source[StringTable.Get(5276)]; row[4] = source[StringTable.Get(5292)];
                     row[5] = source[StringTable.Get(5308)];
@@ -2542,10 +2542,10 @@ namespace GARVEVAN
                     row[7] = source[StringTable.Get(5346)];
                     row[8] = source[StringTable.Get(5364)];
                     row[9] = source[StringTable.Get(5382)];
-                    SongDate.ChooseSongTable.Rows.Add(row);
+                    SongData.ChooseSongTable.Rows.Add(row);
                     // The room command is cleared only when the song was found. Otherwise it stays
                     // and is read again at the next poll.
-                    SongDate.RoomCls();
+                    SongData.RoomCls();
                 }
             }
         }
@@ -2556,20 +2556,20 @@ namespace GARVEVAN
         /// </summary>
         private void PollRoomCommands()
         {
-            SongDate.RoomState();
+            SongData.RoomState();
             string command;
-            if ((command = SongDate.RoomRow[StringTable.Get(5402)].ToString()) != null)
+            if ((command = SongData.RoomRow[StringTable.Get(5402)].ToString()) != null)
             {
                 if (command == StringTable.Get(5418))
                 {
-                    SongDate.RoomCls();
+                    SongData.RoomCls();
                     Play.ExitPlay();
                     Environment.Exit(Environment.ExitCode);
                     Win32.DoExitWin(1);
                 }
                 else if (command == StringTable.Get(5424))
                 {
-                    SongDate.RoomCls();
+                    SongData.RoomCls();
                     AddLocalNotice();
                 }
                 else if (command == StringTable.Get(5432))
@@ -2578,10 +2578,10 @@ namespace GARVEVAN
                 }
             }
             // A pending scroll message is shown, then the room row is cleared.
-            if (Convert.ToBoolean(SongDate.RoomRow[StringTable.Get(5438)]) && SongDate.RoomRow[StringTable.Get(5446)].ToString() != "")
+            if (Convert.ToBoolean(SongData.RoomRow[StringTable.Get(5438)]) && SongData.RoomRow[StringTable.Get(5446)].ToString() != "")
             {
-                ShowScrollMessage(SongDate.RoomRow[StringTable.Get(5460)].ToString(), true);
-                SongDate.RoomCls();
+                ShowScrollMessage(SongData.RoomRow[StringTable.Get(5460)].ToString(), true);
+                SongData.RoomCls();
             }
         }
         /// <summary>
@@ -2596,7 +2596,7 @@ namespace GARVEVAN
                 PollRoomCommands();
                 if (set.RecentCode == StringTable.Get(5474))
                 {
-                    if (SongDate.PDRoomUserd())
+                    if (SongData.PDRoomUserd())
                     {
                         ISLOCK = false;
                     }
@@ -2722,7 +2722,7 @@ namespace GARVEVAN
                 loadRequested = false;
                 FirstLoadData();
             }
-            // Nothing below may run before FirstLoadData has built SongDate, Play and the panels.
+            // Nothing below may run before FirstLoadData has built SongData, Play and the panels.
             if (!dataLoaded)
             {
                 return;
@@ -2819,11 +2819,11 @@ namespace GARVEVAN
                 screenRenderer.DiskFrame = -1;
                 if (readFromCdrom)
                 {
-                    SongDate.ReadDisk(StringTable.Get(5582));
+                    SongData.ReadDisk(StringTable.Get(5582));
                 }
                 else
                 {
-                    SongDate.ReadDisk(StringTable.Get(5588));
+                    SongData.ReadDisk(StringTable.Get(5588));
                 }
                 FrmShowIndex = 8;
                 ShowPage(8, true);
@@ -2838,13 +2838,13 @@ namespace GARVEVAN
                 }
             }
             // Counts one per Update call. The pad is wiped 200 calls after the last recognition,
-            // unless a new stroke cleared handbool first.
-            if (handbool)
+            // unless a new stroke cleared HandResultShown first.
+            if (HandResultShown)
             {
                 handwriteClearTicks--;
                 if (handwriteClearTicks == 0)
                 {
-                    handbool = false; ClearInk();
+                    HandResultShown = false; ClearInk();
                 }
             }
             base.Update(gameTime);
@@ -2893,7 +2893,7 @@ namespace GARVEVAN
                 // In full screen the next-song key cuts the song directly; otherwise it only
                 // raises ShowNextImg.
                 if (ISFullScreen)
-                { SongDate.RunCutSong(); return; }
+                { SongData.RunCutSong(); return; }
                 ShowNextImg = true;
                 return;
             }
@@ -2919,7 +2919,7 @@ namespace GARVEVAN
             }
             else if (IsKeyPressed(keyboardState, previousKeyboardState, set.KeyTab.Rows[0][StringTable.Get(5746)].ToString()))
             {
-                SongDate.SetHelp();
+                SongData.SetHelp();
                 return;
             }
             else if (IsKeyPressed(keyboardState, previousKeyboardState, set.KeyTab.Rows[0][StringTable.Get(5764)].ToString()))
@@ -3125,8 +3125,8 @@ namespace GARVEVAN
                     if (fromSingerSearch)
                     {
                         // The counts are reset so no stale rows are hit-tested on page 12.
-                        SongDate.SongNowShowNum = 0;
-                        SongDate.SingerNowShowNum = 0;
+                        SongData.SongNowShowNum = 0;
+                        SongData.SingerNowShowNum = 0;
                         FrmShowIndex = 12;
                     }
                     else if (fromSongList)
@@ -3153,8 +3153,8 @@ namespace GARVEVAN
         {
             if (reset)
             {
-                SongDate.LanType = 0; SongDate.FontNum = 0; SongDate.LXType = 0; SetSingerType(7);
-                SongDate.SingerPinyin = ""; SongDate.SingerFontNum = 0; SongDate.SongType = StringTable.Get(5986); SongDate.NewChoose = 0;
+                SongData.LanType = 0; SongData.FontNum = 0; SongData.LXType = 0; SetSingerType(7);
+                SongData.SingerPinyin = ""; SongData.SingerFontNum = 0; SongData.SongType = StringTable.Get(5986); SongData.NewChoose = 0;
                 // The tab highlight is chosen from FrmShowIndex, not from page, so callers must
                 // assign FrmShowIndex before calling with reset. Pages 2 and 7 start on tab 8,
                 // page 6 keeps its tab, and all other pages start on tab 1.
@@ -3169,59 +3169,59 @@ namespace GARVEVAN
             }
             if (page == 1)
             {
-                SongDate.AllSongRead(0); SongDate.PageSongDown(true, true);
+                SongData.AllSongRead(0); SongData.PageSongDown(true, true);
                 songList.UpdateTitleColors();
             }
             else if (page == 2)
             {
-                SongDate.AllSingerRead(0); SongDate.PageSingerDown(true, true); Singershow.LoadPic(true);
+                SongData.AllSingerRead(0); SongData.PageSingerDown(true, true); Singershow.LoadPic(true);
             }
             else if (page == 3)
             {
-                SongDate.AllSongRead(2); SongDate.PageSongDown(true, true);
+                SongData.AllSongRead(2); SongData.PageSongDown(true, true);
                 songList.UpdateTitleColors();
             }
             else if (page == 4)
             {
-                SongDate.AllSongRead(1); SongDate.PageSongDown(true, true);
+                SongData.AllSongRead(1); SongData.PageSongDown(true, true);
                 songList.UpdateTitleColors();
             }
             else if (page == 6)
             {
-                SongDate.AllSongRead(4); SongDate.PageSongDown(true, true);
+                SongData.AllSongRead(4); SongData.PageSongDown(true, true);
                 songList.UpdateTitleColors();
             }
             else if (page == 5)
             {
-                SongDate.AllSongRead(3); SongDate.PageSongDown(true, true);
+                SongData.AllSongRead(3); SongData.PageSongDown(true, true);
                 songList.UpdateTitleColors();
             }
             else if (page == 7)
             {
-                SongDate.AllSongRead(10); SongDate.PageSongDown(true, true); songList.UpdateTitleColors();
+                SongData.AllSongRead(10); SongData.PageSongDown(true, true); songList.UpdateTitleColors();
             }
             else if (page == 8)
             {
-                SongDate.AllSongRead(14); SongDate.PageSongDown(true, true);
+                SongData.AllSongRead(14); SongData.PageSongDown(true, true);
             }
             else if (page == 9)
             {
-                SongDate.UpdatePrivate(PrivateName, PrivatePass); SongDate.AllSongRead(12); SongDate.PageSongDown(true, true);
+                SongData.UpdatePrivate(PrivateName, PrivatePass); SongData.AllSongRead(12); SongData.PageSongDown(true, true);
             }
             else if (page == 10)
             {
-                SongDate.AllSongRead(5); SongDate.PageSongDown(true, true);
+                SongData.AllSongRead(5); SongData.PageSongDown(true, true);
                 songList.UpdateTitleColors();
             }
             else if (page == 11)
             {
-                SongDate.LoadLYMP3(RunPath + StringTable.Get(5992)); SongDate.AllSongRead(11); SongDate.PageSongDown(true, true);
+                SongData.LoadLYMP3(RunPath + StringTable.Get(5992)); SongData.AllSongRead(11); SongData.PageSongDown(true, true);
             }
             else if (page == -6)
             {
-                food.FoodShowIndex = 0; SongDate.AllSongRead(15); SongDate.FoodPageDownORUp(true);
-                SongDate.AllSongRead(16);
-                SongDate.FoodTypePageDownORUp(true);
+                food.FoodShowIndex = 0; SongData.AllSongRead(15); SongData.FoodPageDownORUp(true);
+                SongData.AllSongRead(16);
+                SongData.FoodTypePageDownORUp(true);
             }
         }
         /// <summary>
@@ -3277,43 +3277,43 @@ namespace GARVEVAN
         {
             if (type == 7)
             {
-                SongDate.SinerType = StringTable.Get(6030);
-                SongDate.SingerSex = StringTable.Get(6036);
+                SongData.SinerType = StringTable.Get(6030);
+                SongData.SingerSex = StringTable.Get(6036);
             }
             else if (type == 0)
             {
-                SongDate.SinerType = StringTable.Get(6042);
-                SongDate.SingerSex = StringTable.Get(6048);
+                SongData.SinerType = StringTable.Get(6042);
+                SongData.SingerSex = StringTable.Get(6048);
             }
             else if (type == 1)
             {
-                SongDate.SinerType = StringTable.Get(6054);
-                SongDate.SingerSex = StringTable.Get(6060);
+                SongData.SinerType = StringTable.Get(6054);
+                SongData.SingerSex = StringTable.Get(6060);
             }
             else if (type == 2)
             {
-                SongDate.SinerType = StringTable.Get(6066);
-                SongDate.SingerSex = StringTable.Get(6072);
+                SongData.SinerType = StringTable.Get(6066);
+                SongData.SingerSex = StringTable.Get(6072);
             }
             else if (type == 3)
             {
-                SongDate.SinerType = StringTable.Get(6078);
-                SongDate.SingerSex = StringTable.Get(6084);
+                SongData.SinerType = StringTable.Get(6078);
+                SongData.SingerSex = StringTable.Get(6084);
             }
             else if (type == 4)
             {
-                SongDate.SinerType = StringTable.Get(6090);
-                SongDate.SingerSex = StringTable.Get(6096);
+                SongData.SinerType = StringTable.Get(6090);
+                SongData.SingerSex = StringTable.Get(6096);
             }
             else if (type == 5)
             {
-                SongDate.SinerType = StringTable.Get(6102);
-                SongDate.SingerSex = StringTable.Get(6108);
+                SongData.SinerType = StringTable.Get(6102);
+                SongData.SingerSex = StringTable.Get(6108);
             }
             else if (type == 6)
             {
-                SongDate.SinerType = StringTable.Get(6114);
-                SongDate.SingerSex = StringTable.Get(6120);
+                SongData.SinerType = StringTable.Get(6114);
+                SongData.SingerSex = StringTable.Get(6120);
             }
         }
         /// <summary>
@@ -3326,7 +3326,7 @@ namespace GARVEVAN
         {
             try
             {
-                for (int row = 0; row < SongDate.SongNowShowNum; row++)
+                for (int row = 0; row < SongData.SongNowShowNum; row++)
                 {
                     for (int column = 0; column < 3; column++)
                     {
@@ -3334,13 +3334,13 @@ namespace GARVEVAN
                         {
                             if (column == 0)
                             {
-                                SongDate.SingerPinyin = "";
+                                SongData.SingerPinyin = "";
                                 // The absolute row is the page base plus the visible row, at seven
                                 // rows per page. Example: page 2, row 4 is row 11.
-                                SongDate.AddSong(SongDate.Page.SongTab.Rows[(SongDate.Page.NowPage - 1) * 7 + row]);
+                                SongData.AddSong(SongData.Page.SongTab.Rows[(SongData.Page.NowPage - 1) * 7 + row]);
                                 songList.TitleColors[row] = Color.Red;
                                 songList.ArtistColors[row] = Color.Red;
-                                SongDate.ChooseEdit(SongDate.ChooseSongTable.Rows.Count - 1, 1, 0);
+                                SongData.ChooseEdit(SongData.ChooseSongTable.Rows.Count - 1, 1, 0);
                                 screenRenderer.FlyX = x;
                                 screenRenderer.FlyY = y;
                             }
@@ -3348,11 +3348,11 @@ namespace GARVEVAN
                             {
                                 if (FrmShowIndex == 9)
                                 {
-                                    SongDate.DelPrivate((SongDate.Page.NowPage - 1) * 7 + row);
+                                    SongData.DelPrivate((SongData.Page.NowPage - 1) * 7 + row);
                                 }
                                 else if (FrmShowIndex == 11)
                                 {
-                                    SongDate.DeleteLy((SongDate.Page.NowPage - 1) * 7 + row);
+                                    SongData.DeleteLy((SongData.Page.NowPage - 1) * 7 + row);
                                     ShowPage(11, false);
                                 }
                                 else if (!LoginPrivate)
@@ -3361,14 +3361,14 @@ namespace GARVEVAN
                                 }
                                 else
                                 {
-                                    SongDate.InsertPrivateSong((SongDate.Page.NowPage - 1) * 7 + row);
+                                    SongData.InsertPrivateSong((SongData.Page.NowPage - 1) * 7 + row);
                                 }
                             }
                             else if (column == 2 && set.ShowLyrics == StringTable.Get(6128))
                             {
-                                ShowYL = true; previewSongIndex = (SongDate.Page.NowPage - 1) * 7 + row;
-                                YLName = SongDate.Page.SongTab.Rows[previewSongIndex][StringTable.Get(6134)].ToString();
-                                SongDate.YSong(previewSongIndex);
+                                ShowYL = true; previewSongIndex = (SongData.Page.NowPage - 1) * 7 + row;
+                                YLName = SongData.Page.SongTab.Rows[previewSongIndex][StringTable.Get(6134)].ToString();
+                                SongData.YSong(previewSongIndex);
                                 YlVedio.Visible = true;
                             }
                             return;
@@ -3378,8 +3378,8 @@ namespace GARVEVAN
                     // 0 runs.
                     if (InRect(x, y, 79, 623, 168 + 74 * row, 228 + 74 * row))
                     {
-                        SongDate.SingerPinyin = "";
-                        SongDate.AddSong(SongDate.Page.SongTab.Rows[(SongDate.Page.NowPage - 1) * 7 + row]);
+                        SongData.SingerPinyin = "";
+                        SongData.AddSong(SongData.Page.SongTab.Rows[(SongData.Page.NowPage - 1) * 7 + row]);
                         songList.TitleColors[row] = Color.Red;
                         songList.ArtistColors[row] = Color.Red;
                         screenRenderer.FlyX = x;
@@ -3395,7 +3395,7 @@ namespace GARVEVAN
                         FrmShowIndex = 6;
                         fromSongList = true;
                         fromSingerSearch = false;
-                        SongDate.SingerName = SongDate.Page.SongTab.Rows[(SongDate.Page.NowPage - 1) * 7 + row][2].ToString();
+                        SongData.SingerName = SongData.Page.SongTab.Rows[(SongData.Page.NowPage - 1) * 7 + row][2].ToString();
 
                         ShowPage(FrmShowIndex, true);
                     }
@@ -3419,12 +3419,12 @@ namespace GARVEVAN
             {
                 if (FrmShowIndex == 12)
                 {
-                    SongDate.AllSongRead(0); SongDate.PageSongDown(true, true);
-                    SongDate.AllSingerRead(2); SongDate.KgouPageSingerDown(true, true);
+                    SongData.AllSongRead(0); SongData.PageSongDown(true, true);
+                    SongData.AllSingerRead(2); SongData.KgouPageSingerDown(true, true);
                 }
                 else if (FrmShowIndex == 9)
                 {
-                    SongDate.AllSongRead(12); SongDate.PageSongDown(true, true);
+                    SongData.AllSongRead(12); SongData.PageSongDown(true, true);
                 }
                 else
                 {
@@ -3433,16 +3433,16 @@ namespace GARVEVAN
             }
             else if (FrmShowIndex == 12)
             {
-                SongDate.AllHandSongRead(1); SongDate.PageSongDown(true, true);
-                SongDate.AllSingerRead(3); SongDate.KgouPageSingerDown(true, true);
+                SongData.AllHandSongRead(1); SongData.PageSongDown(true, true);
+                SongData.AllSingerRead(3); SongData.KgouPageSingerDown(true, true);
             }
             else if (FrmShowIndex == 2)
             {
-                SongDate.AllSingerRead(1); SongDate.PageSingerDown(true, true); Singershow.LoadPic(true);
+                SongData.AllSingerRead(1); SongData.PageSingerDown(true, true); Singershow.LoadPic(true);
             }
             else
             {
-                SongDate.AllHandSongRead(FrmShowIndex); SongDate.PageSongDown(true, true);
+                SongData.AllHandSongRead(FrmShowIndex); SongData.PageSongDown(true, true);
             }
             songList.UpdateTitleColors();
         }
@@ -3459,16 +3459,16 @@ namespace GARVEVAN
                 {
                     if (InRect(x, y, 1486, 1546, 236, 271))
                     {
-                        if (SongDate.SingerPinyin.Length < 10)
+                        if (SongData.SingerPinyin.Length < 10)
                         {
-                            SongDate.SingerPinyin += StringTable.Get(6154); LoadData();
+                            SongData.SingerPinyin += StringTable.Get(6154); LoadData();
                             return true;
                         }
                     }
                     else if (InRect(x, y, 1341, 1476, 114, 157))
                     {
                         // Switches to handwriting input and clears the pinyin.
-                        screenRenderer.PageVariant = 1; SongDate.SingerPinyin = "";
+                        screenRenderer.PageVariant = 1; SongData.SingerPinyin = "";
                         return true;
                     }
                     // A five-by-five letter grid. Codes run from 66 at row 0, column 0 to 90 at
@@ -3480,12 +3480,12 @@ namespace GARVEVAN
                         {
                             if (InRect(x, y, 1154 + column * 84, 1213 + column * 84, 298 + row * 60, 332 + 60 * row))
                             {
-                                if (SongDate.SingerPinyin.Length < 10)
+                                if (SongData.SingerPinyin.Length < 10)
                                 {
                                     // Example: row 1, column 2 gives 65 + 5 + 2 + 1 = 73, the
                                     // letter I. Pinyin is capped at 10 characters; further taps
                                     // are swallowed.
-                                    SongDate.SingerPinyin += CharFromCode(65 + row * 5 + column + 1); LoadData();
+                                    SongData.SingerPinyin += CharFromCode(65 + row * 5 + column + 1); LoadData();
                                 }
                                 return true;
                             }
@@ -3498,11 +3498,11 @@ namespace GARVEVAN
                     // candidates.
                     if (InRect(mouseDownX, mouseDownY, 1141, 1335, 114, 157))
                     {
-                        screenRenderer.PageVariant = 0; SongDate.SingerPinyin = "";
+                        screenRenderer.PageVariant = 0; SongData.SingerPinyin = "";
                         ResultString = "";
                         return true;
                     }
-                    if (SongDate.SingerPinyin.Length < 10 && ResultString != "")
+                    if (SongData.SingerPinyin.Length < 10 && ResultString != "")
                     {
                         for (int candidate = 0; candidate < 5; candidate++)
                         {
@@ -3511,7 +3511,7 @@ namespace GARVEVAN
                                 // Any non-empty ResultString is at least six characters long
                                 // because RecognizeLoop pads it, so candidate 0..4 is always in
                                 // range.
-                                SongDate.SingerPinyin += ResultString[candidate];
+                                SongData.SingerPinyin += ResultString[candidate];
                                 ClearInk();
                                 ResultString = "";
                                 LoadData();
@@ -3523,17 +3523,17 @@ namespace GARVEVAN
                 // Clear and backspace reload the list only when there was pinyin to remove.
                 if (InRect(x, y, 1372, 1472, 176, 236))
                 {
-                    if (SongDate.SingerPinyin != "")
+                    if (SongData.SingerPinyin != "")
                     {
-                        SongDate.SingerPinyin = ""; LoadData();
+                        SongData.SingerPinyin = ""; LoadData();
                     }
                     return true;
                 }
                 if (InRect(x, y, 1459, 1559, 176, 236))
                 {
-                    if (SongDate.SingerPinyin != "")
+                    if (SongData.SingerPinyin != "")
                     {
-                        SongDate.SingerPinyin = SongDate.SingerPinyin.Substring(0, SongDate.SingerPinyin.Length - 1); LoadData();
+                        SongData.SingerPinyin = SongData.SingerPinyin.Substring(0, SongData.SingerPinyin.Length - 1); LoadData();
                     }
                     return true;
                 }
@@ -3555,11 +3555,11 @@ namespace GARVEVAN
                             }
                             else if (row == 1 && column == 2)
                             {
-                                SongDate.FontNum = 0;
+                                SongData.FontNum = 0;
                             }
                             else
                             {
-                                SongDate.FontNum = row * 5 + column + 1;
+                                SongData.FontNum = row * 5 + column + 1;
                             }
                             LoadData();
                         }
@@ -3581,7 +3581,7 @@ namespace GARVEVAN
             }
             else if (x - mouseDownX < -30)
             {
-                if (SongDate.Page.Count <= 7)
+                if (SongData.Page.Count <= 7)
                 {
                     return true;
                 }
@@ -3589,42 +3589,42 @@ namespace GARVEVAN
                 // ShiftOffset starts the slide; tab taps are ignored while it is non-zero.
                 songList.ShiftOffset = -50;
                 songList.ScrollRight = true;
-                SongDate.PageSongDown(false, true);
+                SongData.PageSongDown(false, true);
                 return true;
             }
             else if (x - mouseDownX > 30)
             {
-                if (SongDate.Page.Count <= 7)
+                if (SongData.Page.Count <= 7)
                 {
                     return true;
                 }
 
                 songList.ShiftOffset = 50;
                 songList.ScrollRight = false;
-                SongDate.PageSongDown(false, false);
+                SongData.PageSongDown(false, false);
                 return true;
             }
             else
             {
                 if (InRect(mouseDownX, mouseDownY, 753, 861, 699, 726))
                 {
-                    if (SongDate.Page.Count <= 7)
+                    if (SongData.Page.Count <= 7)
                     {
                         return true;
                     }
 
-                    SongDate.PageSongDown(false, false);
+                    SongData.PageSongDown(false, false);
                     songList.AdvanceSongList();
                     return true;
                 }
                 if (InRect(mouseDownX, mouseDownY, 866, 1018, 699, 726))
                 {
-                    if (SongDate.Page.Count <= 7)
+                    if (SongData.Page.Count <= 7)
                     {
                         return true;
                     }
 
-                    SongDate.PageSongDown(false, true);
+                    SongData.PageSongDown(false, true);
                     songList.AdvanceSongList();
                     return true;
                 }
@@ -3769,7 +3769,7 @@ namespace GARVEVAN
                 int[] columnIds = { 6178, 6188, 6198, 6208, 6218, 6228, 6238, 6258, 6278, 6298, 6318, 6328, 6338, 6348, 6358, 6368 };
                 if (index >= 0 && index < columnIds.Length)
                 {
-                    serialPort.Send(SongDate.COMTab.Rows[0][StringTable.Get(columnIds[index])].ToString());
+                    serialPort.Send(SongData.COMTab.Rows[0][StringTable.Get(columnIds[index])].ToString());
                 }
             }
         }

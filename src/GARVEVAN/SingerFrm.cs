@@ -42,7 +42,7 @@ namespace GARVEVAN
         /// </summary>
         public void LoadPic(bool now)
         {
-            SongRead data = PriviRa.SongDate;
+            SongRead data = PriviRa.SongData;
             if (!now)
             {
                 data.SingerNowShowNum = data.SingerNexyShowNum;

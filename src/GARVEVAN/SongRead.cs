@@ -30,7 +30,7 @@ namespace GARVEVAN
         public DataTable FoodDXDtable;
         public DataTable CFoodTab;
         public PageDownUp Page;
-        public PageDownUp Page1;
+        public PageDownUp EndSongPage;
         public PageDownUp ChoosePage;
         public SF SongFind;
         public SingerPage SPage;
@@ -107,7 +107,7 @@ namespace GARVEVAN
             type = sqlType;
             PlayMod = PriviRa.Play.PlayMod;
             Page = new PageDownUp();
-            Page1 = new PageDownUp();
+            EndSongPage = new PageDownUp();
             ChoosePage = new PageDownUp();
             SongFind = new SF();
             SPage = new SingerPage();
@@ -870,7 +870,7 @@ namespace GARVEVAN
             {
                 if (PriviRa.ISFullScreen)
                 {
-                    PriviRa.SongDate.RunCutSong();
+                    PriviRa.SongData.RunCutSong();
                 }
                 else
                 {
@@ -1189,7 +1189,7 @@ namespace GARVEVAN
         }
         public void EndSongRead()
         {
-            Page1.SongTab = EndSongTable;
+            EndSongPage.SongTab = EndSongTable;
         }
         public void AllHandSongRead(int choose)
         {
@@ -1418,7 +1418,7 @@ namespace GARVEVAN
         {
             if (EndSongTable.Rows.Count > 8)
             {
-                EndSongTxt = Page1.PageUpSongTxt(8);
+                EndSongTxt = EndSongPage.PageUpSongTxt(8);
                 CountEndSongRows();
             }
 
@@ -1427,7 +1427,7 @@ namespace GARVEVAN
 
         public void PageEndSongDown()
         {
-            EndSongTxt = Page1.PageDownSongTxt(8);
+            EndSongTxt = EndSongPage.PageDownSongTxt(8);
             CountEndSongRows();
 
         }

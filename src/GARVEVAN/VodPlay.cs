@@ -190,7 +190,7 @@ namespace GARVEVAN
 				{
 					if (PriviRa.ISFullScreen)
 					{
-						PriviRa.SongDate.RunCutSong();
+						PriviRa.SongData.RunCutSong();
 					}
 					else
 					{
@@ -202,7 +202,7 @@ namespace GARVEVAN
 			{
 				if (PriviRa.ISFullScreen)
 				{
-					PriviRa.SongDate.RunCutSong();
+					PriviRa.SongData.RunCutSong();
 				}
 				else
 				{
@@ -215,18 +215,18 @@ namespace GARVEVAN
 		{
 			// Does nothing when no file name is set. The audio channel is selected again after
 			// PlayFile.
-			if (PlayMod == 1 && PriviRa.SongDate.PlayFileName != "")
+			if (PlayMod == 1 && PriviRa.SongData.PlayFileName != "")
 			{
 				MoviePlayer.StopFile();
-				MoviePlayer.OpenFile(PriviRa.SongDate.PlayFileName);
+				MoviePlayer.OpenFile(PriviRa.SongData.PlayFileName);
 				MoviePlayer.PlayFile(len);
-				MoviePlayer.SelectAudioChannel(PriviRa.SongDate.VolTack());
+				MoviePlayer.SelectAudioChannel(PriviRa.SongData.VolTack());
 			}
-			else if (PriviRa.SongDate.PlayFileName != "")
+			else if (PriviRa.SongData.PlayFileName != "")
 			{
-				SoftDecoderApi.OpenFile(PriviRa.SongDate.PlayFileName);
+				SoftDecoderApi.OpenFile(PriviRa.SongData.PlayFileName);
 				SoftDecoderApi.PlayFile(len);
-				SoftDecoderApi.SelectAudioChannel(PriviRa.SongDate.VolTack());
+				SoftDecoderApi.SelectAudioChannel(PriviRa.SongData.VolTack());
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -318,7 +318,7 @@ namespace GARVEVAN
 		/// </summary>
 		public void KS(int mode)
 		{
-			DataTable table = PriviRa.SongDate.ChooseSongTable;
+			DataTable table = PriviRa.SongData.ChooseSongTable;
 			if (mode == 1 && table.Rows.Count > 2)
 			{
 				DataRow row = table.NewRow();

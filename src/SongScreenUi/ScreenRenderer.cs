@@ -22,28 +22,28 @@ namespace SongScreenUi
 				// Texture sort mode orders this batch by texture, not by call order.
 				PriviRa.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Texture, SaveStateMode.None);
 				// ShowChooseSong 0 lists chosen songs with the ChoosePage counter. Any other value
-				// lists EndSongTxt with the Page1 counter.
-				for (int i = 0; i < PriviRa.SongDate.ChooseNum; i++)
+				// lists EndSongTxt with the EndSongPage counter.
+				for (int i = 0; i < PriviRa.SongData.ChooseNum; i++)
 				{
 					if (PriviRa.ShowChooseSong == 0)
 					{
 						// Each row is 61 apart. The second line sits 33 below the title.
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongDate.ChooseSongTxt[i, 0].ToString(), new Vector2(PriviRa.ScreenSize(1228, true), PriviRa.ScreenSize(187 + i * 61, false)), new Vector2(PriviRa.ScreenSize(240, true), 50f), Vector2.One, Color.White);
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.TooSmallFont, Localization.StringTable.GetString(9244) + PriviRa.SongDate.ChooseSongTxt[i, 1].ToString(), new Vector2(PriviRa.ScreenSize(1228, true), PriviRa.ScreenSize(220 + i * 61, false)), new Vector2(PriviRa.ScreenSize(250, true), 40f), Vector2.One, Color.Gray);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.ChooseSongTxt[i, 0].ToString(), new Vector2(PriviRa.ScreenSize(1228, true), PriviRa.ScreenSize(187 + i * 61, false)), new Vector2(PriviRa.ScreenSize(240, true), 50f), Vector2.One, Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.TooSmallFont, Localization.StringTable.GetString(9244) + PriviRa.SongData.ChooseSongTxt[i, 1].ToString(), new Vector2(PriviRa.ScreenSize(1228, true), PriviRa.ScreenSize(220 + i * 61, false)), new Vector2(PriviRa.ScreenSize(250, true), 40f), Vector2.One, Color.Gray);
 					}
 					else
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongDate.EndSongTxt[i, 0].ToString(), new Vector2(PriviRa.ScreenSize(1228, true), PriviRa.ScreenSize(187 + i * 61, false)), new Vector2(PriviRa.ScreenSize(240, true), 50f), Vector2.One, Color.White);
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.TooSmallFont, Localization.StringTable.GetString(9254) + PriviRa.SongDate.EndSongTxt[i, 1].ToString(), new Vector2(PriviRa.ScreenSize(1228, true), PriviRa.ScreenSize(220 + i * 61, false)), new Vector2(PriviRa.ScreenSize(250, true), 40f), Vector2.One, Color.Gray);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.EndSongTxt[i, 0].ToString(), new Vector2(PriviRa.ScreenSize(1228, true), PriviRa.ScreenSize(187 + i * 61, false)), new Vector2(PriviRa.ScreenSize(240, true), 50f), Vector2.One, Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.TooSmallFont, Localization.StringTable.GetString(9254) + PriviRa.SongData.EndSongTxt[i, 1].ToString(), new Vector2(PriviRa.ScreenSize(1228, true), PriviRa.ScreenSize(220 + i * 61, false)), new Vector2(PriviRa.ScreenSize(250, true), 40f), Vector2.One, Color.Gray);
 					}
 				}
 				if (PriviRa.ShowChooseSong == 0)
 				{
-					TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongDate.ChoosePage.NowPage.ToString() + Localization.StringTable.GetString(9264) + PriviRa.SongDate.ChoosePage.Page, new Vector2((float)this.choosePagePos.X, (float)this.choosePagePos.Y), Color.White);
+					TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.ChoosePage.NowPage.ToString() + Localization.StringTable.GetString(9264) + PriviRa.SongData.ChoosePage.Page, new Vector2((float)this.choosePagePos.X, (float)this.choosePagePos.Y), Color.White);
 				}
 				else
 				{
-					TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongDate.Page1.NowPage.ToString() + Localization.StringTable.GetString(9270) + PriviRa.SongDate.Page1.Page, new Vector2((float)this.choosePagePos.X, (float)this.choosePagePos.Y), Color.White);
+					TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.EndSongPage.NowPage.ToString() + Localization.StringTable.GetString(9270) + PriviRa.SongData.EndSongPage.Page, new Vector2((float)this.choosePagePos.X, (float)this.choosePagePos.Y), Color.White);
 				}
 				PriviRa.spriteBatch.End();
 			}
@@ -66,7 +66,7 @@ namespace SongScreenUi
 				if (PriviRa.ShowChooseSong == 0)
 				{
 					PriviRa.spriteBatch.Draw(PriviRa.MainImg[29], this.areas[9], Color.White);
-					for (int i = 0; i < PriviRa.SongDate.ChooseNum; i++)
+					for (int i = 0; i < PriviRa.SongData.ChooseNum; i++)
 					{
 						// areas[13] and [14] are shared rectangles moved to each row in turn. Each
 						// row is 61 apart, starting 5 below its text row.
@@ -144,7 +144,7 @@ namespace SongScreenUi
 					PriviRa.spriteBatch.Draw(PriviRa.MainImg[39], this.areas[15], Color.White);
 					PriviRa.spriteBatch.End();
 					// RunCutSong runs on every frame while ShowNextImg stays set, not once.
-					PriviRa.SongDate.RunCutSong();
+					PriviRa.SongData.RunCutSong();
 				}
 				// A DiskFrame of -1 or less turns the disk animation off. Frame n uses texture 54
 				// + n, and frame 0 also raises ShowDisk.
@@ -338,20 +338,20 @@ namespace SongScreenUi
 					{
 						if (PriviRa.set.SysLanguage == 0)
 						{
-							this.pageText = Localization.StringTable.GetString(9276) + PriviRa.SongDate.SPage.NowPage.ToString() + Localization.StringTable.GetString(9284) + PriviRa.SongDate.SPage.Page + Localization.StringTable.GetString(9300);
+							this.pageText = Localization.StringTable.GetString(9276) + PriviRa.SongData.SPage.NowPage.ToString() + Localization.StringTable.GetString(9284) + PriviRa.SongData.SPage.Page + Localization.StringTable.GetString(9300);
 						}
 						else
 						{
-							this.pageText = Localization.StringTable.GetString(9308) + PriviRa.SongDate.SPage.NowPage.ToString() + Localization.StringTable.GetString(9316) + PriviRa.SongDate.SPage.Page + Localization.StringTable.GetString(9332);
+							this.pageText = Localization.StringTable.GetString(9308) + PriviRa.SongData.SPage.NowPage.ToString() + Localization.StringTable.GetString(9316) + PriviRa.SongData.SPage.Page + Localization.StringTable.GetString(9332);
 						}
 					}
 					else if (PriviRa.set.SysLanguage == 0)
 					{
-						this.pageText = Localization.StringTable.GetString(9340) + PriviRa.SongDate.Page.NowPage.ToString() + Localization.StringTable.GetString(9348) + PriviRa.SongDate.Page.Page + Localization.StringTable.GetString(9364);
+						this.pageText = Localization.StringTable.GetString(9340) + PriviRa.SongData.Page.NowPage.ToString() + Localization.StringTable.GetString(9348) + PriviRa.SongData.Page.Page + Localization.StringTable.GetString(9364);
 					}
 					else
 					{
-						this.pageText = Localization.StringTable.GetString(9372) + PriviRa.SongDate.Page.NowPage.ToString() + Localization.StringTable.GetString(9380) + PriviRa.SongDate.Page.Page + Localization.StringTable.GetString(9396);
+						this.pageText = Localization.StringTable.GetString(9372) + PriviRa.SongData.Page.NowPage.ToString() + Localization.StringTable.GetString(9380) + PriviRa.SongData.Page.Page + Localization.StringTable.GetString(9396);
 					}
 					// The page text is built for every screen but only drawn up to screen 11.
 					if (PriviRa.FrmShowIndex <= 11)
@@ -359,13 +359,13 @@ namespace SongScreenUi
 						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, this.pageText, new Vector2((float)this.pageTextPos.X, (float)this.pageTextPos.Y), Color.White);
 					}
 					// The pinyin line is drawn only while no chosen-song panel is open.
-					if (PriviRa.SongDate.SingerPinyin != null && PriviRa.ShowChooseSong == -1)
+					if (PriviRa.SongData.SingerPinyin != null && PriviRa.ShowChooseSong == -1)
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongDate.SingerPinyin, new Vector2((float)this.pinyinPos.X, (float)this.pinyinPos.Y), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.SingerPinyin, new Vector2((float)this.pinyinPos.X, (float)this.pinyinPos.Y), Color.White);
 					}
 					// Draws the first five characters of ResultString, 84 apart. A failure drawing
 					// one is ignored so the rest still draw.
-					if (PriviRa.handbool && PriviRa.ResultString.Length >= 5)
+					if (PriviRa.HandResultShown && PriviRa.ResultString.Length >= 5)
 					{
 						for (int i = 0; i < 5; i++)
 						{
@@ -383,19 +383,19 @@ namespace SongScreenUi
 				{
 					// The room strings use fixed unscaled coordinates, unlike the rest of the
 					// screen.
-					PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.Roomstr[0], new Vector2(500f, 300f), Color.White);
-					PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.Roomstr[1], new Vector2(500f, 370f), Color.White);
-					PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.Roomstr[2], new Vector2(500f, 440f), Color.White);
+					PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.Roomstr[0], new Vector2(500f, 300f), Color.White);
+					PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.Roomstr[1], new Vector2(500f, 370f), Color.White);
+					PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.Roomstr[2], new Vector2(500f, 440f), Color.White);
 				}
 				if (PriviRa.FrmShowIndex == 6)
 				{
 					if (PriviRa.set.SysLanguage == 0)
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9404) + PriviRa.SongDate.SingerName, new Vector2((float)PriviRa.ScreenSize(134, true), (float)PriviRa.ScreenSize(112, false)), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9404) + PriviRa.SongData.SingerName, new Vector2((float)PriviRa.ScreenSize(134, true), (float)PriviRa.ScreenSize(112, false)), Color.White);
 					}
 					else
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9420) + PriviRa.SongDate.SingerName, new Vector2((float)PriviRa.ScreenSize(134, true), (float)PriviRa.ScreenSize(112, false)), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9420) + PriviRa.SongData.SingerName, new Vector2((float)PriviRa.ScreenSize(134, true), (float)PriviRa.ScreenSize(112, false)), Color.White);
 					}
 				}
 				else if (PriviRa.FrmShowIndex == 9)
@@ -501,7 +501,7 @@ namespace SongScreenUi
 					PriviRa.spriteBatch.Draw(PriviRa.MainImg[23], this.areas[7], Color.White);
 				}
 				// FontNum 0 gives -1, which is mapped to cell 7. Cells run five per row.
-				int num = PriviRa.SongDate.FontNum - 1;
+				int num = PriviRa.SongData.FontNum - 1;
 				if (num == -1)
 				{
 					num = 7;
@@ -588,7 +588,7 @@ namespace SongScreenUi
 			else if (PriviRa.FrmShowIndex == 10)
 			{
 				// NewChoose counts from 0, unlike ChooseNum in the branches above.
-				this.areas[5].X = PriviRa.ScreenSize(122 + PriviRa.SongDate.NewChoose * 113, true);
+				this.areas[5].X = PriviRa.ScreenSize(122 + PriviRa.SongData.NewChoose * 113, true);
 				PriviRa.spriteBatch.Draw(PriviRa.MainImg[21], this.areas[5], Color.White);
 				PriviRa.spriteBatch.Draw(PriviRa.MainImg[74], this.areas[0], Color.White);
 			}

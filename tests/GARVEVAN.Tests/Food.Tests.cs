@@ -37,7 +37,7 @@ namespace GARVEVAN.Tests
             PriviRa.LOCALIP = "127.0.0.1";
             PriviRa.RoomName = "101";
             PriviRa.food = new FoodFrm();
-            SongRead data = PriviRa.SongDate;
+            SongRead data = PriviRa.SongData;
             Assert.True(data.Read());
             PriviRa.food.FoodShowIndex = 0; data.AllSongRead(15); data.FoodPageDownORUp(true);
             data.AllSongRead(16); data.FoodTypePageDownORUp(true);

@@ -133,7 +133,7 @@ namespace GARVEVAN.Tests
             {
                 File.WriteAllText(Path.Combine(folder, name), "");
             }
-            SongRead songs = PriviRa.SongDate;
+            SongRead songs = PriviRa.SongData;
             songs.LoadLYMP3(PriviRa.RunPath + StringTable.Get(5992)); songs.AllSongRead(11); songs.PageSongDown(true, true);
             string[] listed = Enumerable.Range(0, songs.SongNowShowNum).Select(i => songs.SongNameNow[i, 0]).ToArray();
             Assert.Equal(new[] { "a.lrc", "b.lrc" }, listed.OrderBy(n => n).ToArray());

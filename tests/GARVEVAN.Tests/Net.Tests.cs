@@ -37,14 +37,14 @@ namespace GARVEVAN.Tests
         {
             foreach (char path in paths)
             {
-                PriviRa.SongDate.ChooseSongTable.Rows.Add(path.ToString(), "song" + path);
+                PriviRa.SongData.ChooseSongTable.Rows.Add(path.ToString(), "song" + path);
             }
         }
 
         private static string Paths()
         {
             string paths = "";
-            foreach (DataRow row in PriviRa.SongDate.ChooseSongTable.Rows)
+            foreach (DataRow row in PriviRa.SongData.ChooseSongTable.Rows)
             {
                 paths += row[0];
             }
@@ -172,8 +172,8 @@ namespace GARVEVAN.Tests
             // The machine's name resolves to its network address under Mono; tests use 127.0.0.1 only.
             typeof(Android).GetField("serverAddress", Private).SetValue(android, IPAddress.Loopback);
             Queue("012");
-            PriviRa.SongDate.PlayFileName = Path.Combine(PriviRa.RunPath, "song.mpg");
-            File.WriteAllBytes(PriviRa.SongDate.PlayFileName, new byte[600000]);
+            PriviRa.SongData.PlayFileName = Path.Combine(PriviRa.RunPath, "song.mpg");
+            File.WriteAllBytes(PriviRa.SongData.PlayFileName, new byte[600000]);
             Thread listener = new Thread(android.ReceiveMessages) { IsBackground = true };
             listener.Start();
             try
@@ -187,7 +187,7 @@ namespace GARVEVAN.Tests
 
                 phone.Command(android, "A, 3, song3, singer, film, type, name, language, 1, 0, 33");
                 Assert.Equal("0123", Paths());
-                Assert.Equal("33", PriviRa.SongDate.ChooseSongTable.Rows[3][9]);
+                Assert.Equal("33", PriviRa.SongData.ChooseSongTable.Rows[3][9]);
                 phone.Command(android, "插入");
                 phone.QueueShows("0312");
                 phone.Command(android, "R3");
@@ -320,7 +320,7 @@ namespace GARVEVAN.Tests
                 com.Columns.Add("s6188");
                 com.Columns.Add("s6368");
                 com.Rows.Add(port, "9600", "AA01", "AA0F");
-                PriviRa.SongDate.COMTab = com;
+                PriviRa.SongData.COMTab = com;
                 // As FirstLoadData opens it: port name and baud rate from row 0.
                 typeof(PriviRa).GetField("serialPort", Private).SetValue(game, new ClassCK(com.Rows[0]["s3694"].ToString(), Convert.ToInt32(com.Rows[0]["s3704"])));
                 StringBuilder arrived = new StringBuilder();

@@ -64,23 +64,23 @@ namespace GARVEVAN.Tests
             Xmlset set = Terminal.Settings();
             set.mode = mode;
             run = Terminal.Load(set, folder);
-            Assert.True(PriviRa.SongDate.Read());
+            Assert.True(PriviRa.SongData.Read());
             return game;
         }
 
-        static void Queue(string name) => PriviRa.SongDate.AddSong(SongRead.SongTab.Select("musicname='" + name + ".mpg'")[0]);
+        static void Queue(string name) => PriviRa.SongData.AddSong(SongRead.SongTab.Select("musicname='" + name + ".mpg'")[0]);
 
         /// <summary>What the next frame's ScreenRenderer does with a raised ShowNextImg.</summary>
         static void Frame()
         {
             if (PriviRa.ShowNextImg)
             {
-                PriviRa.SongDate.RunCutSong();
+                PriviRa.SongData.RunCutSong();
             }
         }
 
         /// <summary>The song the engine plays, or its state when it plays none.</summary>
-        static string Playing() => State() == 1 ? Path.GetFileNameWithoutExtension(PriviRa.SongDate.PlayFileName) : "state " + State();
+        static string Playing() => State() == 1 ? Path.GetFileNameWithoutExtension(PriviRa.SongData.PlayFileName) : "state " + State();
 
         static string Names(DataTable table) => string.Join(" ", table.Rows.Cast<DataRow>().Select(r => Path.GetFileNameWithoutExtension(r[5].ToString())));
 
@@ -91,7 +91,7 @@ namespace GARVEVAN.Tests
         public void QueueOfThreePlaysThroughToThePublicSongs()
         {
             PriviRa game = Start("0", ("p1", 60000, true), ("p2", 60000, true), ("a", 60000, false), ("b", 300, false), ("c", 300, false));
-            PriviRa.SongDate.NextSong();
+            PriviRa.SongData.NextSong();
             Assert.Equal("p1", Playing());
             Queue("a");
             Assert.True(PriviRa.ShowNextImg);
@@ -114,8 +114,8 @@ namespace GARVEVAN.Tests
             Thread.Sleep(500);
             PriviRa.Play.PLAYEnd();
             Assert.Equal("p2", Playing());
-            Assert.Equal("a b c", Names(PriviRa.SongDate.EndSongTable));
-            Assert.Equal(0, PriviRa.SongDate.ChooseSongTable.Rows.Count);
+            Assert.Equal("a b c", Names(PriviRa.SongData.EndSongTable));
+            Assert.Equal(0, PriviRa.SongData.ChooseSongTable.Rows.Count);
         }
 
         // Each control reaches the engine and the state the UI reads, on both engines.
@@ -214,7 +214,7 @@ namespace GARVEVAN.Tests
             Thread.Sleep(500);
             PriviRa.Play.PLAYEnd();
             Assert.Equal("p", Playing());
-            Assert.False(PriviRa.SongDate.NextLoad);
+            Assert.False(PriviRa.SongData.NextLoad);
         }
 
         // A public song that is there but does not open (a pipe, not a media file) is tried once:
@@ -227,9 +227,9 @@ namespace GARVEVAN.Tests
             {
                 mkfifo.WaitForExit();
             }
-            PriviRa.SongDate.NextSong();
+            PriviRa.SongData.NextSong();
             Assert.Equal("state 5", Playing());
-            Assert.False(PriviRa.SongDate.NextLoad);
+            Assert.False(PriviRa.SongData.NextLoad);
             Queue("a");
             Frame();
             Assert.Equal("a", Playing());
@@ -248,7 +248,7 @@ namespace GARVEVAN.Tests
             Queue("c");
             Queue("d");
             new Android(game).Accepinformation(command);
-            Assert.Equal(queue, Names(PriviRa.SongDate.ChooseSongTable));
+            Assert.Equal(queue, Names(PriviRa.SongData.ChooseSongTable));
         }
 
         // A sound preset plays RunPath\ks<n>.ini; a preset without its file plays nothing.
@@ -271,8 +271,8 @@ namespace GARVEVAN.Tests
             Queue("a");
             Frame();
             PriviRa.Play.YLLoad();
-            PriviRa.SongDate.Page.SongTab = SongRead.SongTab;
-            PriviRa.SongDate.YSong(1);
+            PriviRa.SongData.Page.SongTab = SongRead.SongTab;
+            PriviRa.SongData.YSong(1);
             Assert.Equal(1, PreviewState());
             Assert.Equal(7000, PreviewLength());
             Assert.Equal("a", Playing());
@@ -289,7 +289,7 @@ namespace GARVEVAN.Tests
             PriviRa.Dongle = new OpenDog("s4194");
             for (int i = 0; i < 8; i++)
             {
-                PriviRa.SongDate.EndSongTable.ImportRow(SongRead.SongTab.Rows[1]);
+                PriviRa.SongData.EndSongTable.ImportRow(SongRead.SongTab.Rows[1]);
             }
             Queue("a");
             Frame();
@@ -298,7 +298,7 @@ namespace GARVEVAN.Tests
             PriviRa.ISFullScreen = true;
             Thread.Sleep(500);
             PriviRa.Play.PLAYEnd();
-            Assert.Equal(10, PriviRa.SongDate.EndSongTable.Rows.Count);
+            Assert.Equal(10, PriviRa.SongData.EndSongTable.Rows.Count);
             game.ControlVedio(2);
             game.ControlVedio(2);
             Assert.Equal("state 2", Playing());

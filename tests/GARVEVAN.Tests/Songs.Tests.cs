@@ -316,8 +316,8 @@ namespace GARVEVAN.Tests
             }
             Terminal.Sql(sql.ToArray());
             Terminal.Load(set ?? Terminal.Settings(), songFolder);
-            Assert.True(PriviRa.SongDate.Read());
-            return PriviRa.SongDate;
+            Assert.True(PriviRa.SongData.Read());
+            return PriviRa.SongData;
         }
 
         private static string Shown(string[,] page)

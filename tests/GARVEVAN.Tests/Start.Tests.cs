@@ -15,7 +15,7 @@ namespace GARVEVAN.Tests
         public void StartStopsAtTheLicenceRefusal()
         {
             string caption = null;
-            PriviRa.SongDate = null;
+            PriviRa.SongData = null;
             Thread thread = new Thread(() =>
             {
                 PriviRa game = new PriviRa();
@@ -27,7 +27,7 @@ namespace GARVEVAN.Tests
             Assert.Equal(1600, PriviRa.set.ScreenWidth);
             Assert.Equal("s4260", caption);
             Assert.False(PriviRa.Dongle.Verification());
-            Assert.Null(PriviRa.SongDate);
+            Assert.Null(PriviRa.SongData);
         }
     }
 }

@@ -103,7 +103,7 @@ namespace GARVEVAN.Tests
             PriviRa.Play = new VodPlay();
             PriviRa.SongState = new SongStatu();
             PriviRa.SongState.Load();
-            PriviRa.SongDate = new SongRead(Connection, int.Parse(set.issqlace), set.SongShowCount);
+            PriviRa.SongData = new SongRead(Connection, int.Parse(set.issqlace), set.SongShowCount);
             PriviRa.Play.Load(0, 0);
             return run;
         }

@@ -80,16 +80,16 @@ namespace GARVEVAN.Tests
             game.FirstLoadData();
             // The handwriting recognizer ends with the program.
             Assert.True(((Thread)Get(game, "recognizeThread")).IsBackground);
-            PriviRa.SongDate = new SongRead(Terminal.Connection, 0, 7);
-            Assert.True(PriviRa.SongDate.Read());
+            PriviRa.SongData = new SongRead(Terminal.Connection, 0, 7);
+            Assert.True(PriviRa.SongData.Read());
             // The pages mark queued songs through hidden DataTable filters on the queue; each
             // placeholder filter names a column, so the queue gets those columns, true where the
             // row is that song.
             foreach (string song in new[] { "AB", "CD", "EF", "GH" })
             {
                 string test = "pinyin = '" + song + "' AND singer = 'SA'";
-                PriviRa.SongDate.ChooseSongTable.Columns.Add("s9182" + song + "s9206SAs9238", typeof(bool), test);
-                PriviRa.SongDate.ChooseSongTable.Columns.Add("s40" + song + "s64SAs96", typeof(bool), test);
+                PriviRa.SongData.ChooseSongTable.Columns.Add("s9182" + song + "s9206SAs9238", typeof(bool), test);
+                PriviRa.SongData.ChooseSongTable.Columns.Add("s40" + song + "s64SAs96", typeof(bool), test);
             }
         }
 
@@ -131,7 +131,7 @@ namespace GARVEVAN.Tests
 
         static string Songs()
         {
-            SongRead d = PriviRa.SongDate;
+            SongRead d = PriviRa.SongData;
             string list = "";
             for (int i = 0; i < d.SongNowShowNum; i++)
             {
@@ -176,7 +176,7 @@ namespace GARVEVAN.Tests
             Tap(x, y);
             Frame();
             Assert.Equal(page, PriviRa.FrmShowIndex);
-            Assert.Equal(list, page == 2 ? string.Join(" ", PriviRa.SongDate.SingerNameNow, 0, PriviRa.SongDate.SingerNowShowNum) : Songs());
+            Assert.Equal(list, page == 2 ? string.Join(" ", PriviRa.SongData.SingerNameNow, 0, PriviRa.SongData.SingerNowShowNum) : Songs());
         }
 
         // A title tap queues the song and marks it; the next frame plays it.
@@ -186,10 +186,10 @@ namespace GARVEVAN.Tests
             Start();
             Tap(1100, 500);
             Tap(300, 198);
-            Assert.Equal("GH", PriviRa.SongDate.ChooseSongTable.Rows[0]["pinyin"]);
+            Assert.Equal("GH", PriviRa.SongData.ChooseSongTable.Rows[0]["pinyin"]);
             Assert.Equal(Color.Red, ((Color[])Get(Get(game, "songList"), "TitleColors"))[0]);
             Frame();
-            Assert.Equal("songs/GH", PriviRa.SongDate.PlayFileName);
+            Assert.Equal("songs/GH", PriviRa.SongData.PlayFileName);
             Assert.True(PriviRa.Play.ISFull());
         }
 
@@ -212,7 +212,7 @@ namespace GARVEVAN.Tests
             Assert.Equal("AB GH CD EF", Queue());
             Tap(1365, 820);
             Assert.Equal(0, PriviRa.ShowChooseSong);
-            Assert.Equal(4, PriviRa.SongDate.ChooseNum);
+            Assert.Equal(4, PriviRa.SongData.ChooseNum);
             MouseEventArgs hold = new MouseEventArgs(MouseButtons.Left, 1, 1480, 398, 0);
             Call(window, "OnMouseDown", hold);
             for (int i = 0; i < 40 && (bool)Get(game, "holdingChoose"); i++)
@@ -242,7 +242,7 @@ namespace GARVEVAN.Tests
         static string Queue()
         {
             string list = "";
-            foreach (DataRow row in PriviRa.SongDate.ChooseSongTable.Rows)
+            foreach (DataRow row in PriviRa.SongData.ChooseSongTable.Rows)
             {
                 list += (list == "" ? "" : " ") + row["pinyin"];
             }
@@ -258,12 +258,12 @@ namespace GARVEVAN.Tests
             Tap(1000, 300);
             Assert.Equal(12, PriviRa.FrmShowIndex);
             Tap(1265, 315);
-            Assert.Equal("C", PriviRa.SongDate.SingerPinyin);
+            Assert.Equal("C", PriviRa.SongData.SingerPinyin);
             Assert.Equal("CD", Songs());
-            Assert.Equal("CS", string.Join(" ", PriviRa.SongDate.SingerNameNow, 0, PriviRa.SongDate.SingerNowShowNum));
+            Assert.Equal("CS", string.Join(" ", PriviRa.SongData.SingerNameNow, 0, PriviRa.SongData.SingerNowShowNum));
             Frame();
             Tap(200, 298);
-            Assert.Equal("CD", PriviRa.SongDate.ChooseSongTable.Rows[0]["pinyin"]);
+            Assert.Equal("CD", PriviRa.SongData.ChooseSongTable.Rows[0]["pinyin"]);
             Assert.Equal(Color.Red, ((Color[])Get(Get(game, "songListPanel"), "SongNameColors"))[0]);
         }
 
@@ -279,7 +279,7 @@ namespace GARVEVAN.Tests
             Assert.NotSame(PriviRa.MainImg[9], ((Texture2D[])Get(game.Singershow, "pics"))[0]);
             Tap(150, 250);
             Assert.Equal(6, PriviRa.FrmShowIndex);
-            Assert.Equal("SA", PriviRa.SongDate.SingerName);
+            Assert.Equal("SA", PriviRa.SongData.SingerName);
             Assert.Equal("AB CD EF GH", Songs());
             Tap(100, 800);
             Assert.Equal(2, PriviRa.FrmShowIndex);
@@ -388,7 +388,7 @@ namespace GARVEVAN.Tests
             Frame();
             Assert.Equal("r1.lrc", Songs());
             Tap(300, 198);
-            Assert.Equal("r1.lrc", PriviRa.SongDate.ChooseSongTable.Rows[0][1]);
+            Assert.Equal("r1.lrc", PriviRa.SongData.ChooseSongTable.Rows[0][1]);
 
             string disk = "/media/garvevan-" + Guid.NewGuid().ToString("N");
             Directory.CreateDirectory(disk);
@@ -396,13 +396,13 @@ namespace GARVEVAN.Tests
             {
                 Assert.True(SongsTests.Run("mount", "-t tmpfs -o size=1m garvevan-usb " + disk) == 0, "mounting a tmpfs under /media needs root");
                 File.WriteAllText(disk + "/u1.mp3", "x");
-                PriviRa.SongDate.ReadDisk("2");
+                PriviRa.SongData.ReadDisk("2");
                 PriviRa.FrmShowIndex = 8;
                 Call(game, "ShowPage", 8, true);
                 Frame();
                 Assert.Equal("u1.mp3", Songs());
                 Tap(300, 198);
-                Assert.Equal("u1.mp3", PriviRa.SongDate.ChooseSongTable.Rows[1][1]);
+                Assert.Equal("u1.mp3", PriviRa.SongData.ChooseSongTable.Rows[1][1]);
             }
             finally
             {
@@ -429,16 +429,16 @@ namespace GARVEVAN.Tests
             Tap(1200, 270);
             Tap(500, 310);
             Tap(200, 650);
-            Assert.Equal("1", PriviRa.SongDate.FoodTxt[0, 1]);
+            Assert.Equal("1", PriviRa.SongData.FoodTxt[0, 1]);
             Tap(620, 650);
             Type("t77b88");
             Tap(600, 510);
             Assert.Equal(-6, PriviRa.FrmShowIndex);
             Assert.Equal(new[] { "F1|M1" }, FoodTests.Rows("select fook,username from ckseraprec"));
-            Assert.Equal(new[] { 1, -1, 0 }, new[] { PriviRa.food.FoodShowIndex, PriviRa.food.ChooseIndex, PriviRa.SongDate.FPage.SongTab.Rows.Count });
-            Assert.Null(PriviRa.SongDate.FoodTxt);
+            Assert.Equal(new[] { 1, -1, 0 }, new[] { PriviRa.food.FoodShowIndex, PriviRa.food.ChooseIndex, PriviRa.SongData.FPage.SongTab.Rows.Count });
+            Assert.Null(PriviRa.SongData.FoodTxt);
             Tap(200, 650);
-            Assert.Equal(0, PriviRa.SongDate.FoodDXDtable.Rows.Count);
+            Assert.Equal(0, PriviRa.SongData.FoodDXDtable.Rows.Count);
         }
 
         // The system code keypad: RetSys stops the player and asks the stand-in to restart the

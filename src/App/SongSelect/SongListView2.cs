@@ -106,7 +106,7 @@ namespace App.SongSelect
             }
             // Backgrounds and buttons are drawn for all 7 rows, but icons only for rows holding a
             // song.
-            for(int i = 0; i < PriviRa.SongDate.SongNowShowNum; i++)
+            for(int i = 0; i < PriviRa.SongData.SongNowShowNum; i++)
             {
                 DrawRectAngle[1].Y=PriviRa.ScreenSize(165+74*i, false);
                 if (ScrollOffset != 0)
@@ -115,12 +115,12 @@ namespace App.SongSelect
                     else DrawRectAngle[1].X = PriviRa.ScreenSize(65, true);
                     // Column 2 holds the type index. Convert.ToInt16 throws if it is not numeric,
                     // and the result must lie within SongTypeImg.
-                    PriviRa.spriteBatch.Draw(PriviRa.SongTypeImg[ Convert.ToInt16(PriviRa.SongDate.SongNameNow[i, 2])], DrawRectAngle[1], Color.White);
+                    PriviRa.spriteBatch.Draw(PriviRa.SongTypeImg[ Convert.ToInt16(PriviRa.SongData.SongNameNow[i, 2])], DrawRectAngle[1], Color.White);
                     if (MouseNum == i) break;
                     continue;
                 }
                 DrawRectAngle[1].X = PriviRa.ScreenSize(65, true) + ShiftOffset;
-                PriviRa.spriteBatch.Draw(PriviRa.SongTypeImg[ Convert.ToInt16(PriviRa.SongDate.SongNameNow[i, 2])], DrawRectAngle[1], Color.White);
+                PriviRa.spriteBatch.Draw(PriviRa.SongTypeImg[ Convert.ToInt16(PriviRa.SongData.SongNameNow[i, 2])], DrawRectAngle[1], Color.White);
             }
             PriviRa.spriteBatch.End();
             // The value can go below zero for one frame (20 becomes -10). The next frame clamps it
@@ -132,8 +132,8 @@ namespace App.SongSelect
         {
             // This copies the array reference, so Now and Next share one array until Next is
             // replaced.
-            PriviRa.SongDate.SongNameNow = PriviRa.SongDate.SongNameNext;
-            PriviRa.SongDate.SongNowShowNum = PriviRa.SongDate.SongNexyShowNum;
+            PriviRa.SongData.SongNameNow = PriviRa.SongData.SongNameNext;
+            PriviRa.SongData.SongNowShowNum = PriviRa.SongData.SongNexyShowNum;
             // This must follow the count update, because colors are computed only for the first
             // SongNowShowNum rows.
             UpdateTitleColors();
@@ -160,13 +160,13 @@ namespace App.SongSelect
                     if (PriviRa.FrmShowIndex == 9 || PriviRa.FrmShowIndex == 11) { if (i == 1) { PriviRa.spriteBatch.Draw(PriviRa.MainImg[73], DrawRectAngle[2], Color.White); continue; } }
                     PriviRa.spriteBatch.Draw(PriviRa.MainImg[26+i ], DrawRectAngle[2], Color.White);
                 }
-                for (int i = 0; i < PriviRa.SongDate.SongNexyShowNum; i++)
+                for (int i = 0; i < PriviRa.SongData.SongNexyShowNum; i++)
                 {
                     DrawRectAngle[1].Y = PriviRa.ScreenSize(165 + 74 * i, false);
                     if (ScrollRight)
                         DrawRectAngle[1].X = PriviRa.ScreenSize(1170, true) + ShiftOffset;//靠右边歌名
                     else DrawRectAngle[1].X = PriviRa.ScreenSize(-1000, true) + ShiftOffset;
-                    PriviRa.spriteBatch.Draw(PriviRa.SongTypeImg[ Convert.ToInt16(PriviRa.SongDate.SongNameNext[i, 2])], DrawRectAngle[1], Color.White);
+                    PriviRa.spriteBatch.Draw(PriviRa.SongTypeImg[ Convert.ToInt16(PriviRa.SongData.SongNameNext[i, 2])], DrawRectAngle[1], Color.White);
                 }
             }
             PriviRa.spriteBatch.End();
@@ -194,12 +194,12 @@ namespace App.SongSelect
         public void UpdateTitleColors()
         {
             if (!Localization.StringTable.IsValid(284)) return;
-            DataTable dt = PriviRa.SongDate.ChooseSongTable;
+            DataTable dt = PriviRa.SongData.ChooseSongTable;
             int _rowNum;
-            for (int i = 0; i < PriviRa.SongDate.SongNowShowNum; i++)
+            for (int i = 0; i < PriviRa.SongData.SongNowShowNum; i++)
             {
-                string _ChangeName = PriviRa.SongDate.SongNameNow[i, 0].Replace(Localization.StringTable.GetString(9154), Localization.StringTable.GetString(9160));
-                string _ChangeSinger = PriviRa.SongDate.SongNameNow[i, 1].Replace(Localization.StringTable.GetString(9168), Localization.StringTable.GetString(9174));
+                string _ChangeName = PriviRa.SongData.SongNameNow[i, 0].Replace(Localization.StringTable.GetString(9154), Localization.StringTable.GetString(9160));
+                string _ChangeSinger = PriviRa.SongData.SongNameNow[i, 1].Replace(Localization.StringTable.GetString(9168), Localization.StringTable.GetString(9174));
                 // Any row in ChooseSongTable matching both title and singer marks the song red.
                 // Rows at or past SongNowShowNum keep their previous colors.
                 _rowNum = dt.Select(Localization.StringTable.GetString(9182) + _ChangeName + Localization.StringTable.GetString(9206) + _ChangeSinger + Localization.StringTable.GetString(9238)).Length;
@@ -222,9 +222,9 @@ namespace App.SongSelect
             // SpriteSortMode.Texture reorders draws within a batch. Drawing the text in its own
             // later batch keeps it above the icons.
             PriviRa.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Texture, SaveStateMode.None);
-            for (int i = 0; i < PriviRa.SongDate.SongNowShowNum; i++)
+            for (int i = 0; i < PriviRa.SongData.SongNowShowNum; i++)
             {
-                string _Name = PriviRa.SongDate.SongNameNow[i, 0] + PriviRa.SongDate.SongNameNow[i, 3];
+                string _Name = PriviRa.SongData.SongNameNow[i, 0] + PriviRa.SongData.SongNameNow[i, 3];
                 drawPlace.Y = PriviRa.ScreenSize(180 + 74 * i, false);
                 drawPlace1.Y = PriviRa.ScreenSize(182 + 74 * i, false);
                 // During the reveal the text uses fixed colors, so the red chosen-song marking
@@ -235,20 +235,20 @@ namespace App.SongSelect
                     if (_Mousenum == i) { drawPlace.X = PriviRa.ScreenSize(155, true) + ScrollOffset % 200; drawPlace1.X = PriviRa.ScreenSize(628, true) + ScrollOffset % 200; }
                     else { drawPlace.X = PriviRa.ScreenSize(155, true); drawPlace1.X = PriviRa.ScreenSize(628, true); }
                     PriviRa.Smallsfx.Draw(PriviRa.spriteBatch, _Name.ToCharArray(), new Vector2(drawPlace.X, drawPlace.Y), Vector2.Zero, new Vector2(1,1), Color.BlanchedAlmond);
-                    PriviRa.SecondaryFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.SongNameNow[i, 1].ToCharArray(), new Vector2(drawPlace1.X, drawPlace1.Y), Vector2.Zero, new Vector2(1, 1), Color.Silver);
+                    PriviRa.SecondaryFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SongNameNow[i, 1].ToCharArray(), new Vector2(drawPlace1.X, drawPlace1.Y), Vector2.Zero, new Vector2(1, 1), Color.Silver);
                     if (_Mousenum == i) break;
                     continue;
                 }
                 drawPlace.X = PriviRa.ScreenSize(155, true) + ShiftOffset; drawPlace1.X = PriviRa.ScreenSize(628, true) + ShiftOffset;
                 PriviRa.Smallsfx.Draw(PriviRa.spriteBatch, _Name.ToCharArray(), new Vector2(drawPlace.X, drawPlace.Y), new Vector2(PriviRa.ScreenSize(480, true), 40),new Vector2(1,1), TitleColors[i]);
-                PriviRa.SecondaryFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.SongNameNow[i, 1].ToCharArray(), new Vector2(drawPlace1.X, drawPlace1.Y), new Vector2(PriviRa.ScreenSize(200, true), 40), new Vector2(1,1), ArtistColors[i]);
+                PriviRa.SecondaryFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SongNameNow[i, 1].ToCharArray(), new Vector2(drawPlace1.X, drawPlace1.Y), new Vector2(PriviRa.ScreenSize(200, true), 40), new Vector2(1,1), ArtistColors[i]);
             }
             if (ShiftOffset != 0)
-                for (int i = 0; i < PriviRa.SongDate.SongNexyShowNum; i++)
+                for (int i = 0; i < PriviRa.SongData.SongNexyShowNum; i++)
                 {
                     drawPlace.Y = PriviRa.ScreenSize(180 + 74 * i, false);
                     drawPlace1.Y = PriviRa.ScreenSize(182 + 74 * i, false);
-                    string _Name = PriviRa.SongDate.SongNameNext[i, 0] + PriviRa.SongDate.SongNameNext[i, 3];
+                    string _Name = PriviRa.SongData.SongNameNext[i, 0] + PriviRa.SongData.SongNameNext[i, 3];
                     if (ScrollRight)
                     {
                         drawPlace.X = PriviRa.ScreenSize(1330, true) + ShiftOffset; drawPlace1.X = PriviRa.ScreenSize(1733, true) + ShiftOffset;
@@ -258,7 +258,7 @@ namespace App.SongSelect
                         drawPlace.X = PriviRa.ScreenSize(-915, true) + ShiftOffset; drawPlace1.X = PriviRa.ScreenSize(-447, true) + ShiftOffset;
                     }
                     PriviRa.Smallsfx.Draw(PriviRa.spriteBatch, _Name.ToCharArray(), new Vector2(drawPlace.X, drawPlace.Y), Vector2.Zero, new Vector2(1, 1), Color.BlanchedAlmond);
-                    PriviRa.SecondaryFont.Draw(PriviRa.spriteBatch, PriviRa.SongDate.SongNameNext[i, 1].ToCharArray(), new Vector2(drawPlace1.X, drawPlace1.Y), Vector2.Zero, new Vector2(1, 1), Color.Silver);
+                    PriviRa.SecondaryFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SongNameNext[i, 1].ToCharArray(), new Vector2(drawPlace1.X, drawPlace1.Y), Vector2.Zero, new Vector2(1, 1), Color.Silver);
                 }
             PriviRa.spriteBatch.End();
         }
