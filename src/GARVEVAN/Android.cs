@@ -102,7 +102,7 @@ namespace GARVEVAN
                 }
                 else if (str == "关机")
                 {
-                    Win32.DoExitWin(1);
+                    Win32.DoExitWin(Win32.ExitShutdown);
                 }
                 else if (str.Substring(0, 1) == "V") //当前音量操作声明
                 {

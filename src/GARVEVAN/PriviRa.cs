@@ -41,7 +41,7 @@ namespace GARVEVAN
         private const int ScClose = 61536;
         /// <summary>
         /// Values of mainPanel.Mode: 0 is the private-list login, 1 the system code, 2 the food
-        /// checkout login. The handlers compare against the literals.
+        /// checkout login. The handlers compare mainPanel.Mode against these names.
         /// </summary>
         private const int ModeLogin = 0;
         private const int ModeExitCode = 1;
@@ -680,7 +680,7 @@ namespace GARVEVAN
                             // items.
                             if (SongData.FoodDXDtable.Rows.Count > 0)
                             {
-                                mainPanel.Mode = 2;
+                                mainPanel.Mode = ModeCheckout;
                                 mainPanel.SlideOffset = mainPanel.SlideSpeed; mainPanel.Note = ""; mainPanel.BottomText = ""; FrmShowIndex = -3;
                             }
                         }
@@ -727,7 +727,7 @@ namespace GARVEVAN
                         }
                         else
                         {
-                            mainPanel.Mode = 0;
+                            mainPanel.Mode = ModeLogin;
                             mainPanel.SlideOffset = mainPanel.SlideSpeed; mainPanel.Note = ""; mainPanel.BottomText = ""; FrmShowIndex = -3;
                         }
                         break;
@@ -757,7 +757,7 @@ namespace GARVEVAN
                     case 7:
                         mainPanel.Note = "";
                         mainPanel.BottomText = "";
-                        mainPanel.Mode = 1;
+                        mainPanel.Mode = ModeExitCode;
                         mainPanel.SlideOffset = mainPanel.SlideSpeed; FrmShowIndex = -3;
                         break;
                 }
@@ -777,7 +777,7 @@ namespace GARVEVAN
                 // Confirm acts on the press point. Modes 0 and 2 need a non-empty top field.
                 if (InRect(mouseDownX, mouseDownY, 510, 872, 478, 538))
                 {
-                    if (mainPanel.Mode == 0 && mainPanel.Note != "")
+                    if (mainPanel.Mode == ModeLogin && mainPanel.Note != "")
                     {
                         if (SongData.UpdatePrivate(mainPanel.Note, mainPanel.BottomText))
                         {
@@ -792,7 +792,7 @@ namespace GARVEVAN
                             screenRenderer.DiskFrame = 1;
                         }
                     }
-                    else if (mainPanel.Mode == 2 && mainPanel.Note != "")
+                    else if (mainPanel.Mode == ModeCheckout && mainPanel.Note != "")
                     {
                         // An empty member code means the login failed.
                         memberCode = SongData.JSLogin(mainPanel.Note, mainPanel.BottomText);
@@ -812,7 +812,7 @@ namespace GARVEVAN
                             screenRenderer.DiskFrame = 1;
                         }
                     }
-                    else if (mainPanel.Mode == 1)
+                    else if (mainPanel.Mode == ModeExitCode)
                     {
                         // A code matching neither setting leaves the keypad as it is.
                         CheckSystemCode(mainPanel.BottomText);
@@ -1416,7 +1416,7 @@ namespace GARVEVAN
                             mainPanel.HighlightIndex = row * 3 + column;
                             if (mainPanel.HighlightIndex == 10)
                             {
-                                if (mainPanel.Mode == 0 || mainPanel.Mode == 2)
+                                if (mainPanel.Mode == ModeLogin || mainPanel.Mode == ModeCheckout)
                                 {
                                     // Backspace edits the field chosen by mainPanel.Row in modes 0
                                     // and 2; in mode 1 it always edits the bottom field.
@@ -1440,7 +1440,7 @@ namespace GARVEVAN
                                 mainPanel.BottomText = ""; mainPanel.Note = "";
                                 return;
                             }
-                            else if (mainPanel.Mode == 0 || mainPanel.Mode == 2)
+                            else if (mainPanel.Mode == ModeLogin || mainPanel.Mode == ModeCheckout)
                             {
                                 if (mainPanel.Row == 0)
                                 {
@@ -2551,7 +2551,7 @@ namespace GARVEVAN
         }
         /// <summary>
         /// Room commands are read from RoomRow after the RoomState refresh. One ends the program
-        /// and calls Win32.DoExitWin(1), one queues a local notice, and one queues a song chosen on
+        /// and shuts the machine down, one queues a local notice, and one queues a song chosen on
         /// the server.
         /// </summary>
         private void PollRoomCommands()
@@ -2565,7 +2565,7 @@ namespace GARVEVAN
                     SongData.RoomCls();
                     Play.ExitPlay();
                     Environment.Exit(Environment.ExitCode);
-                    Win32.DoExitWin(1);
+                    Win32.DoExitWin(Win32.ExitShutdown);
                 }
                 else if (command == StringTable.Get(5424))
                 {
@@ -2802,7 +2802,7 @@ namespace GARVEVAN
             }
 
             // The handwriting pad is hidden unless handwriting input is active on a list page.
-            if (screenRenderer.PageVariant != 1 || FrmShowIndex < 1)
+            if (screenRenderer.PageVariant != HandwritePage || FrmShowIndex < 1)
             {
                 if (HandWrite.Visible)
                 {
@@ -3112,7 +3112,7 @@ namespace GARVEVAN
         {
             if (target == 0)
             {
-                if (FrmShowIndex == -3 && mainPanel.Mode == 2)
+                if (FrmShowIndex == -3 && mainPanel.Mode == ModeCheckout)
                 {
                     FrmShowIndex = -6;
                 }
@@ -3468,7 +3468,7 @@ namespace GARVEVAN
                     else if (InRect(x, y, 1341, 1476, 114, 157))
                     {
                         // Switches to handwriting input and clears the pinyin.
-                        screenRenderer.PageVariant = 1; SongData.SingerPinyin = "";
+                        screenRenderer.PageVariant = HandwritePage; SongData.SingerPinyin = "";
                         return true;
                     }
                     // A five-by-five letter grid. Codes run from 66 at row 0, column 0 to 90 at
@@ -3492,7 +3492,7 @@ namespace GARVEVAN
                         }
                     }
                 }
-                else if (screenRenderer.PageVariant == 1)
+                else if (screenRenderer.PageVariant == HandwritePage)
                 {
                     // Switching back uses the press point and also drops any pending handwriting
                     // candidates.
@@ -3735,7 +3735,7 @@ namespace GARVEVAN
             }
         }
         /// <summary>
-        /// ExitSys ends the program. RetSys stops playback and calls Win32.DoExitWin(1). Any other
+        /// ExitSys ends the program. RetSys stops playback and shuts the machine down. Any other
         /// code returns false.
         /// </summary>
         private bool CheckSystemCode(string code)
@@ -3753,7 +3753,7 @@ namespace GARVEVAN
             }
             else if (code == set.RetSys)
             {
-                Play.ExitPlay(); Win32.DoExitWin(1);
+                Play.ExitPlay(); Win32.DoExitWin(Win32.ExitShutdown);
                 return true;
             }
             return false;

@@ -470,7 +470,7 @@ namespace SongScreenUi
 				// On this layout the HandWrite control is hidden while any chosen-song, TY or XG
 				// panel is open, and shown again otherwise. Visible is only written when it
 				// differs.
-				if (this.PageVariant == 1)
+				if (this.PageVariant == PriviRa.HandwritePage)
 				{
 					if (PriviRa.ShowChooseSong != -1 || PriviRa.ShowTY || PriviRa.ShowXG)
 					{
