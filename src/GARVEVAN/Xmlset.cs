@@ -138,84 +138,84 @@ namespace GARVEVAN
                                 PathName2 = reader.ReadElementString().Trim();
                                 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(291))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(291)))
                             {
                                 PassWord = reader.ReadElementString().Trim();//登录密码
                                
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(242))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(242)))
                             {
                                 // Convert.ToInt32 and int.Parse both throw on empty or non-numeric
                                 // text, which ends the read.
                                 volue = Convert.ToInt32(reader.ReadElementString());
                                 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(304))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(304)))
                             {
                                 MinVol = int.Parse(reader.ReadElementString());
                                
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(307))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(307)))
                             {
                                 MaxVol = int.Parse(reader.ReadElementString());
                                 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(310))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(310)))
                             {
                                 SkinFirst = int.Parse(reader.ReadElementString());
                                 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(300))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(300)))
                             {
                                 RegSn = reader.ReadElementString().Trim();
                                 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(243))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(243)))
                             {
                                 ExitSys = reader.ReadElementString().Trim();
                                 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(245))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(245)))
                             {
                                 RetSys = reader.ReadElementString().Trim();
                                 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(257))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(257)))
                             {
                                 HYTime = Convert.ToInt32(reader.ReadElementString());
                                 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(262))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(262)))
                             {
                                 OsdSetting = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(265))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(265)))
                             {
                                 isly = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(267))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(267)))
                             {
                                 lysavepath = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(271))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(271)))
                             {
                                 ShowLyrics = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(273))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(273)))
                             {
                                 AudioCh = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(275))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(275)))
                             {
                                 savechoosesong = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(278))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(278)))
                             {
                                 
                                 // Convert.ToBoolean accepts "True" or "False" in any letter case
@@ -224,117 +224,117 @@ namespace GARVEVAN
                                 ISloppy = Convert.ToBoolean(reader.ReadElementString());
                                  
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(280))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(280)))
                             {
                                 ISgame = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(282))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(282)))
                             {
                                 JsEnabled = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(284))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(284)))
                             {
                                 IScdrom = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(287))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(287)))
                             {
                                 mode = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(289))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(289)))
                             {
                                 sysmode = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(292))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(292)))
                             {
                                 isck = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(294))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(294)))
                             {
                                 isgg = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(296))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(296)))
                             {
                                 PrimaryIp = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(298))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(298)))
                             {
                                 SecondaryIp = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(301))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(301)))
                             {
                                 SimplifiedChinese = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(303))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(303)))
                             {
                                 XrLevel = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(305))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(305)))
                             {
                                 TVOUT = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(306))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(306)))
                             {
                                 SkipSetting = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(308))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(308)))
                             {
                                 SongShowCount = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(309))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(309)))
                             {
                                 UpdataFileName = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(312))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(312)))
                             {
                                 ClintType = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(313))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(313)))
                             {
                                 RecentCode = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(314))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(314)))
                             {
                                 update = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(315))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(315)))
                             {
                                 MouseHide = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(316))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(316)))
                             {
                                 PubPalyMode = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(317))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(317)))
                             {
                                 ISRepeat = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(319))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(319)))
                             {
                                 ZDShowPY = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(320))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(320)))
                             {
                                 string size = reader.ReadElementString();
                                 // The size is written as width*height. For "1024*768", Width takes
@@ -344,32 +344,32 @@ namespace GARVEVAN
                                 ScreenWidth = int.Parse(size.Substring(0, size.IndexOf("*")));
                                 ScreenHight = int.Parse(size.Replace(ScreenWidth.ToString() + "*", ""));
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(323))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(323)))
                             {
                                 ShowWin = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(321))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(321)))
                             {
                                 UseAndroid = reader.ReadElementString();
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(324))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(324)))
                             {
                                 Channel = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(325))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(325)))
                             {
                                 SampleRate = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(326))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(326)))
                             {
                                 ALLRUNSONGTYPE = int.Parse(reader.ReadElementString());
 
                             }
-                            else if (reader.Name == Login.Fsod3(Login.cmp6(Convert.ToInt32(327))))
+                            else if (reader.Name == Login.Fsod3(Login.cmp6(327)))
                             {
                                 SysLanguage = int.Parse(reader.ReadElementString());
 
