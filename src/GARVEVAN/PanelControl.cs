@@ -13,7 +13,7 @@ namespace GARVEVAN
         // The bottom bar, one button of each five-button group (X is set per button; the
         // buttons are tapped at 62 + 118 × i and 956 + 118 × i by 770..880) and the seek bar at
         // 684..921 by 880..890, whose width follows Progress.
-        Rectangle pre_num_rec = PriviRa.GetChangeRec(0, 756, 1600, 144);
+        Rectangle background_rec = PriviRa.GetChangeRec(0, 756, 1600, 144);
         Rectangle tack_rec = PriviRa.GetChangeRec(62, 770, 110, 110);
         Rectangle switch_rec = PriviRa.GetChangeRec(956, 770, 110, 110);
         Rectangle progress_rec = PriviRa.GetChangeRec(684, 880, 0, 10); //进度条控制
@@ -24,10 +24,10 @@ namespace GARVEVAN
         {
             if (!StringTable.wDev3Bbdkm(428))
             {
-                int temp = 0;
+                int imageIndex = 0;
                 PriviRa.spriteBatch.Begin();
                 //背景
-                PriviRa.spriteBatch.Draw(PriviRa.MainImg[10], pre_num_rec, Color.White);
+                PriviRa.spriteBatch.Draw(PriviRa.MainImg[10], background_rec, Color.White);
                 //五个控制模块
                 for (int i = 0; i < 5; i++)
                 {
@@ -38,25 +38,25 @@ namespace GARVEVAN
                         // The hovered button is drawn at half size and centred by a quarter-size
                         // offset, e.g. width 100 at X 200 draws 50 wide at X 225. It always uses
                         // image i, so the state icons below do not show while hovered.
-                        Rectangle tempr = new Rectangle(tack_rec.X + tack_rec.Width / 4, tack_rec.Y + tack_rec.Height / 4, tack_rec.Width / 2, tack_rec.Height / 2);
-                        PriviRa.spriteBatch.Draw(PriviRa.ControlImg[i], tempr, Color.White);
+                        Rectangle hoverRect = new Rectangle(tack_rec.X + tack_rec.Width / 4, tack_rec.Y + tack_rec.Height / 4, tack_rec.Width / 2, tack_rec.Height / 2);
+                        PriviRa.spriteBatch.Draw(PriviRa.ControlImg[i], hoverRect, Color.White);
                     }
                     else
                     {
                         if (i == 4)
                             if (PriviRa.SongState.ShowaTack == 0)
-                                temp = 5;
+                                imageIndex = 5;
                             else
-                                temp = i;
+                                imageIndex = i;
                         else if (i == 2)
                             if (PriviRa.SongState.Play == false)
-                                temp = 6;
+                                imageIndex = 6;
                             else
-                                temp = i;
+                                imageIndex = i;
                         else
-                            temp = i;
+                            imageIndex = i;
                         //只有显示的时候播放和暂停按钮才变化，否则保持原来的
-                        PriviRa.spriteBatch.Draw(PriviRa.ControlImg[temp], tack_rec, Color.White);
+                        PriviRa.spriteBatch.Draw(PriviRa.ControlImg[imageIndex], tack_rec, Color.White);
                     }
                 }
 
@@ -66,10 +66,10 @@ namespace GARVEVAN
                     // mouseindex 0 to 4 marks the first row and 5 to 9 the second.
                     if (mouseindex - 5 == i)
                     {
-                        Rectangle tempr = new Rectangle(switch_rec.X + switch_rec.Width / 4, switch_rec.Y + switch_rec.Height / 4, switch_rec.Width / 2, switch_rec.Height / 2);
+                        Rectangle hoverRect = new Rectangle(switch_rec.X + switch_rec.Width / 4, switch_rec.Y + switch_rec.Height / 4, switch_rec.Width / 2, switch_rec.Height / 2);
                         // Second-row images start at 7 because 5 and 6 hold the alternate icons
                         // for slots 4 and 2.
-                        PriviRa.spriteBatch.Draw(PriviRa.ControlImg[i + 7], tempr, Color.White);
+                        PriviRa.spriteBatch.Draw(PriviRa.ControlImg[i + 7], hoverRect, Color.White);
                     }
                     else
                         PriviRa.spriteBatch.Draw(PriviRa.ControlImg[i + 7], switch_rec, Color.White);

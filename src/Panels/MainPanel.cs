@@ -107,7 +107,7 @@ namespace Panels
                 {
                     PriviRa.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Texture, SaveStateMode.None);
                     PriviRa.MainFont.Draw(PriviRa.spriteBatch, Note, new Vector2(NoteP1.X, NoteP1.Y), Color.Black);
-                    PriviRa.MainFont.Draw(PriviRa.spriteBatch, GetS(BottomText), new Vector2(NoteP2.X, NoteP2.Y), Color.Black);
+                    PriviRa.MainFont.Draw(PriviRa.spriteBatch, MaskText(BottomText), new Vector2(NoteP2.X, NoteP2.Y), Color.Black);
                     PriviRa.spriteBatch.End();
                 }
             }
@@ -116,7 +116,7 @@ namespace Panels
                 if (BottomText != "")
                 {
                     PriviRa.spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.Texture, SaveStateMode.None);
-                    PriviRa.MainFont.Draw(PriviRa.spriteBatch, GetS(BottomText), new Vector2(Notep.X, Notep.Y), Color.Black);
+                    PriviRa.MainFont.Draw(PriviRa.spriteBatch, MaskText(BottomText), new Vector2(Notep.X, Notep.Y), Color.Black);
                     PriviRa.spriteBatch.End();
                 }
             }
@@ -125,14 +125,14 @@ namespace Panels
         /// Returns one dot per character, so the length shows but the digits do not. An empty input
         /// gives an empty result.
         /// </summary>
-        private string GetS(string s)
+        private string MaskText(string s)
         {
-            string S = "";
+            string masked = "";
             for (int i = 0; i < s.Length; i++)
             {
-                S += "•";
+                masked += "•";
             }
-            return S;
+            return masked;
         }
         public void Draw()
         {

@@ -62,26 +62,24 @@ namespace SongListView
                 songPinyinPos.Y = PriviRa.ScreenSize((287 + 50 * i), false);
                 // SongNameColors and SongPinyinColors need at least SongNowShowNum entries.
                 // UpdateSongColors fills them for the same rows.
-                PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SongNameNow[i, 0].ToCharArray(), new Vector2((float)songNamePos.X, (float)songNamePos.Y), new Vector2(200f, 50f), new Vector2(1.0f, 1.0f), SongNameColors[i]);
-                PriviRa.SmallFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SongNameNow[i, 1].ToCharArray(), new Vector2((float)songPinyinPos.X, (float)songPinyinPos.Y), new Vector2(100f, 50f), new Vector2(1.0f, 1.0f), SongPinyinColors[i]);
+                PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SongNameNow[i, 0].ToCharArray(), new Vector2(songNamePos.X, songNamePos.Y), new Vector2(200f, 50f), new Vector2(1.0f, 1.0f), SongNameColors[i]);
+                PriviRa.SmallFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SongNameNow[i, 1].ToCharArray(), new Vector2(songPinyinPos.X, songPinyinPos.Y), new Vector2(100f, 50f), new Vector2(1.0f, 1.0f), SongPinyinColors[i]);
                 i++;
             }
             int j = 0;
             while (j < PriviRa.SongData.SingerNowShowNum)
             {
                 singerNamePos.Y = PriviRa.ScreenSize((283 + 50 * j), false);
-                PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SingerNameNow[j].ToCharArray(), new Vector2((float)singerNamePos.X, (float)singerNamePos.Y), new Vector2(200f, 50f), new Vector2(1.0f, 1.0f), Color.BlanchedAlmond);
+                PriviRa.MainFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SingerNameNow[j].ToCharArray(), new Vector2(singerNamePos.X, singerNamePos.Y), new Vector2(200f, 50f), new Vector2(1.0f, 1.0f), Color.BlanchedAlmond);
                 j++;
             }
 
-            int tmpA = PriviRa.SongData.Page.NowPage;
             // Joins the current page number and the page total of Page with a StringTable
-            // separator. SPage is joined the same way on the next lines.
-            string NowPg = tmpA + StringTable.GetText(0) + PriviRa.SongData.Page.Page;
-            int tmpB = PriviRa.SongData.SPage.NowPage;
-            string AllPg = tmpB + StringTable.GetText(6) + PriviRa.SongData.SPage.Page;
-            PriviRa.MainFont.Draw(PriviRa.spriteBatch, NowPg.ToCharArray(), new Vector2((float)PriviRa.ScreenSize(203, true), (float)PriviRa.ScreenSize(684, false)), new Vector2(0f, 0f), new Vector2(1f, 1f), Color.BlanchedAlmond);
-            PriviRa.MainFont.Draw(PriviRa.spriteBatch, AllPg.ToCharArray(), new Vector2((float)PriviRa.ScreenSize(538, true), (float)PriviRa.ScreenSize(684, false)), new Vector2(0f, 0f), new Vector2(1f, 1f), Color.BlanchedAlmond);
+            // separator. SPage is joined the same way on the next line.
+            string songPageText = PriviRa.SongData.Page.NowPage + StringTable.GetText(0) + PriviRa.SongData.Page.Page;
+            string singerPageText = PriviRa.SongData.SPage.NowPage + StringTable.GetText(6) + PriviRa.SongData.SPage.Page;
+            PriviRa.MainFont.Draw(PriviRa.spriteBatch, songPageText.ToCharArray(), new Vector2(PriviRa.ScreenSize(203, true), PriviRa.ScreenSize(684, false)), new Vector2(0f, 0f), new Vector2(1f, 1f), Color.BlanchedAlmond);
+            PriviRa.MainFont.Draw(PriviRa.spriteBatch, singerPageText.ToCharArray(), new Vector2(PriviRa.ScreenSize(538, true), PriviRa.ScreenSize(684, false)), new Vector2(0f, 0f), new Vector2(1f, 1f), Color.BlanchedAlmond);
             PriviRa.spriteBatch.End();
         }
 
@@ -93,11 +91,11 @@ namespace SongListView
             {
                 // Title and pinyin each go through a StringTable replacement before being spliced
                 // into the ChooseSongTable filter text.
-                string str = PriviRa.SongData.SongNameNow[i, 0].Replace(StringTable.GetText(12), StringTable.GetText(18));
-                string str2 = PriviRa.SongData.SongNameNow[i, 1].Replace(StringTable.GetText(26), StringTable.GetText(32));
+                string titleText = PriviRa.SongData.SongNameNow[i, 0].Replace(StringTable.GetText(12), StringTable.GetText(18));
+                string pinyinText = PriviRa.SongData.SongNameNow[i, 1].Replace(StringTable.GetText(26), StringTable.GetText(32));
                 // Any matching chosen-song row turns both lines red. With no match, the title is
                 // white and the pinyin silver.
-                if (PriviRa.SongData.ChooseSongTable.Select(StringTable.GetText(40) + str + StringTable.GetText(64) + str2 + StringTable.GetText(96)).Length > 0)
+                if (PriviRa.SongData.ChooseSongTable.Select(StringTable.GetText(40) + titleText + StringTable.GetText(64) + pinyinText + StringTable.GetText(96)).Length > 0)
                 {
                     this.SongNameColors[i] = Color.Red;
                     this.SongPinyinColors[i] = Color.Red;

@@ -39,11 +39,11 @@ namespace SongScreenUi
 				}
 				if (PriviRa.ShowChooseSong == 0)
 				{
-					TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.ChoosePage.NowPage.ToString() + Localization.StringTable.GetString(9264) + PriviRa.SongData.ChoosePage.Page, new Vector2((float)this.choosePagePos.X, (float)this.choosePagePos.Y), Color.White);
+					TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.ChoosePage.NowPage.ToString() + Localization.StringTable.GetString(9264) + PriviRa.SongData.ChoosePage.Page, new Vector2(this.choosePagePos.X, this.choosePagePos.Y), Color.White);
 				}
 				else
 				{
-					TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.EndSongPage.NowPage.ToString() + Localization.StringTable.GetString(9270) + PriviRa.SongData.EndSongPage.Page, new Vector2((float)this.choosePagePos.X, (float)this.choosePagePos.Y), Color.White);
+					TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.EndSongPage.NowPage.ToString() + Localization.StringTable.GetString(9270) + PriviRa.SongData.EndSongPage.Page, new Vector2(this.choosePagePos.X, this.choosePagePos.Y), Color.White);
 				}
 				PriviRa.spriteBatch.End();
 			}
@@ -230,7 +230,7 @@ namespace SongScreenUi
 					// 460, 516 and 573 because 56.5*i is truncated.
 					for (int i = 0; i < 3; i++)
 					{
-						this.areas[28].Y = PriviRa.ScreenSize(460 + (int)(56.5 * (double)i), false);
+						this.areas[28].Y = PriviRa.ScreenSize(460 + (int)(56.5 * i), false);
 						for (int j = 0; j < 2; j++)
 						{
 							this.areas[28].X = PriviRa.ScreenSize(1003 + 124 * j, true);
@@ -356,12 +356,12 @@ namespace SongScreenUi
 					// The page text is built for every screen but only drawn up to screen 11.
 					if (PriviRa.FrmShowIndex <= 11)
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, this.pageText, new Vector2((float)this.pageTextPos.X, (float)this.pageTextPos.Y), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, this.pageText, new Vector2(this.pageTextPos.X, this.pageTextPos.Y), Color.White);
 					}
 					// The pinyin line is drawn only while no chosen-song panel is open.
 					if (PriviRa.SongData.SingerPinyin != null && PriviRa.ShowChooseSong == -1)
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.SingerPinyin, new Vector2((float)this.pinyinPos.X, (float)this.pinyinPos.Y), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.SongData.SingerPinyin, new Vector2(this.pinyinPos.X, this.pinyinPos.Y), Color.White);
 					}
 					// Draws the first five characters of ResultString, 84 apart. A failure drawing
 					// one is ignored so the rest still draw.
@@ -371,7 +371,7 @@ namespace SongScreenUi
 						{
 							try
 							{
-								TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.ResultString[i].ToString(), new Vector2((float)PriviRa.ScreenSize(1170 + 84 * i, true), (float)PriviRa.ScreenSize(232, false)), Color.White);
+								TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.MainFont, PriviRa.ResultString[i].ToString(), new Vector2(PriviRa.ScreenSize(1170 + 84 * i, true), PriviRa.ScreenSize(232, false)), Color.White);
 							}
 							catch
 							{
@@ -391,22 +391,22 @@ namespace SongScreenUi
 				{
 					if (PriviRa.set.SysLanguage == 0)
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9404) + PriviRa.SongData.SingerName, new Vector2((float)PriviRa.ScreenSize(134, true), (float)PriviRa.ScreenSize(112, false)), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9404) + PriviRa.SongData.SingerName, new Vector2(PriviRa.ScreenSize(134, true), PriviRa.ScreenSize(112, false)), Color.White);
 					}
 					else
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9420) + PriviRa.SongData.SingerName, new Vector2((float)PriviRa.ScreenSize(134, true), (float)PriviRa.ScreenSize(112, false)), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9420) + PriviRa.SongData.SingerName, new Vector2(PriviRa.ScreenSize(134, true), PriviRa.ScreenSize(112, false)), Color.White);
 					}
 				}
 				else if (PriviRa.FrmShowIndex == 9)
 				{
 					if (PriviRa.set.SysLanguage == 0)
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9436) + PriviRa.PrivateName, new Vector2((float)PriviRa.ScreenSize(134, true), (float)PriviRa.ScreenSize(112, false)), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9436) + PriviRa.PrivateName, new Vector2(PriviRa.ScreenSize(134, true), PriviRa.ScreenSize(112, false)), Color.White);
 					}
 					else
 					{
-						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9452) + PriviRa.PrivateName, new Vector2((float)PriviRa.ScreenSize(134, true), (float)PriviRa.ScreenSize(112, false)), Color.White);
+						TextRenderer.DrawStringX(PriviRa.spriteBatch, PriviRa.Smallsfx, Localization.StringTable.GetString(9452) + PriviRa.PrivateName, new Vector2(PriviRa.ScreenSize(134, true), PriviRa.ScreenSize(112, false)), Color.White);
 					}
 				}
 				PriviRa.spriteBatch.End();
@@ -501,14 +501,14 @@ namespace SongScreenUi
 					PriviRa.spriteBatch.Draw(PriviRa.MainImg[23], this.areas[7], Color.White);
 				}
 				// FontNum 0 gives -1, which is mapped to cell 7. Cells run five per row.
-				int num = PriviRa.SongData.FontNum - 1;
-				if (num == -1)
+				int fontCell = PriviRa.SongData.FontNum - 1;
+				if (fontCell == -1)
 				{
-					num = 7;
+					fontCell = 7;
 				}
 				// Convert.ToInt16 rounds instead of truncating. Cell 7 is column 2, row 1: x =
 				// 1154 + 167 = 1321, y = 613 + 55 = 668.
-				PriviRa.spriteBatch.Draw(PriviRa.MainImg[24], new Rectangle(PriviRa.ScreenSize(1154 + Convert.ToInt16((double)(num % 5) * 83.3), true), PriviRa.ScreenSize(613 + num / 5 * 55, false), PriviRa.ScreenSize(60, true), PriviRa.ScreenSize(35, false)), Color.White);
+				PriviRa.spriteBatch.Draw(PriviRa.MainImg[24], new Rectangle(PriviRa.ScreenSize(1154 + Convert.ToInt16((fontCell % 5) * 83.3), true), PriviRa.ScreenSize(613 + fontCell / 5 * 55, false), PriviRa.ScreenSize(60, true), PriviRa.ScreenSize(35, false)), Color.White);
 			}
 			if (PriviRa.FrmShowIndex <= 11)
 			{

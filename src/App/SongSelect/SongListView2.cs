@@ -47,9 +47,9 @@ namespace App.SongSelect
             if (!Localization.StringTable.IsValid(276)) return;
             PriviRa.spriteBatch.Begin();
             // Rows appear one at a time from the top, one row per 200 units of ScrollOffset. At
-            // 1100, MouseNum is 1: row 0 is at rest, row 1 is drawn 100 px right of its place, and
+            // 1100, revealRow is 1: row 0 is at rest, row 1 is drawn 100 px right of its place, and
             // lower rows are not drawn yet.
-            int MouseNum = 6 - ScrollOffset / 200;
+            int revealRow = 6 - ScrollOffset / 200;
             for (int i = 0; i < 7; i++)
             {
                 DrawRectAngle[0].Y = PriviRa.ScreenSize(168 + 74 * i, false);
@@ -57,7 +57,7 @@ namespace App.SongSelect
                 // During the reveal ShiftOffset is ignored and no button is highlighted.
                 if (ScrollOffset != 0)
                 {
-                    if (MouseNum == i)
+                    if (revealRow == i)
                     {
                         DrawRectAngle[0].X = PriviRa.ScreenSize(55, true) + ScrollOffset % 200;
                         DrawRectAngle[2].X = PriviRa.ScreenSize(831, true) + ScrollOffset % 200;
@@ -80,7 +80,7 @@ namespace App.SongSelect
                         if (PriviRa.FrmShowIndex == 9 || PriviRa.FrmShowIndex == 11) { if (k == 1) { PriviRa.spriteBatch.Draw(PriviRa.MainImg[73], DrawRectAngle[2], Color.White); continue; } }
                         PriviRa.spriteBatch.Draw(PriviRa.MainImg[26+k], DrawRectAngle[2], Color.White);
                     }
-                    if (MouseNum == i) break;
+                    if (revealRow == i) break;
                     continue;
                 }
                 // At rest, the current page moves with ShiftOffset, so it slides out alongside the
@@ -111,12 +111,12 @@ namespace App.SongSelect
                 DrawRectAngle[1].Y=PriviRa.ScreenSize(165+74*i, false);
                 if (ScrollOffset != 0)
                 {
-                    if (MouseNum == i) DrawRectAngle[1].X = PriviRa.ScreenSize(65, true) + ScrollOffset % 200;
+                    if (revealRow == i) DrawRectAngle[1].X = PriviRa.ScreenSize(65, true) + ScrollOffset % 200;
                     else DrawRectAngle[1].X = PriviRa.ScreenSize(65, true);
                     // Column 2 holds the type index. Convert.ToInt16 throws if it is not numeric,
                     // and the result must lie within SongTypeImg.
                     PriviRa.spriteBatch.Draw(PriviRa.SongTypeImg[ Convert.ToInt16(PriviRa.SongData.SongNameNow[i, 2])], DrawRectAngle[1], Color.White);
-                    if (MouseNum == i) break;
+                    if (revealRow == i) break;
                     continue;
                 }
                 DrawRectAngle[1].X = PriviRa.ScreenSize(65, true) + ShiftOffset;
@@ -195,16 +195,13 @@ namespace App.SongSelect
         {
             if (!Localization.StringTable.IsValid(284)) return;
             DataTable dt = PriviRa.SongData.ChooseSongTable;
-            int _rowNum;
             for (int i = 0; i < PriviRa.SongData.SongNowShowNum; i++)
             {
                 string _ChangeName = PriviRa.SongData.SongNameNow[i, 0].Replace(Localization.StringTable.GetString(9154), Localization.StringTable.GetString(9160));
                 string _ChangeSinger = PriviRa.SongData.SongNameNow[i, 1].Replace(Localization.StringTable.GetString(9168), Localization.StringTable.GetString(9174));
                 // Any row in ChooseSongTable matching both title and singer marks the song red.
                 // Rows at or past SongNowShowNum keep their previous colors.
-                _rowNum = dt.Select(Localization.StringTable.GetString(9182) + _ChangeName + Localization.StringTable.GetString(9206) + _ChangeSinger + Localization.StringTable.GetString(9238)).Length;
-
-                if (_rowNum > 0)
+                if (dt.Select(Localization.StringTable.GetString(9182) + _ChangeName + Localization.StringTable.GetString(9206) + _ChangeSinger + Localization.StringTable.GetString(9238)).Length > 0)
                 {
                     TitleColors[i] = Color.Red;
                     ArtistColors[i] = Color.Red;
@@ -231,12 +228,12 @@ namespace App.SongSelect
                 // shows only once rows are at rest.
                 if (ScrollOffset != 0)
                 {
-                    int _Mousenum = 6 - ScrollOffset / 200;
-                    if (_Mousenum == i) { drawPlace.X = PriviRa.ScreenSize(155, true) + ScrollOffset % 200; drawPlace1.X = PriviRa.ScreenSize(628, true) + ScrollOffset % 200; }
+                    int revealRow = 6 - ScrollOffset / 200;
+                    if (revealRow == i) { drawPlace.X = PriviRa.ScreenSize(155, true) + ScrollOffset % 200; drawPlace1.X = PriviRa.ScreenSize(628, true) + ScrollOffset % 200; }
                     else { drawPlace.X = PriviRa.ScreenSize(155, true); drawPlace1.X = PriviRa.ScreenSize(628, true); }
                     PriviRa.Smallsfx.Draw(PriviRa.spriteBatch, _Name.ToCharArray(), new Vector2(drawPlace.X, drawPlace.Y), Vector2.Zero, new Vector2(1,1), Color.BlanchedAlmond);
                     PriviRa.SecondaryFont.Draw(PriviRa.spriteBatch, PriviRa.SongData.SongNameNow[i, 1].ToCharArray(), new Vector2(drawPlace1.X, drawPlace1.Y), Vector2.Zero, new Vector2(1, 1), Color.Silver);
-                    if (_Mousenum == i) break;
+                    if (revealRow == i) break;
                     continue;
                 }
                 drawPlace.X = PriviRa.ScreenSize(155, true) + ShiftOffset; drawPlace1.X = PriviRa.ScreenSize(628, true) + ShiftOffset;
