@@ -108,9 +108,9 @@ namespace GARVEVAN
                 {
                     try
                     {
-                        int i = int.Parse(str.Substring(1, str.Length - 1));
-                        PriviRa.SongState.ShowVOL = i;
-                        PriviRa.Play.playvol(i);
+                        int vol = int.Parse(str.Substring(1, str.Length - 1));
+                        PriviRa.SongState.ShowVOL = vol;
+                        PriviRa.Play.playvol(vol);
                     }
                     catch { }
                 }
@@ -233,8 +233,7 @@ namespace GARVEVAN
                if (newsocket[0] != null)
                {
                     str += ";;;";
-                    byte[] bytestr = Encoding.UTF8.GetBytes(str);
-                    newsocket[0].Send(bytestr);
+                    newsocket[0].Send(Encoding.UTF8.GetBytes(str));
                 }
             }
             catch { }
@@ -308,8 +307,7 @@ namespace GARVEVAN
                     newsocket[NumSocket].SendFile("ID3.ID3");
                     newsocket[NumSocket].Send(System.Text.Encoding.UTF8.GetBytes("ReSend"));
                     newsocket[NumSocket].Receive(buffer);
-                    System.Threading.Thread TH = new System.Threading.Thread(ReceiveMsg);
-                    TH.Start();
+                    new System.Threading.Thread(ReceiveMsg).Start();
                     LinkAndroid = true;
                     sendChooseSongInformation();
                 }

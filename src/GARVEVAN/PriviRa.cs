@@ -145,15 +145,13 @@ namespace GARVEVAN
                 screenRenderer.ShowRoom = false;
                 return;
             }
-            double position;
             // No return follows, so a seek tap also goes on to the checks below.
             if (set.ISgame == StringTable.Get(292) && InRect(x, y, 684, 921, 880, 890))
             {
                 // Share of the seek bar lying left of the tap, in device pixels. Example at ratio
                 // 1: x = 803 gives (803 - 684) / 237 ≈ 0.502. Taps only get here from inside
                 // 684..921, so the value stays roughly within 0..1.
-                position = (float)(x - ScreenSize(684, true)) / (float)ScreenSize(237, true);
-                Play.SetPosition(position);
+                Play.SetPosition((float)(x - ScreenSize(684, true)) / ScreenSize(237, true));
             }
             // The header volume buttons act on the press point, so a press there counts even if
             // the finger slides off before release.
@@ -566,8 +564,7 @@ namespace GARVEVAN
             if (FrmShowIndex == -5)
             {
                 // Four tiles are tested, but only 0..2 have actions; tile 3 does nothing.
-                int tile = HitTestTile(x, y, 4);
-                switch (tile)
+                switch (HitTestTile(x, y, 4))
                 {
                     case -1: break;
                     case 0:
@@ -1750,7 +1747,6 @@ namespace GARVEVAN
         /// </summary>
         private string BuildRecordFileName()
         {
-            string fileName;
             string[] parts = new string[6];
             parts[0] = RunPath;
             parts[1] = StringTable.Get(3378);
@@ -1758,8 +1754,7 @@ namespace GARVEVAN
             parts[3] = DateTime.Now.Day.ToString();
             parts[4] = DateTime.Now.ToLongTimeString().Replace(':', '-');
             parts[5] = StringTable.Get(3404);
-            fileName = string.Concat(parts);
-            return fileName;
+            return string.Concat(parts);
         }
         /// <summary>
         /// Channel 0 records the left channel and any other value the right; output is WAV.
@@ -1976,11 +1971,11 @@ namespace GARVEVAN
             }
         }
         /// <summary>
-        /// dex codes: 1 requests the next song, 2 pauses or resumes, 3 replays, 4 switches the
+        /// Codes: 1 requests the next song, 2 pauses or resumes, 3 replays, 4 switches the
         /// audio track, 5 mutes (only while playing), 6 raises the volume and 7 lowers it. Other
         /// values do nothing.
         /// </summary>
-        public void ControlVedio(int dex)
+        public void ControlVedio(int code)
         {
             // When isgg matches, playback controls are ignored until the room server reports
             // RunStation 1 or above.
@@ -1992,7 +1987,7 @@ namespace GARVEVAN
                 }
             }
 
-            if (dex == 1)
+            if (code == 1)
             {
                 // nextSongCooldown is set to 150 and counts down once per Update, so further
                 // next-song requests within 150 calls are dropped.
@@ -2007,7 +2002,7 @@ namespace GARVEVAN
                     }
                 }
             }
-            else if (dex == 4)
+            else if (code == 4)
             {
                 Play.playAudio(SongState.ChangeTack());
                 LoadOSD(4);
@@ -2016,7 +2011,7 @@ namespace GARVEVAN
                     android.Senddata(StringTable.Get(4050) + SongState.ShowaTack.ToString());
                 }
             }
-            else if (dex == 2)
+            else if (code == 2)
             {
                 Play.PlayPaue();
                 SongState.Mute = false;
@@ -2027,7 +2022,7 @@ namespace GARVEVAN
                     android.Senddata(StringTable.Get(4080) + state);
                 }
             }
-            else if (dex == 3)
+            else if (code == 3)
             {
                 Play.Relplay();
                 if (!SongState.Play)
@@ -2035,7 +2030,7 @@ namespace GARVEVAN
                     SongState.Play = true;
                 }
             }
-            else if (dex == 5)
+            else if (code == 5)
             {
                 if (SongState.Play)
                 {
@@ -2043,7 +2038,7 @@ namespace GARVEVAN
                     LoadOSD(5);
                 }
             }
-            else if (dex == 6)
+            else if (code == 6)
             {
                 SongState.AddorDelVol(true);
                 Play.playvol(SongState.ShowVOL);
@@ -2053,7 +2048,7 @@ namespace GARVEVAN
                     android.Senddata(StringTable.Get(4092) + SongState.ShowVOL.ToString().PadLeft(2, '0'));
                 }
             }
-            else if (dex == 7)
+            else if (code == 7)
             {
                 SongState.AddorDelVol(false);
                 Play.playvol(SongState.ShowVOL);
@@ -2069,8 +2064,7 @@ namespace GARVEVAN
         /// </summary>
         public static Rectangle GetRectangle(Rectangle re)
         {
-            Rectangle result = new Rectangle(re.X + re.Width / 4, re.Y + re.Height / 4, re.Width / 2, re.Height / 2);
-            return result;
+            return new Rectangle(re.X + re.Width / 4, re.Y + re.Height / 4, re.Width / 2, re.Height / 2);
         }
         public void DrawPic(Point p, int w, int h)
         {
@@ -2284,16 +2278,16 @@ namespace GARVEVAN
             }
         }
         /// <summary>
-        /// dex codes follow ControlVedio: 4 track, 2 pause, 5 mute, and 8 a fixed icon. With a TV
+        /// Codes follow ControlVedio: 4 track, 2 pause, 5 mute, and 8 a fixed icon. With a TV
         /// window and an OSD form, the icon goes to the form. Otherwise, when mode and OsdSetting
         /// match, it is stored for RefreshOsd to draw on the video.
         /// </summary>
-        public void LoadOSD(int dex)
+        public void LoadOSD(int code)
         {
             if (TVPannel != null && OSD != null)
             {
                 OSD.time = 0;
-                if (dex == 4)
+                if (code == 4)
                 {
                     if (set.mode == StringTable.Get(4432))
                     {
@@ -2313,21 +2307,21 @@ namespace GARVEVAN
                         OSD.pictureBox2.Visible = true;
                     }
                 }
-                else if (dex == 2)
+                else if (code == 2)
                 {
                     if (!SongState.Play)
                     {
                         OSD.pictureBox2.Image = System.Drawing.Image.FromFile(RunPath + StringTable.Get(4514)); OSD.pictureBox2.Visible = true;
                     }
                 }
-                else if (dex == 5)
+                else if (code == 5)
                 {
                     if (SongState.Mute)
                     {
                         OSD.pictureBox2.Image = System.Drawing.Image.FromFile(RunPath + StringTable.Get(4552)); OSD.pictureBox2.Visible = true;
                     }
                 }
-                else if (dex == 8)
+                else if (code == 8)
                 {
                     OSD.pictureBox2.Image = System.Drawing.Image.FromFile(RunPath + StringTable.Get(4588)); OSD.pictureBox2.Visible = true;
                 }
@@ -2338,7 +2332,7 @@ namespace GARVEVAN
                 {
                     if (set.OsdSetting == StringTable.Get(4632))
                     {
-                        if (dex == 4)
+                        if (code == 4)
                         {
                             if (SongState.ShowaTack == 1)
                             {
@@ -2350,7 +2344,7 @@ namespace GARVEVAN
                             }
                             showCornerImage = true;
                         }
-                        else if (dex == 2)
+                        else if (code == 2)
                         {
                             if (!SongState.Play)
                             {
@@ -2361,7 +2355,7 @@ namespace GARVEVAN
                                 showCornerImage = false;
                             }
                         }
-                        else if (dex == 5)
+                        else if (code == 5)
                         {
                             if (SongState.Mute)
                             {
@@ -2372,7 +2366,7 @@ namespace GARVEVAN
                                 showCornerImage = false;
                             }
                         }
-                        else if (dex == 8)
+                        else if (code == 8)
                         {
                             osdCornerImage = RunPath + StringTable.Get(4802); showCornerImage = true;
                         }
@@ -2979,8 +2973,8 @@ namespace GARVEVAN
         {
             try
             {
-                spriteBatch.Begin(); Rectangle screen = new Rectangle(0, 0, set.ScreenWidth, set.ScreenHight);
-                spriteBatch.Draw(loadingTexture, screen, Color.White);
+                spriteBatch.Begin();
+                spriteBatch.Draw(loadingTexture, new Rectangle(0, 0, set.ScreenWidth, set.ScreenHight), Color.White);
                 // loadRequested is raised only on the first splash frame, so FirstLoadData runs
                 // once.
                 if (!splashDrawn)
@@ -3405,9 +3399,9 @@ namespace GARVEVAN
             {
             }
         }
-        public string CharFromCode(int num)
+        public string CharFromCode(int code)
         {
-            return ((char)num).ToString();
+            return ((char)code).ToString();
         }
         /// <summary>
         /// Reloads after a search change. PageVariant 0 uses the pinyin readers and 1 the

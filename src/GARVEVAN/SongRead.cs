@@ -250,14 +250,14 @@ namespace GARVEVAN
 
         public string FoodMXTxt(string name)
         {
-            string f = "";
+            string items = "";
             sqlread.Selectsql = "select fook,ftype from ckseradd where username='" + SqlText(name) + "'";
             DataTable tab = sqlread.sqlsatrt("b", type);
             foreach (DataRow dr in tab.Rows)
             {
-                f += dr[0].ToString() + " * " + dr[1].ToString() + ";";
+                items += dr[0].ToString() + " * " + dr[1].ToString() + ";";
             }
-            return f;
+            return items;
         }
         public void AddFood(DataRow ft)
         {
@@ -330,9 +330,9 @@ namespace GARVEVAN
             try
             {
                 sqlread.Selectsql = "select time from musicsingerinfo where Name='" + SqlText(name) + "'";
-                string sh = sqlread.sqlsatrt("b", type).Rows[0]["time"].ToString();
+                string timeText = sqlread.sqlsatrt("b", type).Rows[0]["time"].ToString();
                 int count;
-                if (sh == "")
+                if (timeText == "")
                 {
                     count = 0;
                 }
@@ -375,11 +375,11 @@ namespace GARVEVAN
             sqlread.sqladd(type);
             return orderNo;
         }
-        private int GetFoodTime(string f)
+        private int GetFoodTime(string foodId)
         {
             try
             {
-                sqlread.Selectsql = "select fooktime from ckseradd where Fookid='" + SqlText(f) + "'";
+                sqlread.Selectsql = "select fooktime from ckseradd where Fookid='" + SqlText(foodId) + "'";
                 return Convert.ToInt16(sqlread.sqlsatrt("b", type).Rows[0]["fooktime"]);
             }
             catch { return 0; }
@@ -392,22 +392,22 @@ namespace GARVEVAN
             {
                 DataRow row = tab.Rows[0];
                 Roomstr[0] ="点歌用户名:" + row["name1"].ToString() + "  点歌密码:" + row["pass1"].ToString();
-                string name;
-                double cou1;
+                string cutPass;
+                double usedQuota;
                 if (row["name2"].ToString() == "dorrovo")
                 {
-                    name = "通用";
-                    cou1 = Convert.ToDouble(row["rest1"]) + Convert.ToDouble(row["rest2"]);
+                    cutPass = "通用";
+                    usedQuota = Convert.ToDouble(row["rest1"]) + Convert.ToDouble(row["rest2"]);
 
                 }
                 else
                 {
-                    name = row["pass2"].ToString();
-                    cou1 = Convert.ToDouble(row["rest1"]);
+                    cutPass = row["pass2"].ToString();
+                    usedQuota = Convert.ToDouble(row["rest1"]);
                 }
-                Roomstr[1] = "砍歌用户名:"+row["name2"].ToString() + "  砍歌密码:" + name;
-                double cou2 = Convert.ToDouble(row["integral"]);
-                Roomstr[2] = "使用额度:" + cou1.ToString() + "   剩余额度:" + cou2.ToString();
+                Roomstr[1] = "砍歌用户名:"+row["name2"].ToString() + "  砍歌密码:" + cutPass;
+                double remainingQuota = Convert.ToDouble(row["integral"]);
+                Roomstr[2] = "使用额度:" + usedQuota.ToString() + "   剩余额度:" + remainingQuota.ToString();
             }
         }
         public void SetHelp()
@@ -489,8 +489,7 @@ namespace GARVEVAN
             {
                 if (File.Exists(songDirs[i] + name))
                 {
-                    string path = songDirs[i] + name;
-                    return path;
+                    return songDirs[i] + name;
                 }
             }
             return null;
@@ -615,9 +614,9 @@ namespace GARVEVAN
             try
             {
                 sqlread.Selectsql = "select count from musicinfo where Id=" + int.Parse(id);
-                string sh = sqlread.sqlsatrt("b", type).Rows[0]["count"].ToString();
+                string countText = sqlread.sqlsatrt("b", type).Rows[0]["count"].ToString();
                 int count;
-                if (sh == "")
+                if (countText == "")
                 {
                     count = 0;
                 }
@@ -675,12 +674,12 @@ namespace GARVEVAN
             }
             PriviRa.IsupdateSongList = true;
         }
-        public void ChooseEdit(int Fromindex,int SourceIndex,int columnindex)
+        public void ChooseEdit(int Fromindex,int targetIndex,int mode)
         {
             try
             {
                 chooseStartPage = ChoosePage.NowPage;
-                if (columnindex == 0)
+                if (mode == 0)
                 {
                     if (ChooseSongTable.Rows.Count > 2)
                     {
@@ -699,12 +698,12 @@ namespace GARVEVAN
                             nextdr[8] = lastdr[8].ToString();
                             nextdr[9] = lastdr[9].ToString();
                             ChooseSongTable.Rows.RemoveAt(Fromindex);
-                            ChooseSongTable.Rows.InsertAt(nextdr, SourceIndex);
+                            ChooseSongTable.Rows.InsertAt(nextdr, targetIndex);
 
                         }
                     }
                 }
-                else if (columnindex == 1)
+                else if (mode == 1)
                 {
                     if (Fromindex > 0)
                     {
@@ -743,9 +742,9 @@ namespace GARVEVAN
             }
             PriviRa.showtext = "正在唱：  " + ChooseSongTable.Rows[0][1].ToString() + "     下一首：  " + ChooseSongTable.Rows[1][1].ToString();
         }
-        public void InsertPrivateSong(int count)
+        public void InsertPrivateSong(int index)
         {
-            DataRow row = Page.SongTab.Rows[count];
+            DataRow row = Page.SongTab.Rows[index];
             sqlread.Selectsql = "select * from kgprivatesong where username='" + SqlText(PriviRa.PrivateName) + "' and pass='" + SqlText(PriviRa.PrivatePass) + "' and songid='" + SqlText(row["Id"].ToString()) + "'";
             if (sqlread.sqlsatrt("b", type).Rows.Count <= 0)
             {
@@ -900,10 +899,9 @@ namespace GARVEVAN
             }
             PriviRa.IsupdateSongList = true;
         }
-        private int RandomIndex(int num)
+        private int RandomIndex(int count)
         {
-            Random a = new Random();
-            return a.Next(num);
+            return new Random().Next(count);
         }
         public void AddSong(DataRow row)
         {
@@ -981,25 +979,24 @@ namespace GARVEVAN
             {
                 if (File.Exists(songDirs[i] + path))
                 {
-                    string np = songDirs[i] + path;
-                    return np;
+                    return songDirs[i] + path;
                 }
             }
             return null;
         }
-        private int ToIntOrDefault(string row, int num)
+        private int ToIntOrDefault(string value, int defaultValue)
         {
-            if (row == "")
+            if (value == "")
             {
-                return num;
+                return defaultValue;
             }
             try
             {
-                return Convert.ToInt32(row);
+                return Convert.ToInt32(value);
             }
             catch
             {
-                return num;
+                return defaultValue;
             }
 
         }
@@ -1168,9 +1165,9 @@ namespace GARVEVAN
             {
                 if (MoviePlayer.GetAudioTrack() == 1)
                 {
-                    int aa = PriviRa.SongState.YC;
+                    int yc = PriviRa.SongState.YC;
                     PriviRa.SongState.YC = PriviRa.SongState.BC;
-                    PriviRa.SongState.BC = aa;
+                    PriviRa.SongState.BC = yc;
                 }
             }
             if (!isPubSong)
@@ -1335,17 +1332,17 @@ namespace GARVEVAN
                 if (PriviRa.set.savechoosesong == "true" && File.Exists(PriviRa.RunPath + "\\songid.txt"))
                 {
                     StreamReader sr = new StreamReader(PriviRa.RunPath + "\\songid.txt");
-                    ArrayList AL = new ArrayList();
+                    ArrayList lines = new ArrayList();
                     string line = sr.ReadLine();
                     while (line != null)
                     {
-                        AL.Add(line);
+                        lines.Add(line);
                         line = sr.ReadLine();
                     }
                     sr.Close();
-                    if (AL.Count > 0)
+                    if (lines.Count > 0)
                     {
-                        DataTable Newtab = SongFind.SaveChooseSong(SongTab, AL);
+                        DataTable Newtab = SongFind.SaveChooseSong(SongTab, lines);
                         foreach (DataRow dr in Newtab.Rows)
                         {
                             ChooseSongTable.ImportRow(dr);
@@ -1539,14 +1536,14 @@ namespace GARVEVAN
 
         }
 
-        public void NumSongJS(bool f)
+        public void NumSongJS(bool first)
         {
-            if (f)
+            if (first)
             {
-                int a = Page.SongTab.Rows.Count;
-                if (a <= 7)
+                int rows = Page.SongTab.Rows.Count;
+                if (rows <= 7)
                 {
-                    SongNowShowNum = a;
+                    SongNowShowNum = rows;
                     return;
                 }
                 for (int i = 0; i < 7; i++)
@@ -1570,7 +1567,7 @@ namespace GARVEVAN
             }
             SongNexyShowNum = 7;
         }
-        public void NumJS(bool f,int count)
+        public void NumJS(bool first,int count)
         {
             if (SPage.Count == 0)
             {
@@ -1578,7 +1575,7 @@ namespace GARVEVAN
                 SingerNexyShowNum = 0;
                 return;
             }
-            if (f)
+            if (first)
             {
                 for (int i = 0; i < count; i++)
                 {

@@ -96,19 +96,19 @@ namespace GARVEVAN
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetPos()
 		{
-			float num = 0f;
+			float progress = 0f;
 			if (PlayMod == 1)
 			{
 				if (MoviePlayer.GetMediaLength() != 0)
 				{
-					num = (float)MoviePlayer.GetPosition() / (float)MoviePlayer.GetMediaLength();
+					progress = (float)MoviePlayer.GetPosition() / MoviePlayer.GetMediaLength();
 				}
 			}
 			else if (SoftDecoderApi.GetMediaLength() != 0)
 			{
-				num = (float)SoftDecoderApi.GetPosition() / (float)SoftDecoderApi.GetMediaLength();
+				progress = (float)SoftDecoderApi.GetPosition() / SoftDecoderApi.GetMediaLength();
 			}
-			return (int)(num * 100f);
+			return (int)(progress * 100f);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ExitPlay()
@@ -145,10 +145,10 @@ namespace GARVEVAN
 		public void PlayYL(string filename)
 		{
 			IntPtr ptr = Marshal.StringToCoTaskMemAnsi(filename);
-			int num = VodInterop.VodNative.OpenFileSoft(ptr);
+			int result = VodInterop.VodNative.OpenFileSoft(ptr);
 			Marshal.FreeCoTaskMem(ptr);
 			// Playback starts only if the file opened with a non-negative result.
-			if (num >= 0)
+			if (result >= 0)
 			{
 				VodInterop.VodNative.PlayFileSoft(len);
 			}
@@ -156,23 +156,23 @@ namespace GARVEVAN
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetPosition(double pos)
 		{
-			double num = 0.0;
+			double target = 0.0;
 			if (PlayMod == 1)
 			{
-				num = MoviePlayer.GetMediaLength();
+				target = MoviePlayer.GetMediaLength();
 			}
 			else
 			{
-				num = SoftDecoderApi.GetMediaLength();
+				target = SoftDecoderApi.GetMediaLength();
 			}
-			num *= pos;
+			target *= pos;
 			if (PlayMod == 1)
 			{
-				MoviePlayer.SetPosition((int)num);
+				MoviePlayer.SetPosition((int)target);
 			}
 			else
 			{
-				SoftDecoderApi.SetPosition((int)num);
+				SoftDecoderApi.SetPosition((int)target);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -274,21 +274,21 @@ namespace GARVEVAN
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void LoadAudioFile(int value)
 		{
-			string text = "";
+			string path = "";
 			// For example, value 3 gives RunPath\ks3.ini. If the file is missing, no sound plays.
-			text = PriviRa.RunPath + "\\ks" + value + ".ini";
-			if (!File.Exists(text))
+			path = PriviRa.RunPath + "\\ks" + value + ".ini";
+			if (!File.Exists(path))
 			{
 				return;
 			}
 			if (PlayMod == 1)
 			{
-				MoviePlayer.LoadSoundFile(text);
+				MoviePlayer.LoadSoundFile(path);
 				MoviePlayer.PlaySoundFile();
 			}
 			else
 			{
-				SoftDecoderApi.PlaySound(text, IntPtr.Zero, 131073);
+				SoftDecoderApi.PlaySound(path, IntPtr.Zero, 131073);
 			}
 		}
 		[MethodImpl(MethodImplOptions.NoInlining)]
