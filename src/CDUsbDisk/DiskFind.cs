@@ -17,13 +17,13 @@ namespace CDUsbDisk
 
 
         //获取指定类型的所有盘符
-        public ArrayList FinaUsb(string dex)
+        public ArrayList FinaUsb(string driveType)
         {
             // A code of "1" is mapped to "5", the Win32_LogicalDisk DriveType for compact discs,
             // so callers can pass "1" for optical drives.
-            if (dex == "1")
+            if (driveType == "1")
             {
-                dex = "5";
+                driveType = "5";
             }
 
             ArrayList list = new ArrayList();            
@@ -31,9 +31,9 @@ namespace CDUsbDisk
             ManagementObjectSearcher searcher = new ManagementObjectSearcher(sQuery);
             foreach (ManagementObject disk in searcher.Get())
             {                
-                // DriveType is compared as text, so dex must be the exact decimal string, such as
+                // DriveType is compared as text, so driveType must be the exact decimal string, such as
                 // "2" for removable disks.
-                if (disk["DriveType"].ToString() == dex)
+                if (disk["DriveType"].ToString() == driveType)
                 {
                     list.Add(disk["Name"].ToString());
                 }

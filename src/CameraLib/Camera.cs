@@ -98,14 +98,14 @@ namespace CameraLib
             Matrix turnMatrix = Matrix.CreateFromAxisAngle(Vector3.Up, turetemp);
 
             // 俯仰矩阵 * 偏航矩阵
-            Vector3 target1 = Vector3.TransformNormal(mTarget, pitchMatrix * turnMatrix);
+            Vector3 rotatedTarget = Vector3.TransformNormal(mTarget, pitchMatrix * turnMatrix);
 
             // Rejects a rotation whose look direction falls to the horizontal plane or below it
             // along the adjusted up, so pitching can never pass straight up or flip; the turn is
             // then just dropped.
-            if (Vector3.Dot(target1, adjusted_up) > 0.001f)
+            if (Vector3.Dot(rotatedTarget, adjusted_up) > 0.001f)
             {
-                mTarget = Vector3.Normalize(target1);
+                mTarget = Vector3.Normalize(rotatedTarget);
             }
 
             // key

@@ -87,11 +87,11 @@ namespace ChoosePage
             _Page = PageCounts(count, ShowCount);
             string[,] SongTxt = new string[ShowCount, 4];
             //取得剩餘歌曲數目
-            int i = (count - 1) % ShowCount;
-            // i is the size of the last page. For example, with count 14 and ShowCount 6, (14-1)%6
+            int remainCount = (count - 1) % ShowCount;
+            // remainCount is the size of the last page. For example, with count 14 and ShowCount 6, (14-1)%6
             // = 1, so the last page holds one song at row 13. When the remainder is 0, the last
             // page is full.
-            if (i == 0) i = ShowCount;
+            if (remainCount == 0) remainCount = ShowCount;
 
             //initial string[,] every element.
 
@@ -108,8 +108,8 @@ namespace ChoosePage
             if (SongIndex - 1 == ShowCount || SongIndex == 1)
             {
                 // The first page has just been shown, or none yet (a new table), so paging up wraps
-                // to the start of the last page, which holds i songs.
-                SongIndex = count - i;
+                // to the start of the last page, which holds remainCount songs.
+                SongIndex = count - remainCount;
                 _NowPage = _Page;
             }
             else if ((SongIndex - 1) > ShowCount && SongIndex < count)
@@ -121,9 +121,9 @@ namespace ChoosePage
             }
             else if (SongIndex == count)
             {
-                // The last page was shown, so step back over its i rows plus one whole page to
+                // The last page was shown, so step back over its remainCount rows plus one whole page to
                 // reach the start of the previous page.
-                SongIndex = SongIndex - ShowCount - i;
+                SongIndex = SongIndex - ShowCount - remainCount;
                 _NowPage--;
                 // All rows fit on one page: show it again.
                 if (SongIndex < 1)

@@ -7,7 +7,7 @@ namespace Des
     /// <summary>
     /// DES (CBC) over text with an 8-character key and IV. EncryptDES gives Base64 text; DecryptDES
     /// takes it back and answers "" when the text does not decrypt. A key or IV shorter than 8
-    /// characters (the string store's placeholders) is padded with spaces.
+    /// characters is padded with spaces.
     /// </summary>
     public class DesLock
     {

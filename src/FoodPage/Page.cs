@@ -29,12 +29,12 @@ namespace FoodPage
             }
             string[,] FoodTxt = new string[ShowCount, 4];
             int start = (Index - 1) / ShowCount * ShowCount;
-            int name = SongTab.Columns.Contains("foodname") ? SongTab.Columns["foodname"].Ordinal : 0;
+            int nameColumn = SongTab.Columns.Contains("foodname") ? SongTab.Columns["foodname"].Ordinal : 0;
             for (int i = 0; i < ShowCount; i++)
             {
                 for (int j = 0; j < 4; j++)
                 {
-                    FoodTxt[i, j] = start + i < Index && j < SongTab.Columns.Count ? SongTab.Rows[start + i][j == 0 ? name : j].ToString() : "";
+                    FoodTxt[i, j] = start + i < Index && j < SongTab.Columns.Count ? SongTab.Rows[start + i][j == 0 ? nameColumn : j].ToString() : "";
                 }
             }
             return FoodTxt;

@@ -81,10 +81,10 @@ namespace GARVEVAN
         public static void DoExitWin(int flg)
         {
             TokenPrivileges tp;
-            IntPtr htoken = GetCurrentProcess();
-            IntPtr hadj = IntPtr.Zero;
+            IntPtr hproc = GetCurrentProcess();
+            IntPtr htok = IntPtr.Zero;
             // The token is opened with adjust and query rights so a privilege can be switched on.
-            OpenProcessToken(htoken, TokenAdjustPrivileges | TokenQuery, ref hadj);
+            OpenProcessToken(hproc, TokenAdjustPrivileges | TokenQuery, ref htok);
             // A count of 1 matches the single LUID slot in TokenPrivileges.
             tp.PrivilegeCount = 1;
             tp.Luid = 0;
@@ -93,7 +93,7 @@ namespace GARVEVAN
             // tp.Luid.
             LookupPrivilegeValue(null, StringTable.GetText(102), ref tp.Luid);
             // Length 0 and null pointers mean the previous privilege state is not returned.
-            AdjustTokenPrivileges(hadj, false, ref tp, 0, IntPtr.Zero, IntPtr.Zero);
+            AdjustTokenPrivileges(htok, false, ref tp, 0, IntPtr.Zero, IntPtr.Zero);
             ExitWindowsEx(flg, 0);
         }
     }

@@ -56,9 +56,9 @@ namespace SingerP
 
       // Rows on the last page: with 23 songs and ShowCount 10 this is 3, and when the count
       // divides evenly the last page is full, so it becomes ShowCount.
-      int tempindex = count % ShowCount;
-      if (tempindex == 0)
-        tempindex = ShowCount;
+      int remainCount = count % ShowCount;
+      if (remainCount == 0)
+        remainCount = ShowCount;
 
       for (int i = 0; i < ShowCount; i++)
       {
@@ -69,7 +69,7 @@ namespace SingerP
       // showing (or none yet, 0), and page-up wraps to the start of the last page (23 - 3 = 20).
       if (SongIndex == ShowCount || SongIndex == 0)
       {
-       SongIndex = count - tempindex ;
+       SongIndex = count - remainCount ;
        _NowPage = _Page; 
       }
       else if (SongIndex > ShowCount && SongIndex < count)
@@ -80,9 +80,9 @@ namespace SingerP
       }
       else if (SongIndex == count)
       {
-        // At the end the current page holds only tempindex rows, so going back is 23 - 10 - 3 =
+        // At the end the current page holds only remainCount rows, so going back is 23 - 10 - 3 =
         // 10.
-        SongIndex = SongIndex - ShowCount - tempindex;
+        SongIndex = SongIndex - ShowCount - remainCount;
         _NowPage--;
         // A negative start means all the songs fit on one page, which is shown again.
         if (SongIndex < 0)

@@ -160,8 +160,8 @@ namespace ToolEdit
          // Each PathGroup entry becomes its own path element, in list order, ahead of the set
          // element. LoadXml adds them back in that same order. Duplicates are written as they are,
          // and an empty list writes no path element.
-         int co = PathGroup.Count;
-         for (int i = 0; i < co; i++)
+         int pathCount = PathGroup.Count;
+         for (int i = 0; i < pathCount; i++)
          {
              XmlElement node; node = xmlDoc.CreateElement("path");
              node.InnerText = PathGroup[i].ToString();
@@ -199,25 +199,25 @@ namespace ToolEdit
          data = xmlDoc.CreateElement("maxvol");
          data.InnerText = maxvol;
          eleNode.AppendChild(data);
-         XmlElement node3 = xmlDoc.CreateElement("SkinFirst");
-         node3.InnerText = SkinFirst;
-         eleNode.AppendChild(node3);
+         XmlElement skinFirstNode = xmlDoc.CreateElement("SkinFirst");
+         skinFirstNode.InnerText = SkinFirst;
+         eleNode.AppendChild(skinFirstNode);
 
-         XmlElement node4 = xmlDoc.CreateElement("ExitSys");
-         node4.InnerText = ExitSys;
-         eleNode.AppendChild(node4);
+         XmlElement exitSysNode = xmlDoc.CreateElement("ExitSys");
+         exitSysNode.InnerText = ExitSys;
+         eleNode.AppendChild(exitSysNode);
 
-         XmlElement node41 = xmlDoc.CreateElement("RetSys");
-         node41.InnerText = RetSys;
-         eleNode.AppendChild(node41);
+         XmlElement retSysNode = xmlDoc.CreateElement("RetSys");
+         retSysNode.InnerText = RetSys;
+         eleNode.AppendChild(retSysNode);
 
-         XmlElement node5 = xmlDoc.CreateElement("HYTime");
-         node5.InnerText = HYTime.ToString();
-         eleNode.AppendChild(node5);
+         XmlElement hyTimeNode = xmlDoc.CreateElement("HYTime");
+         hyTimeNode.InnerText = HYTime.ToString();
+         eleNode.AppendChild(hyTimeNode);
 
-         XmlElement node6 = xmlDoc.CreateElement("OSD");
-         node6.InnerText = OSD;
-         eleNode.AppendChild(node6);
+         XmlElement osdNode = xmlDoc.CreateElement("OSD");
+         osdNode.InnerText = OSD;
+         eleNode.AppendChild(osdNode);
          data = xmlDoc.CreateElement("isly");
          data.InnerText = isly;
          eleNode.AppendChild(data);
